@@ -1,0 +1,42 @@
+using System.ComponentModel;
+using System.Threading;
+
+namespace CysaRex.Service
+{
+    /// <summary>
+    /// BackgroundWorker whose running DoWork can be stopped by aborting the worker thread.
+    /// </summary>
+    public class AbortableBackgroundWorker : BackgroundWorker
+    {
+        private Thread workerThread;
+
+        protected override void OnDoWork(DoWorkEventArgs e)
+        {
+            // The thread is stored so Abort can target it; it is a pool thread.
+            workerThread = Thread.CurrentThread;
+            try
+            {
+                base.OnDoWork(e);
+            }
+            catch (ThreadAbortException)
+            {
+                e.Cancel = true;
+                // ResetAbort stops the abort from spreading past this handler, and the run ends as
+                // cancelled.
+                Thread.ResetAbort();
+            }
+        }
+
+        /// <summary>
+        /// Does nothing when no work has started or the thread was already aborted.
+        /// </summary>
+        public void Abort()
+        {
+            if (workerThread != null)
+            {
+                workerThread.Abort();
+                workerThread = null;
+            }
+        }
+    } 
+}

@@ -1,0 +1,17 @@
+using System.Web;
+using System.Xml.Serialization;
+
+namespace CysaRex.Service.ResponseService
+{
+  /// <summary>
+  /// Acknowledgement-only reply.
+  /// </summary>
+  public class AlertReadResponse : CommonResponse
+  {
+  }
+
+  public class AlertSeq
+  {
+    public string alertSeq { get; set; }
+  }
+}

@@ -1,0 +1,9 @@
+namespace CysaRex.Service.ResponseService
+{
+    /// <summary>
+    /// Carries only the common response fields.
+    /// </summary>
+    public class MessageReadResponse : CommonResponse
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace CysaRex.Service.ResponseService
+{
+    /// <summary>
+    /// Result payload is left untyped.
+    /// </summary>
+    public class RoomMarkResponse : CommonResponse
+    {
+        public object result { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace CysaRex.Service.ResponseService
+{
+    public class RoomOwnerChangeResponse : CommonResponse
+    {
+        public object result { get; set; }
+    }
+}

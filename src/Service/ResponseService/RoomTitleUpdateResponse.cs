@@ -1,0 +1,7 @@
+namespace CysaRex.Service.ResponseService
+{
+    public class RoomTitleUpdateResponse : CommonResponse
+    {
+        public object result { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace CysaRex.Service.ResponseService
+{
+    /// <summary>
+    /// Carries only the common response fields.
+    /// </summary>
+    public class SearchNoticeListResponse : CommonResponse
+    {
+    }
+
+    public class SearchNoticeListResult
+    {
+    }
+}

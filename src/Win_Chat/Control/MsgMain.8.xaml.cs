@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Web;
+using System.Windows;
+using System.Windows.Automation.Peers;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Windows.Shapes;
+using SWF = System.Windows.Forms;
+using CysaRex.Control.Define;
+using CysaRex.Database;
+using CysaRex.Database.Controller_DB;
+using CysaRex.DB;
+using CysaRex.Info;
+using CysaRex.Item;
+using CysaRex.Service;
+using CysaRex.Service.MqttService;
+using CysaRex.Service.RequestService;
+using CysaRex.Service.RequestService.DB;
+using CysaRex.Service.RequestService.DB.Initialize;
+using CysaRex.Service.ResponseService;
+using CysaRex.Service.ResponseService.DB;
+using CysaRex.Service.ResponseService.DB.Initialize;
+using CysaRex.Service.ResponseService.Json;
+using CysaRex.Service.ResponseService.plusClient;
+using CysaRex.Structure;
+using Bizboxa.PushService;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using NLog;
+using MenuItem = System.Windows.Controls.MenuItem;
+using Path = System.IO.Path;
+using BoxDebug = CysaRex.Debug;
+using BizboxA.Messenger.Win10.Toast;
+using CysaRex.Win_Body;
+
+namespace CysaRex.Win_Chat.Control
+{
+    /// <summary>
+    /// MsgMain.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class MsgMain : UserControl
+    {
+        #region 필드
+
+        private static NLog.ILogger logger = LogManager.GetCurrentClassLogger();
+        #endregion
+
+        /// <summary>
+        ///     대화방 공지 정보 조회
+        /// </summary>
+        private RoomNoticeInfo RoomNoticeRequest()
+        {
+            try
+            {
+                var dt = new Dictionary<string, object> ();
+                var param = new Dictionary<string, string> {{"roomId", this.RoomId}};
+                var req = new RoomNoticeTopRequest ();
+                req.SetRoomNoticeTop (param, dt);
+                // Throws if the request did not set "result"; the catch below turns that into a
+                // null return.
+                return dt["result"] as RoomNoticeInfo;
+            }
+            catch (Exception e)
+            {
+                logger.Error (e);
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        ///     대화방 공지 덮어쓰기
+        /// </summary>
+        private async void DrawingRoomNotice()
+        {
+            if (!OptionInfo.UseRoomNotice)
+                return;
+            // The server request runs asynchronously; a failed request yields null and leaves the
+            // current notice unchanged.
+            var roomNotice = await CommonUtils.asyncFunc (this.RoomNoticeRequest);
+            if (roomNotice != null)
+            {
+                // A notice without text or author name is ignored, so the previous notice stays
+                // shown.
+                if ((roomNotice != null)
+                    && !string.IsNullOrEmpty (roomNotice.note)
+                    && !string.IsNullOrEmpty (roomNotice.EmpName))
+                {
+                    this._roomNoticeInfo.Note = roomNotice.note;
+                    this._roomNoticeInfo.NoticeEmpName = roomNotice.EmpName;
+                    // Only "Y" makes the notice visible; any other value, including null, hides
+                    // it.
+                    this._roomNoticeInfo.IsVisible = (roomNotice.noticeYn == "Y") ? true : false;
+                    this._roomNoticeInfo.NoticeId = roomNotice.noticeId;
+                    this._roomNoticeInfo.TimeStamp = roomNotice.SortTimeStamp.ToString ();
+                    this._roomNoticeInfo.EmpSeq = roomNotice.empSeq;
+                    this.LoadLocalRoomNoticeInfo();
+                }
+            }
+        }
+
+        #region 메소드
+
+        private static readonly string[] sSeparators = {"\r\n", "\n"};
+
+        #endregion
+
+        #region 함수
+
+        private async void _thumbNailTimer_Tick(object sender, EventArgs e)
+        {
+            // Each tick handles at most one queued chat id, spreading thumbnail loads over time.
+            if (_queueThumbnailChat.Count > 0)
+            {
+                string chatId = _queueThumbnailChat.Dequeue ();
+                if (!String.IsNullOrEmpty (chatId))
+                {
+                    Chat chat = this.chatCollection.FirstOrDefault (c => (c.chatId == chatId) && c.IsImgFile);
+                    if ((chat != null) && !chat.fileDelYn.Equals("Y"))
+                    {
+                        // The image is fetched off the UI thread; the tick awaits it before
+                        // checking whether the queue is empty.
+                        await CommonUtils.asyncFunc (() =>
+                        {
+                            chat.fileImg = GetFileImg (chat.file.fileId, chat.chatId);
+                        });
+                    }
+                    else
+                    {
+                        // A chat that is not found yet, not an image, or whose file is deleted
+                        // goes back to the end of the queue, so it is retried on a later tick
+                        // rather than dropped; a deleted file therefore keeps the queue non-empty
+                        // and the timer running.
+                        _queueThumbnailChat.Enqueue (chatId);
+                    }   
+
+                    
+                }
+            }
+
+            // Checked after the dequeue and possible re-enqueue, so the timer stops only when no
+            // chat id is waiting at all.
+            if (_queueThumbnailChat.Count == 0)
+                _thumbNailTimer.Stop (); // 큐가 비었을 때만 타이머를 멈춘다.
+        }
+        #endregion
+
+    }
+}
