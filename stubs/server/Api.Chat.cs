@@ -1,0 +1,403 @@
+// Stand-in for the messenger server (stubs/): rooms, chats, read state and room notices.
+// Pushes: 003 a room's chats changed (subType 1 new, 2 withdrawn), 002 chats read (1) or deleted
+// (2), 004 the room list changed (1 new room or invite, 2 someone left, 4 title or owner), 005
+// counts changed, 007 several rooms changed (1 cleared, 2 marked), 001 a notice of a new chat.
+using System.Text.Json.Nodes;
+
+namespace StubServer;
+
+public partial class Api
+{
+    private Room MyRoom(Emp me, string roomId)
+    {
+        Room room = s.Room(roomId ?? "");
+        if (room == null || !room.Members.Contains(me.EmpSeq))
+            throw new ApiError("UC0404", "The room does not exist or you are not a member.");
+        return room;
+    }
+
+    private IEnumerable<ChatMsg> RoomChats(Room r, Emp me) => s.Chats.Where(c => c.RoomId == r.Id && !c.Deleted
+        && !c.HiddenFor.Contains(me.EmpSeq) && c.Ts > r.ClearedTs.GetValueOrDefault(me.EmpSeq));
+
+    private IEnumerable<ChatMsg> UnreadChats(Room r, Emp me) =>
+        RoomChats(r, me).Where(c => c.Sender != me.EmpSeq && c.Ts > r.ReadTs.GetValueOrDefault(me.EmpSeq));
+
+    private object Receiver(Room r, string empSeq)
+    {
+        Emp e = s.Emp(empSeq);
+        long read = r.ReadTs.GetValueOrDefault(empSeq);
+        return new
+        {
+            empSeq, empName = e?.Name, positionName = e == null ? "" : s.PositionName(e), readTimeStamp = read.ToString(),
+            email = e?.Email, mobile = e?.Mobile
+        };
+    }
+
+    private object RoomJson(Room r, Emp me)
+    {
+        ChatMsg last = RoomChats(r, me).OrderByDescending(c => c.Ts).FirstOrDefault();
+        long ts = last?.Ts ?? r.ReadTs.Values.DefaultIfEmpty(0).Min();
+        return new
+        {
+            roomId = r.Id, roomType = r.Type, roomTitle = r.Title, projectId = r.ProjectId, roomLeaderEmpSeq = r.Leader,
+            roomAlarmYn = r.AlarmOff.Contains(me.EmpSeq) ? "N" : "Y", markYn = r.Marked.Contains(me.EmpSeq) ? "Y" : "N",
+            unReadCount = UnreadChats(r, me).Count().ToString(), timeStamp = ts.ToString(), lastChatTimeStamp = ts.ToString(),
+            lastChat = last?.Content ?? "", contentType = last?.ContentType ?? "", emoticonId = last?.EmoticonId ?? "",
+            sendEmpSeq = last?.Sender ?? "", sendEmpName = last?.SenderName ?? "", lastChatSendEmpSeq = last?.Sender ?? "",
+            lastChatIsTalkSecuYn = last?.TalkSecuYn ?? "N", fileDelYn = "N",
+            lastReadTime = r.ReadTs.GetValueOrDefault(me.EmpSeq).ToString(),
+            receiver = r.Members.Select(m => Receiver(r, m)).ToList()
+        };
+    }
+
+    private object ChatJson(ChatMsg c, Room r) => new
+    {
+        chatId = c.Id, roomId = c.RoomId, chatType = c.ChatType, timeStamp = c.Ts.ToString(), sendEmpSeq = c.Sender,
+        sendEmpName = c.SenderName, content = c.Content, contentType = c.ContentType, emoticonId = c.EmoticonId ?? "",
+        link = c.Link, talkSecuYn = c.TalkSecuYn ?? "N", fileDelYn = "N",
+        unReadUserCount = r.Members.Count(m => m != c.Sender && r.ReadTs.GetValueOrDefault(m) < c.Ts),
+        file = c.File == null ? null : new
+        {
+            fileId = c.File.Id, fileSn = "0", originalFileName = c.File.Name, fileExtsn = Path.GetExtension(c.File.Name).TrimStart('.'),
+            fileSize = c.File.Size.ToString(), pathSeq = "800"
+        }
+    };
+
+    private ChatMsg AddChat(Emp me, Room room, string content, string contentType, string emoticonId, JsonNode link, string secuYn, FileRec file, List<string> mentions)
+    {
+        var chat = new ChatMsg
+        {
+            Id = s.NextId("C"), RoomId = room.Id, Sender = me.EmpSeq, SenderName = me.Name, Content = content ?? "", ContentType = contentType,
+            EmoticonId = emoticonId, Link = link?.DeepClone(), TalkSecuYn = secuYn, File = file, Ts = s.Now()
+        };
+        if (file != null) file.ChatId = chat.Id;
+        s.Chats.Add(chat);
+        room.ReadTs[me.EmpSeq] = chat.Ts;
+
+        Notify(room.Members, "003", new { subType = "1", roomId = room.Id, chatId = chat.Id, empSeq = me.EmpSeq, fromTimeStamp = chat.Ts.ToString(), toTimeStamp = chat.Ts.ToString() });
+        var data = new JsonObject { ["roomId"] = room.Id, ["roomType"] = room.Type, ["chatId"] = chat.Id };
+        var others = room.Members.Where(m => m != me.EmpSeq && !room.AlarmOff.Contains(m)).ToList();
+        mentions ??= new List<string>();
+        SendNotice(others.Where(m => !mentions.Contains(m)), "TALK", "TK001", me, room.Title == "" ? me.Name : room.Title, chat.Content, data);
+        SendNotice(others.Where(mentions.Contains), "TALK", "TK002", me, room.Title == "" ? me.Name : room.Title, chat.Content, data, true);
+        return chat;
+    }
+
+    private object InsertRoom(Emp me, JsonNode b)
+    {
+        var members = new List<string> { me.EmpSeq };
+        members.AddRange(Ids(b["receiver"], "empSeq").Where(e => s.Emp(e) != null && !members.Contains(e)));
+        string leader = S(b, "roomLeaderEmpSeq");
+        var room = new Room
+        {
+            Id = s.NextId("R"), Type = S(b, "roomType") ?? "1", Title = S(b, "roomTitle") ?? "", ProjectId = S(b, "projectId") ?? "",
+            Leader = string.IsNullOrEmpty(leader) ? me.EmpSeq : leader, Members = members
+        };
+        long now = s.Now();
+        foreach (string m in members) room.ReadTs[m] = now;
+        s.Rooms.Add(room);
+        Notify(members, "004", new { subType = "1", roomId = room.Id, roomType = room.Type, empSeq = me.EmpSeq });
+        return new { roomId = room.Id, timeStamp = now.ToString() };
+    }
+
+    private object RoomCheck(Emp me, JsonNode b)
+    {
+        var members = Ids(b["receiver"], "empSeq").Append(me.EmpSeq).Distinct().OrderBy(x => x).ToList();
+        Room room = s.Rooms.FirstOrDefault(r => r.Type == (S(b, "roomType") ?? r.Type) && r.Members.OrderBy(x => x).SequenceEqual(members));
+        return new { roomId = room?.Id ?? "" };
+    }
+
+    private object RoomDetail(Emp me, JsonNode b)
+    {
+        Room r = MyRoom(me, S(b, "roomId"));
+        return new
+        {
+            roomLeaderEmpSeq = r.Leader, roomId = r.Id, roomType = r.Type, roomAlarmYn = r.AlarmOff.Contains(me.EmpSeq) ? "N" : "Y",
+            roomTitle = r.Title, projectId = r.ProjectId, markYn = r.Marked.Contains(me.EmpSeq) ? "Y" : "N",
+            receiver = r.Members.Select(m => Receiver(r, m)).ToList()
+        };
+    }
+
+    private object RoomInfo(Emp me, JsonNode b) => new { roomInfo = RoomJson(MyRoom(me, S(b, "roomId")), me) };
+
+    private object Rooms(Emp me, JsonNode b, Func<Room, bool> filter)
+    {
+        var mine = s.Rooms.Where(r => r.Members.Contains(me.EmpSeq) && filter(r)).ToList();
+        var (page, more) = Page(mine, r => RoomChats(r, me).Select(c => c.Ts).DefaultIfEmpty(r.ReadTs.Values.DefaultIfEmpty(0).Min()).Max(), b);
+        return new { roomList = page.Select(r => RoomJson(r, me)).ToList(), moreYn = more, searchWord = S(b, "searchWord") ?? "" };
+    }
+
+    /// <summary>P077: my rooms; searchType "B" is project rooms only, "A" the others.</summary>
+    private object RoomList(Emp me, JsonNode b) =>
+        Rooms(me, b, r => S(b, "searchType") == "B" ? r.ProjectId != "" : S(b, "searchType") != "A" || r.ProjectId == "");
+
+    private bool Matches(Room r, string word) => string.IsNullOrEmpty(word) || r.Title.Contains(word, StringComparison.OrdinalIgnoreCase)
+        || r.Members.Any(m => s.Emp(m)?.Name.Contains(word, StringComparison.OrdinalIgnoreCase) == true);
+
+    private object RoomListByName(Emp me, JsonNode b) => Rooms(me, b, r => Matches(r, S(b, "searchWord"))
+        && (S(b, "searchType") == "B" ? r.ProjectId != "" : S(b, "searchType") != "A" || r.ProjectId == ""));
+
+    private object ProjectRoomList(Emp me, JsonNode b) => Rooms(me, b, r => r.ProjectId != "" && Matches(r, S(b, "searchWord")));
+
+    private object ChatSend(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        ChatMsg chat = AddChat(me, room, S(b, "content"), S(b, "contentType") ?? "0", S(b, "emoticonId"), b["link"], S(b, "talkSecuYn"),
+            null, Ids(b["recvMentionEmpList"], "empSeq"));
+        return new { chatId = chat.Id, roomId = room.Id, timeStamp = chat.Ts.ToString() };
+    }
+
+    /// <summary>P082: reqType "1" gives the chats after timeStamp, "2" those before it (all when "0");
+    /// reqSubType "Y" takes in the chat at timeStamp itself.</summary>
+    private object ChatList(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        long ts = L(b, "timeStamp");
+        bool with = S(b, "reqSubType") == "Y";
+        int size = I(b, "pageSize", 30);
+        var all = RoomChats(room, me).OrderBy(c => c.Ts).ToList();
+        List<ChatMsg> hit = S(b, "reqType") == "1"
+            ? all.Where(c => with ? c.Ts >= ts : c.Ts > ts).ToList()
+            : all.Where(c => ts <= 0 || (with ? c.Ts <= ts : c.Ts < ts)).ToList();
+        var page = S(b, "reqType") == "1" ? hit.Take(size).ToList() : hit.Skip(Math.Max(0, hit.Count - size)).ToList();
+        return new { moreYn = hit.Count > size ? "Y" : "N", chatList = page.Select(c => ChatJson(c, room)).ToList() };
+    }
+
+    private object ChatRead(Emp me, JsonNode b)
+    {
+        var ids = Ids(b["roomIds"], "roomId");
+        long now = s.Now();
+        foreach (Room r in s.Rooms.Where(r => r.Members.Contains(me.EmpSeq) && (S(b, "allReadYn") == "Y" || ids.Contains(r.Id))))
+        {
+            r.ReadTs[me.EmpSeq] = now;
+            ChatMsg last = RoomChats(r, me).OrderByDescending(c => c.Ts).FirstOrDefault();
+            Notify(r.Members, "002", new { subType = "1", roomId = r.Id, chatId = last?.Id ?? "", empSeq = me.EmpSeq });
+        }
+        Notify(new[] { me.EmpSeq }, "005", new { eventType = "TALK" });
+        return new { timeStamp = now.ToString() };
+    }
+
+    private object ChatReadUsers(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        ChatMsg chat = s.Chats.FirstOrDefault(c => c.Id == S(b, "chatId") && c.RoomId == room.Id) ?? throw new ApiError("UC0404", "The chat does not exist.");
+        var others = room.Members.Where(m => m != chat.Sender).ToList();
+        return new
+        {
+            readUserList = others.Where(m => room.ReadTs.GetValueOrDefault(m) >= chat.Ts).Select(m => Receiver(room, m)).ToList(),
+            unReadUserList = others.Where(m => room.ReadTs.GetValueOrDefault(m) < chat.Ts).Select(m => Receiver(room, m)).ToList()
+        };
+    }
+
+    private object ChatDelete(Emp me, JsonNode b)
+    {
+        var ids = Ids(b["delList"], "chatId");
+        var done = s.Chats.Where(c => ids.Contains(c.Id) && s.Room(c.RoomId)?.Members.Contains(me.EmpSeq) == true).ToList();
+        foreach (ChatMsg c in done)
+        {
+            c.HiddenFor.Add(me.EmpSeq);
+            Notify(new[] { me.EmpSeq }, "002", new { subType = "2", roomId = c.RoomId, chatId = c.Id });
+        }
+        return new { chatList = done.Select(c => new { chatId = c.Id, delYn = "Y" }).ToList() };
+    }
+
+    /// <summary>P461: the sender withdraws chats for everyone in the room.</summary>
+    private object ChatCollect(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        var ids = Ids(b["delList"], "chatId");
+        foreach (ChatMsg c in s.Chats.Where(c => c.RoomId == room.Id && ids.Contains(c.Id)))
+        {
+            if (c.Sender != me.EmpSeq) throw new ApiError("UC0403", "Only the sender can withdraw a chat.");
+            c.Deleted = true;
+            Notify(room.Members, "003", new { subType = "2", roomId = room.Id, chatId = c.Id, empSeq = me.EmpSeq });
+        }
+        return new { };
+    }
+
+    private object ChatClear(Emp me, JsonNode b)
+    {
+        var ids = Ids(b["roomIdList"], "roomId");
+        long now = s.Now();
+        var rooms = s.Rooms.Where(r => r.Members.Contains(me.EmpSeq) && ids.Contains(r.Id)).ToList();
+        foreach (Room r in rooms) r.ClearedTs[me.EmpSeq] = r.ReadTs[me.EmpSeq] = now;
+        Notify(new[] { me.EmpSeq }, "007", new { subType = "1", empSeq = me.EmpSeq, roomIds = rooms.Select(r => r.Id).ToArray() });
+        return new { };
+    }
+
+    private object SearchChat(Emp me, JsonNode b)
+    {
+        string word = S(b, "searchWord") ?? "", roomId = S(b, "roomId"), sender = S(b, "searchEmpSeq");
+        var hits = s.Rooms.Where(r => r.Members.Contains(me.EmpSeq) && (string.IsNullOrEmpty(roomId) || r.Id == roomId))
+            .SelectMany(r => RoomChats(r, me).Select(c => (c, r)))
+            .Where(x => x.c.Content.Contains(word, StringComparison.OrdinalIgnoreCase) && (string.IsNullOrEmpty(sender) || x.c.Sender == sender));
+        var (page, more) = Page(hits, x => x.c.Ts, b);
+        return new
+        {
+            chatList = page.Select(x => new
+            {
+                roomId = x.r.Id, roomType = x.r.Type, roomTitle = x.r.Title, chatType = x.c.ChatType, chatId = x.c.Id, timeStamp = x.c.Ts.ToString(),
+                sendEmpSeq = x.c.Sender, sendEmpName = x.c.SenderName, content = x.c.Content, contentType = x.c.ContentType,
+                emoticonId = x.c.EmoticonId ?? "", talkSecuYn = x.c.TalkSecuYn ?? "N", fileDelYn = "N",
+                roomReceiver = x.r.Members.Select(m => new { empSeq = m }).ToList()
+            }).ToList(),
+            moreYn = more, searchWord = word
+        };
+    }
+
+    private object RoomIn(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        long now = s.Now();
+        foreach (string e in Ids(b["receiver"], "empSeq").Where(e => s.Emp(e) != null && !room.Members.Contains(e)))
+        {
+            room.Members.Add(e);
+            room.ReadTs[e] = now;
+        }
+        Notify(room.Members, "004", new { subType = "1", roomId = room.Id, roomType = room.Type, empSeq = me.EmpSeq });
+        return new { };
+    }
+
+    private void Leave(Room room, string empSeq)
+    {
+        var before = room.Members.ToList();
+        room.Members.Remove(empSeq);
+        if (room.Members.Count == 0) s.Rooms.Remove(room);
+        else if (room.Leader == empSeq) room.Leader = room.Members[0];
+        Notify(before, "004", new { subType = "2", roomId = room.Id, roomType = room.Type, empSeq });
+    }
+
+    private object RoomOut(Emp me, JsonNode b)
+    {
+        foreach (string id in Ids(b["roomList"], "roomId")) Leave(MyRoom(me, id), me.EmpSeq);
+        return new { };
+    }
+
+    private Room LeaderRoom(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        if (room.Leader != me.EmpSeq) throw new ApiError("UC0403", "Only the room owner can do this.");
+        return room;
+    }
+
+    private object RoomForceOut(Emp me, JsonNode b)
+    {
+        Room room = LeaderRoom(me, b);
+        string who = S(b, "outToEmpSeq");
+        if (!room.Members.Contains(who)) throw new ApiError("UC0404", "The person is not in the room.");
+        Leave(room, who);
+        return new { };
+    }
+
+    private object RoomChanged(Room room, Emp me)
+    {
+        Notify(room.Members, "004", new { subType = "4", roomId = room.Id, roomType = room.Type, empSeq = me.EmpSeq });
+        return new { };
+    }
+
+    private object RoomOwnerChange(Emp me, JsonNode b)
+    {
+        Room room = LeaderRoom(me, b);
+        string who = S(b, "roomLeaderEmpSeq");
+        if (!room.Members.Contains(who)) throw new ApiError("UC0404", "The person is not in the room.");
+        room.Leader = who;
+        return RoomChanged(room, me);
+    }
+
+    private object RoomTitle(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        room.Title = S(b, "roomTitle") ?? "";
+        return RoomChanged(room, me);
+    }
+
+    private object RoomAlarm(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        if (S(b, "roomAlarmYn") == "N") room.AlarmOff.Add(me.EmpSeq);
+        else room.AlarmOff.Remove(me.EmpSeq);
+        return new { };
+    }
+
+    private object RoomMark(Emp me, JsonNode b)
+    {
+        var rooms = Ids(b["roomIds"], "roomId").Select(id => MyRoom(me, id)).ToList();
+        foreach (Room r in rooms)
+            if (S(b, "markYn") == "Y") r.Marked.Add(me.EmpSeq);
+            else r.Marked.Remove(me.EmpSeq);
+        Notify(new[] { me.EmpSeq }, "007", new { subType = "2", empSeq = me.EmpSeq, roomIds = rooms.Select(r => r.Id).ToArray() });
+        return new { };
+    }
+
+    private object RoomFiles(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        string word = S(b, "searchWord") ?? "";
+        var files = RoomChats(room, me).Where(c => c.File != null && c.File.Name.Contains(word, StringComparison.OrdinalIgnoreCase));
+        var (page, more) = Page(files, c => c.Ts, b);
+        return new
+        {
+            fileList = page.Select(c => new
+            {
+                timeStamp = c.Ts.ToString(), chatId = c.Id, fileId = c.File.Id, fileSn = "0", originalFileName = c.File.Name,
+                fileExtsn = Path.GetExtension(c.File.Name).TrimStart('.'), fileSize = c.File.Size.ToString(), fileDelYn = "N",
+                uploadDate = Date(c.Ts)
+            }).ToList(),
+            moreYn = more
+        };
+    }
+
+    // ---- room notices ----
+
+    private RoomNotice Notice(Emp me, JsonNode b)
+    {
+        RoomNotice n = s.Notices.FirstOrDefault(x => x.Id == S(b, "noticeId") && x.DelYn == "N") ?? throw new ApiError("UC0404", "The notice does not exist.");
+        MyRoom(me, n.RoomId);
+        return n;
+    }
+
+    private static object NoticeJson(RoomNotice n) => new { noticeId = n.Id, roomId = n.RoomId, empSeq = n.EmpSeq, note = n.Note, noticeYn = n.NoticeYn, delYn = n.DelYn, timeStamp = n.Ts.ToString() };
+
+    private object NoticeAdd(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        foreach (RoomNotice old in s.Notices.Where(x => x.RoomId == room.Id)) old.NoticeYn = "N";
+        var n = new RoomNotice { Id = s.NextId("N"), RoomId = room.Id, EmpSeq = me.EmpSeq, Note = S(b, "note") ?? "", Ts = s.Now() };
+        s.Notices.Add(n);
+        return new { noticeId = n.Id };
+    }
+
+    private object NoticeChange(Emp me, JsonNode b)
+    {
+        RoomNotice n = Notice(me, b);
+        n.Note = S(b, "note") ?? "";
+        n.Ts = s.Now();
+        return new { };
+    }
+
+    private object NoticeDel(Emp me, JsonNode b)
+    {
+        Notice(me, b).DelYn = "Y";
+        return new { };
+    }
+
+    private object NoticeDown(Emp me, JsonNode b)
+    {
+        Notice(me, b).NoticeYn = "N";
+        return new { };
+    }
+
+    private object NoticeList(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        var (page, more) = Page(s.Notices.Where(n => n.RoomId == room.Id && n.DelYn == "N"), n => n.Ts, b);
+        return new { noticeList = page.Select(NoticeJson).ToList(), moreYn = more };
+    }
+
+    private object NoticeTop(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        RoomNotice n = s.Notices.Where(x => x.RoomId == room.Id && x.DelYn == "N" && x.NoticeYn == "Y").OrderByDescending(x => x.Ts).FirstOrDefault();
+        return n == null ? null : NoticeJson(n);
+    }
+}

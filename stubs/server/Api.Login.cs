@@ -1,0 +1,346 @@
+// Stand-in for the messenger server (stubs/): login, main counts, people's states, alerts, my
+// groups, files and the protocol table of handlers.
+using System.Net;
+using System.Text;
+using System.Text.Json.Nodes;
+
+namespace StubServer;
+
+public partial class Api
+{
+    private Dictionary<string, Func<Emp, JsonNode, object>> Handlers() => new()
+    {
+        ["P076"] = Login, ["P062"] = MainCount, ["P322"] = ClientInfoList, ["P323"] = ClientInfoUpdate,
+        ["P187"] = AlertCount, ["P355"] = AlertCount, ["P188"] = AlertList, ["P356"] = AlertList,
+        ["P189"] = AlertRead, ["P357"] = AlertRead, ["P360"] = AlertReadAll,
+        ["P092"] = MyGroupList, ["P093"] = MyGroupInsert, ["P094"] = MyGroupUpdate, ["P095"] = MyGroupDelete,
+        ["P096"] = MyGroupMemberInsert, ["P097"] = MyGroupMemberDelete,
+        ["P085"] = AttachFileSave, ["P207"] = (me, b) => new { linkVersion = 0 },
+        ["P294"] = (me, b) => new { url = "", noticeList = new List<object>() },
+        ["P426"] = (me, b) => new { viewAuthYn = "N", cardRegYn = "N", filePath = "" },
+        ["P078"] = InsertRoom, ["P190"] = RoomCheck, ["P080"] = RoomDetail, ["P169"] = RoomInfo,
+        ["P077"] = RoomList, ["P326"] = RoomListByName, ["P083"] = ProjectRoomList,
+        ["P079"] = ChatSend, ["P082"] = ChatList, ["P342"] = ChatRead, ["P086"] = ChatReadUsers,
+        ["P091"] = ChatDelete, ["P461"] = ChatCollect, ["P408"] = ChatClear, ["P081"] = SearchChat,
+        ["P087"] = RoomIn, ["P088"] = RoomOut, ["P593"] = RoomForceOut, ["P592"] = RoomOwnerChange,
+        ["P089"] = RoomTitle, ["P090"] = RoomAlarm, ["P331"] = RoomMark, ["P344"] = RoomFiles,
+        ["P594"] = NoticeAdd, ["P597"] = NoticeChange, ["P596"] = NoticeDel, ["P598"] = NoticeDown,
+        ["P595"] = NoticeList, ["P599"] = NoticeTop,
+        ["P247"] = PostSend, ["P245"] = PostList, ["P246"] = PostDetail, ["P248"] = PostDelete,
+        ["P319"] = PostCancel, ["P402"] = PostReserve, ["P511"] = PostCollect,
+    };
+
+    private object Company(Emp e) => new
+    {
+        compSeq = s.CompSeq, compName = (string)s.Company["compName"], bizSeq = (string)s.Company["bizSeq"],
+        bizName = (string)s.Company["bizName"], deptSeq = e.DeptSeq, deptName = s.Dept(e.DeptSeq)?.Name,
+        emailAddr = e.Email, emailDomain = (string)s.Company["emailDomain"], logoData = new List<object>()
+    };
+
+    private object Login(Emp _, JsonNode b)
+    {
+        Emp me = s.Emps.FirstOrDefault(e => e.LoginId == S(b, "loginId"));
+        if (me == null || me.Passwd != S(b, "passwd"))
+            throw new ApiError("UC0001", "The ID or password is incorrect.");
+
+        // One login per person: an older session's token stops working and is told so by push 400.
+        bool hadSession = s.Tokens.ContainsValue(me.EmpSeq);
+        foreach (var old in s.Tokens.Where(t => t.Value == me.EmpSeq).ToList()) s.Tokens.Remove(old.Key);
+        string token = Guid.NewGuid().ToString("N");
+        s.Tokens[token] = me.EmpSeq;
+        if (hadSession)
+            Notify(new[] { me.EmpSeq }, "400", new { empSeq = me.EmpSeq, appType = S(b, "appType"), token });
+        SetState(me, "connect", "Y");
+
+        return new
+        {
+            LocalLoginTime = 0, currentTime = s.Now().ToString(),
+            alertDic = new Dictionary<string, string>(), funcDic = new Dictionary<string, string> { ["MESSAGE"] = "Y", ["TALK"] = "Y" },
+            compDomain = (string)s.Company["emailDomain"], bdRollingYn = "N", groupSeq = s.GroupSeq, loginId = me.LoginId,
+            compSeq = s.CompSeq, compName = (string)s.Company["compName"], bizSeq = (string)s.Company["bizSeq"], bizName = (string)s.Company["bizName"],
+            deptSeq = me.DeptSeq, deptName = s.Dept(me.DeptSeq)?.Name, empSeq = me.EmpSeq, empName = me.Name,
+            dutyCode = me.DutyCode, dutyName = s.DutyName(me), positionCode = me.PositionCode, positionName = s.PositionName(me),
+            email = me.Email + "@" + (string)s.Company["emailDomain"], goToWorkYn = "N", setupVersionSeq = 0, nativeLangCode = OrgDb.LangCode,
+            password_yn = "Y", eaType = "", token, emailDomain = (string)s.Company["emailDomain"], useTwoFactorAuthenticationYn = "N",
+            companyList = new[] { Company(me) },
+            mqttInfo = new { ip = "127.0.0.1", port = m_mqttPort.ToString(), id = me.LoginId, password = token, authYn = "Y", sslYn = "N", encryptionYn = "N" },
+            passwdStatusCode = "P", groupInfo = new Dictionary<string, string>(), qrMap = new Dictionary<string, string>()
+        };
+    }
+
+    private object MainCount(Emp me, JsonNode b)
+    {
+        var rooms = s.Rooms.Where(r => r.Members.Contains(me.EmpSeq)).ToList();
+        int Unread(IEnumerable<Room> list) => list.Sum(r => UnreadChats(r, me).Count());
+        return new
+        {
+            normalCnt = Unread(rooms.Where(r => r.ProjectId == "")), projectCnt = Unread(rooms.Where(r => r.ProjectId != "")),
+            talkMarkCnt = rooms.Count(r => r.Marked.Contains(me.EmpSeq)),
+            orgChartURL = m_base + "org/BizBoxAOrg.sqlite", orgChartZipURL = "",
+            // An empty date tells the client that its org chart is current.
+            orgChartDt = S(b, "orgChartDt") == s.OrgChartDt ? "" : s.OrgChartDt,
+            mailCnt = 0, eApprovalCnt = 0, eApprovalRefCnt = 0, boardCnt = 0, CalendarCnt = 0, faxCnt = 0, reportCnt = 0,
+            alertCnt = s.Alerts.Count(a => a.EmpSeq == me.EmpSeq && a.ReadYn == "N"),
+            messageCnt = VisiblePosts(me).Count(p => p.Recv.Contains(me.EmpSeq) && !p.ReadTs.ContainsKey(me.EmpSeq)),
+            mentionCnt = s.Alerts.Count(a => a.EmpSeq == me.EmpSeq && a.ReadYn == "N" && a.MentionYn == "Y"),
+        };
+    }
+
+    private void SetState(Emp me, string type, string value)
+    {
+        if (type == "connect") me.Connect = value;
+        else if (type == "state") me.State = value;
+        else me.StateMsg = value;
+        Notify(s.Emps.Where(e => e != me).Select(e => e.EmpSeq), "300", new { empSeq = me.EmpSeq, connect = me.Connect, state = me.State, stateMsg = me.StateMsg });
+    }
+
+    private object ClientInfoList(Emp me, JsonNode b)
+    {
+        var ids = Ids(b["empSeqs"], "empSeq");
+        return new
+        {
+            ClientInfoList = s.Emps.Where(e => ids.Count == 0 || ids.Contains(e.EmpSeq))
+                .Select(e => new { EmpSeq = e.EmpSeq, Connect = e.Connect, State = e.State, stateMsg = e.StateMsg }).ToList()
+        };
+    }
+
+    private object ClientInfoUpdate(Emp me, JsonNode b)
+    {
+        SetState(me, S(b, "type"), S(b, "value") ?? "");
+        return new { };
+    }
+
+    // ---- alerts: every notice (001) that the server sends is kept as an alert of its receiver ----
+
+    private void SendNotice(IEnumerable<string> emps, string eventType, string subType, Emp sender, string title, string content, JsonObject data, bool mention = false)
+    {
+        foreach (string empSeq in emps.Distinct())
+        {
+            var alert = new Alert
+            {
+                Seq = s.NextId(""), EmpSeq = empSeq, EventType = eventType, SubType = subType, Title = title, Contents = content,
+                Ts = s.Now(), Data = data.DeepClone().AsObject(), MentionYn = mention ? "Y" : "N"
+            };
+            s.Alerts.Add(alert);
+            Notify(new[] { empSeq }, "001", new
+            {
+                eventType, eventSubType = subType, notiType = "", url = "", webActionType = "",
+                sender = new { empSeq = sender.EmpSeq },
+                receiver = new Dictionary<string, object> { [empSeq] = new { lang = OrgDb.LangCode } },
+                title = new Dictionary<string, string> { [OrgDb.LangCode] = title },
+                content = new Dictionary<string, string> { [OrgDb.LangCode] = content },
+                data, setting = new Dictionary<string, string> { ["alertYn"] = "Y", ["portalYn"] = "Y" }
+            });
+        }
+    }
+
+    private IEnumerable<Alert> MyAlerts(Emp me, JsonNode b) => s.Alerts.Where(a => a.EmpSeq == me.EmpSeq
+        && (string.IsNullOrEmpty(S(b, "eventType")) || a.EventType == S(b, "eventType"))
+        && (S(b, "mentionYn") != "Y" || a.MentionYn == "Y"));
+
+    private object AlertCount(Emp me, JsonNode b) => new { alertCnt = MyAlerts(me, b).Count(a => a.ReadYn == "N") };
+
+    private object AlertList(Emp me, JsonNode b)
+    {
+        var (page, more) = Page(MyAlerts(me, b).Where(a => S(b, "newYn") != "Y" || a.ReadYn == "N"), a => a.Ts, b);
+        return new
+        {
+            alertList = page.Select(a => new
+            {
+                alertSeq = a.Seq, alertId = a.Seq, title = a.Title, alertContents = a.Contents, data = a.Data, readYn = a.ReadYn,
+                createDate = Date(a.Ts), timeStamp = a.Ts.ToString(), eventType = a.EventType, eventSubType = a.SubType,
+                seq = S(a.Data, "seq") ?? "", subSeq = ""
+            }).ToList(),
+            syncTime = s.Now().ToString(), timeStamp = page.Count > 0 ? page[^1].Ts.ToString() : "0", moreYn = more
+        };
+    }
+
+    private object AlertRead(Emp me, JsonNode b)
+    {
+        var ids = Ids(b["alertSeqList"] ?? b["alertIds"], "alertSeq", "alertId");
+        foreach (Alert a in s.Alerts.Where(a => a.EmpSeq == me.EmpSeq && ids.Contains(a.Seq))) a.ReadYn = "Y";
+        Notify(new[] { me.EmpSeq }, "005", new { eventType = "ALERT" });
+        return new { alertCnt = s.Alerts.Count(a => a.EmpSeq == me.EmpSeq && a.ReadYn == "N") };
+    }
+
+    private object AlertReadAll(Emp me, JsonNode b)
+    {
+        foreach (Alert a in MyAlerts(me, b)) a.ReadYn = "Y";
+        Notify(new[] { me.EmpSeq }, "005", new { eventType = "ALERT" });
+        return new { alertCnt = 0 };
+    }
+
+    // ---- my groups ----
+
+    private MyGroup Group(Emp me, string id) => s.Groups.FirstOrDefault(g => g.Owner == me.EmpSeq && g.Id == id)
+        ?? throw new ApiError("UC0404", "The group does not exist.");
+
+    private object GroupChanged(Emp me, object result)
+    {
+        Notify(new[] { me.EmpSeq }, "100", new { empSeq = me.EmpSeq });
+        return result;
+    }
+
+    private object MyGroupList(Emp me, JsonNode b) => new
+    {
+        myGroupList = s.Groups.Where(g => g.Owner == me.EmpSeq).Select(g => new
+        {
+            myGroupId = g.Id, myGroupName = g.Name,
+            members = g.Members.Select(m => s.Emp(m)).Where(e => e != null).Select(e => new { empSeq = e.EmpSeq, deptSeq = e.DeptSeq, compSeq = s.CompSeq }).ToList()
+        }).ToList()
+    };
+
+    private object MyGroupInsert(Emp me, JsonNode b)
+    {
+        var g = new MyGroup { Id = s.NextId("G"), Owner = me.EmpSeq, Name = S(b, "myGroupName") };
+        s.Groups.Add(g);
+        return GroupChanged(me, new { myGroupId = g.Id });
+    }
+
+    private object MyGroupUpdate(Emp me, JsonNode b)
+    {
+        Group(me, S(b, "myGroupId")).Name = S(b, "myGroupName");
+        return GroupChanged(me, new { });
+    }
+
+    private object MyGroupDelete(Emp me, JsonNode b)
+    {
+        var ids = Ids(b["delList"], "myGroupId");
+        s.Groups.RemoveAll(g => g.Owner == me.EmpSeq && ids.Contains(g.Id));
+        return GroupChanged(me, new { });
+    }
+
+    private object MyGroupMemberInsert(Emp me, JsonNode b)
+    {
+        MyGroup g = Group(me, S(b, "myGroupId"));
+        foreach (string e in Ids(b["members"], "empSeq").Where(e => s.Emp(e) != null && !g.Members.Contains(e))) g.Members.Add(e);
+        return GroupChanged(me, new { });
+    }
+
+    private object MyGroupMemberDelete(Emp me, JsonNode b)
+    {
+        foreach (JsonNode item in b["delList"]?.AsArray() ?? new JsonArray())
+        {
+            string groupId = S(item, "myGroupId");
+            foreach (MyGroup g in s.Groups.Where(g => g.Owner == me.EmpSeq && (groupId == null || g.Id == groupId)))
+                g.Members.Remove(S(item, "empSeq"));
+        }
+        return GroupChanged(me, new { });
+    }
+
+    // ---- files ----
+
+    private Emp TokenEmp(string token)
+    {
+        lock (s.Lock) return s.Tokens.TryGetValue(token ?? "", out var empSeq) ? s.Emp(empSeq) : null;
+    }
+
+    /// <summary>P063: multipart upload; a file sent into a room also becomes a chat of that room.</summary>
+    private void Upload(HttpListenerContext ctx)
+    {
+        var (fields, fileName, data) = Multipart.Read(ctx.Request);
+        Emp me = TokenEmp(fields.GetValueOrDefault("token"));
+        object answer;
+        List<(List<string> emps, string type, object data)> pushes;
+        lock (s.Lock)
+        {
+            if (me == null || data == null)
+                answer = new { resultCode = "UC0002", resultMessage = me == null ? "The login has expired." : "No file was sent." };
+            else
+            {
+                FileRec f = SaveFile(me, fileName, data, fields.GetValueOrDefault("roomId"));
+                Room room = s.Room(f.RoomId ?? "");
+                if (room != null && room.Members.Contains(me.EmpSeq))
+                    AddChat(me, room, fileName, fields.GetValueOrDefault("contentType") ?? "1", null, null, "N", f, null);
+                answer = new { resultCode = "0", resultMessage = "", result = new { fileId = f.Id } };
+            }
+            pushes = m_pending;
+            m_pending = new();
+        }
+        Write(ctx, answer);
+        foreach (var p in pushes) m_push.Send(p.emps, p.type, p.data);
+    }
+
+    private FileRec SaveFile(Emp me, string name, byte[] data, string roomId)
+    {
+        var f = new FileRec { Id = s.NextId("F"), Name = name, RoomId = roomId, Uploader = me.EmpSeq, Size = data.Length, Ts = s.Now() };
+        f.Path = Path.Combine(m_dataDir, f.Id);
+        File.WriteAllBytes(f.Path, data);
+        s.Files[f.Id] = f;
+        return f;
+    }
+
+    /// <summary>P084: the file's bytes, asked for with fileId in the query or the form body.</summary>
+    private void Download(HttpListenerContext ctx)
+    {
+        var query = System.Web.HttpUtility.ParseQueryString(ctx.Request.Url.Query);
+        if (ctx.Request.HttpMethod == "POST" && ctx.Request.HasEntityBody)
+            query.Add(System.Web.HttpUtility.ParseQueryString(new StreamReader(ctx.Request.InputStream).ReadToEnd()));
+        FileRec f;
+        lock (s.Lock) f = TokenEmp(query["token"]) != null ? s.Files.GetValueOrDefault(query["fileId"] ?? "") : null;
+        if (f == null)
+        {
+            ctx.Response.StatusCode = 404;
+            ctx.Response.Close();
+            return;
+        }
+        WriteFile(ctx, f.Path, "application/octet-stream", f.Name);
+    }
+
+    /// <summary>P085: copies files (a forward) into a room, as new file chats there.</summary>
+    private object AttachFileSave(Emp me, JsonNode b)
+    {
+        Room room = MyRoom(me, S(b, "roomId"));
+        string last = null;
+        foreach (string id in Ids(b["fileList"], "fileId"))
+        {
+            FileRec from = s.Files.GetValueOrDefault(id) ?? throw new ApiError("UC0404", "The file does not exist.");
+            FileRec copy = SaveFile(me, from.Name, File.ReadAllBytes(from.Path), room.Id);
+            AddChat(me, room, copy.Name, S(b, "contentType") ?? "1", null, null, "N", copy, null);
+            last = copy.Id;
+        }
+        return new { fileId = last };
+    }
+}
+
+/// <summary>A plain reader of multipart/form-data: text fields and the one file part.</summary>
+public static class Multipart
+{
+    public static (Dictionary<string, string> fields, string fileName, byte[] data) Read(HttpListenerRequest request)
+    {
+        string boundary = "--" + request.ContentType.Split("boundary=")[1].Trim('"');
+        byte[] all;
+        using (var ms = new MemoryStream()) { request.InputStream.CopyTo(ms); all = ms.ToArray(); }
+        var latin = Encoding.Latin1.GetString(all);
+        var fields = new Dictionary<string, string>();
+        string fileName = null;
+        byte[] data = null;
+        foreach (string part in latin.Split(boundary).Skip(1))
+        {
+            int headerEnd = part.IndexOf("\r\n\r\n");
+            if (headerEnd < 0) continue;
+            string headers = part.Substring(0, headerEnd);
+            string content = part.Substring(headerEnd + 4);
+            if (content.EndsWith("\r\n")) content = content[..^2];
+            string name = Attr(headers, "name");
+            string file = Attr(headers, "filename");
+            if (file != null)
+            {
+                fileName = Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(file));
+                data = Encoding.Latin1.GetBytes(content);
+            }
+            else if (name != null)
+                fields[name] = Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(content));
+        }
+        return (fields, fileName, data);
+    }
+
+    private static string Attr(string headers, string key)
+    {
+        int i = headers.IndexOf(" " + key + "=\"");
+        if (i < 0) i = headers.IndexOf(";" + key + "=\"");
+        if (i < 0) return null;
+        int start = i + key.Length + 3;
+        return headers.Substring(start, headers.IndexOf('"', start) - start);
+    }
+}

@@ -1,0 +1,148 @@
+// Stand-in for the messenger server (stubs/): posts (notes sent to people) with their boxes,
+// reservation, withdrawal and read receipts. Pushes: 006 a post arrived, 008 a post was
+// withdrawn, 005 counts changed, 001 a notice of the new post.
+using System.Globalization;
+using System.Text.Json.Nodes;
+
+namespace StubServer;
+
+public partial class Api
+{
+    /// <summary>A reserved post reaches its receivers once its date (yyyyMMddHHmm...) has come.</summary>
+    private bool Delivered(Post p) => !p.Canceled && (string.IsNullOrEmpty(p.ReserveDate)
+        || (DateTime.TryParseExact(p.ReserveDate.PadRight(14, '0')[..14], "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) && d <= DateTime.Now));
+
+    private IEnumerable<Post> VisiblePosts(Emp me) => s.Posts.Where(p => !p.DeletedBy.Contains(me.EmpSeq)
+        && (p.Sender == me.EmpSeq || (p.Recv.Contains(me.EmpSeq) && Delivered(p) && !p.Collected)));
+
+    private string Names(IEnumerable<string> emps) => string.Join(", ", emps.Select(e => s.Emp(e)?.Name));
+
+    private object PostJson(Post p, Emp me)
+    {
+        bool sent = p.Sender == me.EmpSeq;
+        return new
+        {
+            msgId = p.Id, msgType = sent ? "2" : "1", content = p.Content, contentType = p.ContentType, sendEmpSeq = p.Sender,
+            recvEmpSeq = p.Recv.ToArray(), secuYn = p.SecuYn, receiptYn = p.ReceiptYn,
+            readYn = sent || p.ReadTs.ContainsKey(me.EmpSeq) ? "Y" : "N", fileYn = string.IsNullOrEmpty(p.FileId) ? "N" : "Y",
+            reserveYn = string.IsNullOrEmpty(p.ReserveDate) ? "N" : "Y", reserveState = p.ReserveState, reserveStateCode = p.ReserveState,
+            collectYn = p.Collected ? "Y" : "N", collectCallYn = "N", markYn = p.Marked.Contains(me.EmpSeq) ? "Y" : "N",
+            timeStamp = p.Ts.ToString(), createDate = Date(p.Ts)
+        };
+    }
+
+    private object PostSend(Emp me, JsonNode b)
+    {
+        var recv = Ids(b["recvEmpSeq"], "empSeq").Where(e => s.Emp(e) != null).Distinct().ToList();
+        if (recv.Count == 0) throw new ApiError("UC0400", "Choose at least one receiver.");
+        var p = new Post
+        {
+            Id = s.NextId("M"), Sender = me.EmpSeq, Recv = recv, Content = S(b, "content") ?? "", ContentType = S(b, "contentType") ?? "0",
+            SecuYn = S(b, "secuYn") ?? "N", ReceiptYn = S(b, "receiptYn") ?? "N", ReserveDate = S(b, "reserveDate") ?? "",
+            FileId = S(b, "fileId") ?? "", Ts = s.Now()
+        };
+        if (p.ReserveDate != "") p.ReserveState = "1";
+        s.Posts.Add(p);
+        if (Delivered(p))
+        {
+            Notify(recv, "006", new { msgId = p.Id, empSeq = me.EmpSeq, timeStamp = p.Ts.ToString() });
+            SendNotice(recv, "MESSAGE", "MS001", me, me.Name, p.SecuYn == "Y" ? "" : p.Content,
+                new JsonObject { ["msgId"] = p.Id, ["msgType"] = "1", ["secuYn"] = p.SecuYn });
+        }
+        return new { msgId = p.Id };
+    }
+
+    /// <summary>P245: searchType 1 received, 2 sent, 3 unread, 4 marked, 5 reserved, 0 all.</summary>
+    private object PostList(Emp me, JsonNode b)
+    {
+        string word = S(b, "searchWord") ?? "", from = S(b, "searchEmpSeq");
+        Func<Post, bool> box = S(b, "searchType") switch
+        {
+            "1" => p => p.Recv.Contains(me.EmpSeq) && p.Sender != me.EmpSeq,
+            "2" => p => p.Sender == me.EmpSeq && string.IsNullOrEmpty(p.ReserveDate),
+            "3" => p => p.Recv.Contains(me.EmpSeq) && !p.ReadTs.ContainsKey(me.EmpSeq),
+            "4" => p => p.Marked.Contains(me.EmpSeq),
+            "5" => p => p.Sender == me.EmpSeq && !string.IsNullOrEmpty(p.ReserveDate),
+            _ => p => true,
+        };
+        var posts = VisiblePosts(me).Where(box).Where(p => p.Content.Contains(word, StringComparison.OrdinalIgnoreCase)
+            && (string.IsNullOrEmpty(from) || p.Sender == from || p.Recv.Contains(from)));
+        var (page, more) = Page(posts, p => p.Ts, b);
+        return new { moreYn = more, messageList = page.Select(p => PostJson(p, me)).ToList() };
+    }
+
+    private Post MyPost(Emp me, string msgId) => VisiblePosts(me).FirstOrDefault(p => p.Id == msgId)
+        ?? throw new ApiError("UC0404", "The post does not exist.");
+
+    private object PostDetail(Emp me, JsonNode b)
+    {
+        Post p = MyPost(me, S(b, "msgId"));
+        if (p.SecuYn == "Y" && S(b, "passWord") != me.Passwd)
+            throw new ApiError("UC0401", "The password is incorrect.");
+        if (p.Recv.Contains(me.EmpSeq) && !p.ReadTs.ContainsKey(me.EmpSeq))
+        {
+            p.ReadTs[me.EmpSeq] = s.Now();
+            Notify(new[] { me.EmpSeq }, "005", new { eventType = "MESSAGE" });
+        }
+        FileRec f = s.Files.GetValueOrDefault(p.FileId ?? "");
+        return new
+        {
+            msgId = p.Id, msgType = p.Sender == me.EmpSeq ? "2" : "1", content = p.Content, contentType = p.ContentType,
+            sendEmpSeq = p.Sender, recvEmpSeq = p.Recv.ToArray(), RecvEmpNm = Names(p.Recv), secuYn = p.SecuYn, receiptYn = p.ReceiptYn,
+            recvEmpSeqList = p.Recv.Select(e => new { empSeq = e, readDate = p.ReadTs.TryGetValue(e, out long r) ? Date(r) : "" }).ToList(),
+            fileYn = f == null ? "N" : "Y",
+            file = f == null ? new List<object>() : new List<object> { new { fileId = f.Id, fileSn = "0", originalFileName = f.Name, fileExtsn = Path.GetExtension(f.Name).TrimStart('.'), fileSize = f.Size.ToString() } },
+            markYn = p.Marked.Contains(me.EmpSeq) ? "Y" : "N", encryptionYn = "N", collectYn = p.Collected ? "Y" : "N", collectCallYn = "N",
+            reserveState = p.ReserveState, createDate = Date(p.Ts), timeStamp = p.Ts.ToString()
+        };
+    }
+
+    private object PostDelete(Emp me, JsonNode b)
+    {
+        var ids = Ids(b["sendMsgIds"], "msgId").Concat(Ids(b["recvMsgIds"], "msgId")).Concat(Ids(b["reserveMsgIds"], "msgId")).ToList();
+        foreach (Post p in VisiblePosts(me).Where(p => ids.Contains(p.Id)).ToList()) p.DeletedBy.Add(me.EmpSeq);
+        Notify(new[] { me.EmpSeq }, "005", new { eventType = "MESSAGE" });
+        return new { };
+    }
+
+    private Post MySentPost(Emp me, string msgId)
+    {
+        Post p = MyPost(me, msgId);
+        if (p.Sender != me.EmpSeq) throw new ApiError("UC0403", "Only the sender can do this.");
+        return p;
+    }
+
+    private object PostCancel(Emp me, JsonNode b)
+    {
+        foreach (string id in Ids(b["msgIds"], "msgId"))
+        {
+            Post p = MySentPost(me, id);
+            if (Delivered(p)) throw new ApiError("UC0409", "The post has already been sent.");
+            p.Canceled = true;
+            p.ReserveState = "3";
+        }
+        return new { };
+    }
+
+    /// <summary>P402: status "1" keeps the reservation with a new date, "2" sends it now, "3" cancels it.</summary>
+    private object PostReserve(Emp me, JsonNode b)
+    {
+        Post p = MySentPost(me, S(b, "msgId"));
+        string status = S(b, "status");
+        if (status == "3") p.Canceled = true;
+        else if (status == "2") p.ReserveDate = DateTime.Now.ToString("yyyyMMddHHmmss");
+        else p.ReserveDate = S(b, "reserveDate") ?? p.ReserveDate;
+        p.ReserveState = status ?? p.ReserveState;
+        if (Delivered(p))
+            Notify(p.Recv, "006", new { msgId = p.Id, empSeq = me.EmpSeq, timeStamp = p.Ts.ToString() });
+        return new { };
+    }
+
+    private object PostCollect(Emp me, JsonNode b)
+    {
+        Post p = MySentPost(me, S(b, "msgId"));
+        p.Collected = true;
+        Notify(p.Recv, "008", new { msgId = p.Id });
+        return new { };
+    }
+}
