@@ -1,7 +1,7 @@
 using CysaRex.DB;
 using CysaRex.DB.Collect;
 using CysaRex.DB.Org;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 using CysaRex.Service;
 using CysaRex.Service.ResponseService;
 using CysaRex.Sub;

@@ -28,7 +28,7 @@ using System.Runtime.InteropServices;
 using CysaRex.UserControls.MainTab;
 using CysaRex.UserControls.NoticeControl;
 using CysaRex.Service.EasySetupService.Repository;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 using BizboxA.PushMqtt.PushModel;
 using BizboxA.PushMqtt;
 using BizboxA.PushMqtt.PahoMqtt;

@@ -18,7 +18,7 @@ using CysaRex.Service.ResponseService;
 using CysaRex.Service.View;
 using DZEncrypt;
 using NLog;
-using AppSettingInfo = CysaRex.DB.SettingInfo.AppSettingInfo;
+using static CysaRex.DB.SettingInfo;
 
 namespace CysaRex.Control.ItemControl {
     public partial class OrgControl : System.Windows.Forms.UserControl {

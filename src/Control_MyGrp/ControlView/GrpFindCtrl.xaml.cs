@@ -16,7 +16,7 @@ using NLog;
 using CysaRex.Service;
 using CysaRex.Properties;
 using CysaRex.Win_Add;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 using CysaRex.Info;
 using CysaRex.DB;
 using CysaRex.ObjData;
@@ -252,7 +252,7 @@ namespace CysaRex.Control_MyGrp.ControlView
                 return;
 
             // Sets the language before the resource strings for the header and footer are read.
-            AppSettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
+            DB.SettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
 
             var schType = GetSearchHistoryType();
 
@@ -392,7 +392,7 @@ namespace CysaRex.Control_MyGrp.ControlView
 
                 if (string.IsNullOrEmpty(searchText) || string.IsNullOrWhiteSpace(searchText))
                 {
-                    AppSettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
+                    DB.SettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
                     MsgBox.Show(string.Empty, Properties.Resources.MsgBox_Enter_SearchTerm, MsgBoxForm.MsgShow.Ok);
                     return;
                 }
@@ -487,7 +487,7 @@ namespace CysaRex.Control_MyGrp.ControlView
                         }
                         else
                         {
-                            AppSettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
+                            DB.SettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
                             MsgBox.Show(string.Empty, Properties.Resources.MsgBox_NoSearchResults, MsgBoxForm.MsgShow.Ok, FormsMgr.MainWindow);
                             txtFind.Text = "";
                         }
@@ -540,7 +540,7 @@ namespace CysaRex.Control_MyGrp.ControlView
 
                     if (searchEmpList == null || searchEmpList.Count() == 0)
                     {
-                        AppSettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
+                        DB.SettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
                         MsgBox.Show(string.Empty, Properties.Resources.MsgBox_NoSearchResults, MsgBoxForm.MsgShow.Ok);
                         txtFind.Text = "";
                         return;

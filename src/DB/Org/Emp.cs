@@ -1,4 +1,3 @@
-using CysaRex.Data;
 using CysaRex.Info;
 using CysaRex.Service;
 using CysaRex.Win_PostBox.Control;
@@ -135,7 +134,7 @@ namespace CysaRex.DB.Org
 
                 if (m_lUnixTime.HasValue)
                 {
-                    NodaTime.ZonedDateTime zTime = new NodaTime.ZonedDateTime(new NodaTime.Instant(Convert.ToInt64(m_lUnixTime) * 10000), NodaTime.DateTimeZoneProviders.Tzdb["Asia/Seoul"]);
+                    NodaTime.ZonedDateTime zTime = new NodaTime.ZonedDateTime(NodaTime.Instant.FromUnixTimeTicks(Convert.ToInt64(m_lUnixTime) * 10000), NodaTime.DateTimeZoneProviders.Tzdb["Asia/Seoul"]);
                     Birth = string.Format("{0} {1}", zTime.Month, zTime.Day);
                 }
             }
@@ -203,7 +202,7 @@ namespace CysaRex.DB.Org
                     else
                     {
                         long longValue = Convert.ToInt64(value);
-                        NodaTime.ZonedDateTime zTime = new NodaTime.ZonedDateTime(new NodaTime.Instant(longValue * 10000), NodaTime.DateTimeZoneProviders.Tzdb["Asia/Seoul"]);
+                        NodaTime.ZonedDateTime zTime = new NodaTime.ZonedDateTime(NodaTime.Instant.FromUnixTimeTicks(longValue * 10000), NodaTime.DateTimeZoneProviders.Tzdb["Asia/Seoul"]);
                         Birth = string.Format("{0} {1}", zTime.Month, zTime.Day);
                     }
                 }

@@ -8,7 +8,7 @@ using CysaRex.Info;
 using CysaRex.DB.ManageData;
 using CysaRex.Service.MiniServer;
 using CysaRex.Properties;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 using System.Threading;
 using NLog;
 

@@ -6,7 +6,7 @@ using System.Net;
 
 using CysaRex.Info;
 using CysaRex.Service.ResponseService;
-using CysaRex.DB.LastOrgInfo;
+using CysaRex.DB;
 using CysaRex.DB.Org;
 
 

@@ -10,7 +10,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using CysaRex.DB.Org;
-using CysaRex.DB.RoomInfo;
 using CysaRex.Info;
 using CysaRex.Service;
 using CysaRex.Service.Http;

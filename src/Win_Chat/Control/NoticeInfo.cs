@@ -2,7 +2,7 @@ using CysaRex.SocketCom;
 using CysaRex.DB;
 using CysaRex.DB.LocalDatabase;
 using CysaRex.DB.Org;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 using CysaRex.High_DPI;
 using CysaRex.Info;
 using CysaRex.Info.SocketInfo;

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using CysaRex.Service;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 using System.IO;
 using CysaRex.FormHelper;
 

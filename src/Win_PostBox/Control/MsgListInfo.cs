@@ -10,7 +10,7 @@ using CysaRex.Control_Find;
 using CysaRex.Service;
 using CysaRex.Properties;
 using CysaRex.Info;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 
 namespace CysaRex.Win_PostBox.Control {
     /// <summary>
@@ -245,7 +245,7 @@ namespace CysaRex.Win_PostBox.Control {
                     // An empty search result shows a message box and clears the selection; an
                     // empty page in All state shows nothing.
                     if (ListState == State.Find && res.Count == 0) {
-                        AppSettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
+                        DB.SettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
                         MsgBox.Show(string.Empty, Resources.MsgBox_NoSearchResults, MsgBoxForm.MsgShow.Ok, m_parent);
                         m_parentControl.ResetSeletedPostList();
                     }
