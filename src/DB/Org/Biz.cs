@@ -39,5 +39,10 @@ namespace CysaRex.DB.Org {
                                        order by b.[order_num]", EscapeSql(Info.UserInfo.loginInfo.nativeLangCode), comps, DataBase.IsBizMsgDisplay() ? ", b.[member_messenger_display] " : string.Empty);
             return query;
         }
+
+        // Business places of the org chart companies
+        public static List<Biz> AllBizSearch(List<Comp> compList) {
+            return AllBizInfo(string.Join(", ", compList.Select(c => string.Format("'{0}'", EscapeSql(c.CompSeq))))).ToList();
+        }
     }
 }

@@ -49,5 +49,10 @@ namespace CysaRex.DB.Org {
                                        order by c.[order_num]", compStr, unionCompStr, EscapeSql(Info.UserInfo.loginInfo.nativeLangCode));
             return query;
         }
+
+        // Companies of the org chart among comps (given as 'c1', 'c2')
+        public static List<Comp> AllCompSearch(string comps) {
+            return AllCompInfo().Where(c => comps.Contains(string.Format("'{0}'", EscapeSql(c.CompSeq)))).ToList();
+        }
     }
 }

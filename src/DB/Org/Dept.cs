@@ -49,5 +49,11 @@ namespace CysaRex.DB.Org {
                                    order by d.[order_num]", EscapeSql(Info.UserInfo.loginInfo.nativeLangCode), comps);
             return query;
         }
+
+        // Departments of the org chart business places
+        public static List<Dept> AllDeptSearch(List<Biz> bizList) {
+            string comps = string.Join(", ", bizList.Select(b => string.Format("'{0}'", EscapeSql(b.CompSeq))).Distinct());
+            return AllDeptInfo(comps).Where(d => bizList.Any(b => b.BizSeq == d.BizSeq)).ToList();
+        }
     }
 }

@@ -1806,6 +1806,14 @@ namespace CysaRex.DB.Org
         }
         #endregion
 
+        /// <summary>
+        /// People of the org chart whose name holds the text (all for an empty text)
+        /// </summary>
+        public static List<Emp> AllUserSearch(string empName)
+        {
+            return UserInfo.OrgEmpList.Where(e => e.EmpName != null && e.EmpName.Contains(empName)).ToList();
+        }
+
         #region [<- Equality ->]
 
         /// <summary>
