@@ -55,6 +55,7 @@ namespace CysaRex.DB {
         public int MEMBER_VIEW_MODE_1 { get; set; }
         public int MEMBER_VIEW_MODE_2 { get; set; }
         public int ORG_SHOW_TYPE { get; set; }
+        public bool BASIC_PROFILE_ACTIVE { get; set; }
 
         /// <summary>
         /// 기타설정

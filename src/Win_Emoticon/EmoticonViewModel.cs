@@ -292,7 +292,7 @@ namespace CysaRex.Win_Emoticon
                 long tick = DateTime.Now.Ticks;
 
                 //String 값을 Md5로 해시.
-                string hashCode = CommonUtils.MakeMd5Hash(string.Format("{0}{1}{2}", (int)SearchHistoryInfo.DSPType.EMO, (int)SearchHistoryInfo.SCHType.NONE, emoticonKey));
+                string hashCode = CommonUtils.MakeMd5Hash(string.Format("{0}{1}{2}", (int)SearchHistoryInfo.DSPType.TEMO, (int)SearchHistoryInfo.SCHType.NONE, emoticonKey));
 
                 SearchHistoryInfo searchHistoryInfo = null;
 
@@ -309,7 +309,7 @@ namespace CysaRex.Win_Emoticon
                 {
                     searchHistoryInfo = new SearchHistoryInfo()
                     {
-                        DisplayType = (int)SearchHistoryInfo.DSPType.EMO,
+                        DisplayType = (int)SearchHistoryInfo.DSPType.TEMO,
                         SearchType = (int)SearchHistoryInfo.SCHType.NONE,
                         Date = tick,
                         Value = emoticonKey,

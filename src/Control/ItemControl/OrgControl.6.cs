@@ -14,7 +14,7 @@ using CysaRex.Modules;
 using CysaRex.Info;
 using CysaRex.Windows;
 using MenuControls;
-using static CysaRex.DB.Org;
+using CysaRex.DB.Org;
 using static CysaRex.DB.SettingInfo;
 using CysaRex.DB.UserSetting;
 
