@@ -9,7 +9,8 @@ CREATE TABLE t_co_comp (group_seq TEXT, comp_seq TEXT, parent_comp_seq TEXT, ema
 CREATE TABLE t_co_comp_multi (group_seq TEXT, comp_seq TEXT, lang_code TEXT, comp_name TEXT, comp_display_name TEXT);
 CREATE TABLE t_co_biz (comp_seq TEXT, biz_seq TEXT, display_yn TEXT, use_yn TEXT, order_num INTEGER, member_messenger_display INTEGER);
 CREATE TABLE t_co_biz_multi (biz_seq TEXT, lang_code TEXT, biz_name TEXT);
--- path: '|'-separated dept_seq chain from the top department, e.g. '|10|11|'
+-- path: '|'-separated dept_seq chain from the top department (parent_dept_seq '0') down to this
+-- one, e.g. '|10|11|'; the people searches find people of departments below a top department
 CREATE TABLE t_co_dept (comp_seq TEXT, biz_seq TEXT, dept_seq TEXT, parent_dept_seq TEXT, path TEXT, member_orgchart INTEGER, member_messenger INTEGER, member_messenger_display INTEGER, use_yn TEXT, display_yn TEXT, ea_yn TEXT, order_num INTEGER);
 -- path_name: '|'-separated department names, shown with '-'
 CREATE TABLE t_co_dept_multi (dept_seq TEXT, lang_code TEXT, dept_name TEXT, path_name TEXT);

@@ -363,8 +363,8 @@ namespace CysaRex.DB
         }
 
         /// <summary>
-        /// Rows of a query as objects of the type; columns are matched to properties by name
-        /// (SEL_CNT or sel_cnt to SelCnt), or by the alias given, and set in column order.
+        /// Rows of a query as objects of the type; columns are matched to properties by the alias
+        /// given, else by name (SEL_CNT or sel_cnt to SelCnt), and set in column order.
         /// </summary>
         private static List<DbInfo> Select(SQLiteConnection conn, Type type, string sql, params object[] args)
         {
@@ -390,9 +390,9 @@ namespace CysaRex.DB
                     {
                         string name = reader.GetName(i);
                         string alias;
-                        if (!byColumn.TryGetValue(name.ToUpperInvariant(), out props[i]) && aliases != null && aliases.TryGetValue(name.ToLowerInvariant(), out alias))
+                        if (aliases == null || !aliases.TryGetValue(name.ToLowerInvariant(), out alias) || (props[i] = type.GetProperty(alias)) == null)
                         {
-                            props[i] = type.GetProperty(alias);
+                            byColumn.TryGetValue(name.ToUpperInvariant(), out props[i]);
                         }
                     }
 
