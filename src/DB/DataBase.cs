@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
@@ -116,7 +117,8 @@ namespace CysaRex.DB
         #region Settings
 
         /// <summary>
-        /// Reads the row stored under a setting key; a new default object when none is stored yet.
+        /// Reads the row stored under a setting key; when none is stored yet, a new object with the
+        /// [DefaultValue]s of its properties.
         /// </summary>
         public static DbInfo GetDataInfo(string key, DbSelect select)
         {
@@ -125,7 +127,19 @@ namespace CysaRex.DB
             {
                 CreateTable(conn, key, type, null);
                 DbInfo info = Select(conn, type, string.Format("select * from [{0}] limit 1", key)).FirstOrDefault();
-                return info ?? (DbInfo)Activator.CreateInstance(type);
+                if (info == null)
+                {
+                    info = (DbInfo)Activator.CreateInstance(type);
+                    foreach (PropertyInfo p in Columns(type))
+                    {
+                        DefaultValueAttribute def = p.GetCustomAttribute<DefaultValueAttribute>();
+                        if (def != null)
+                        {
+                            p.SetValue(info, def.Value);
+                        }
+                    }
+                }
+                return info;
             }
         }
 
