@@ -1,6 +1,6 @@
 // Stand-in for the messenger server (stubs/): writes the org chart database file that the client
-// downloads (P062 orgChartURL), with the tables and columns that the client's DB/Org queries read,
-// from the server's own companies, departments and people.
+// downloads (P062 orgChartURL), with the tables of stubs/orgdb-schema.sql (the columns that the
+// client's DB/Org queries read), from the server's own companies, departments and people.
 using Microsoft.Data.Sqlite;
 
 namespace StubServer;
@@ -9,31 +9,13 @@ public static class OrgDb
 {
     public const string LangCode = "kr";
 
-    private const string Schema = @"
-CREATE TABLE t_co_groupping (groupping_seq TEXT, use_yn TEXT);
-CREATE TABLE t_co_groupping_comp (groupping_seq TEXT, comp_seq TEXT, use_yn TEXT);
-CREATE TABLE t_co_comp (group_seq TEXT, comp_seq TEXT, parent_comp_seq TEXT, email_domain TEXT, use_yn TEXT, order_num INTEGER);
-CREATE TABLE t_co_comp_multi (group_seq TEXT, comp_seq TEXT, lang_code TEXT, comp_name TEXT, comp_display_name TEXT);
-CREATE TABLE t_co_biz (comp_seq TEXT, biz_seq TEXT, display_yn TEXT, use_yn TEXT, order_num INTEGER, member_messenger_display INTEGER);
-CREATE TABLE t_co_biz_multi (biz_seq TEXT, lang_code TEXT, biz_name TEXT);
-CREATE TABLE t_co_dept (comp_seq TEXT, biz_seq TEXT, dept_seq TEXT, parent_dept_seq TEXT, path TEXT, member_orgchart INTEGER, member_messenger INTEGER, member_messenger_display INTEGER, use_yn TEXT, display_yn TEXT, ea_yn TEXT, order_num INTEGER);
-CREATE TABLE t_co_dept_multi (dept_seq TEXT, lang_code TEXT, dept_name TEXT, path_name TEXT);
-CREATE TABLE t_co_emp (emp_seq TEXT, login_id TEXT, bday TEXT, mobile_tel_num TEXT, email_addr TEXT, out_mail TEXT, out_domain TEXT, pic_file_id TEXT, main_comp_seq TEXT, use_yn TEXT, private_yn TEXT);
-CREATE TABLE t_co_emp_multi (emp_seq TEXT, lang_code TEXT, emp_name TEXT, main_work TEXT);
-CREATE TABLE t_co_emp_dept (group_seq TEXT, emp_seq TEXT, comp_seq TEXT, biz_seq TEXT, dept_seq TEXT, main_dept_yn TEXT, messenger_display_yn TEXT, tel_num TEXT, fax_num TEXT, duty_code TEXT, position_code TEXT, order_text TEXT);
-CREATE TABLE t_co_emp_dept_multi (emp_seq TEXT, dept_seq TEXT, lang_code TEXT, addr TEXT, detail_addr TEXT);
-CREATE TABLE t_co_emp_comp (emp_seq TEXT, comp_seq TEXT, work_status TEXT);
-CREATE TABLE t_co_comp_duty_position (dp_seq TEXT, dp_type TEXT, comp_seq TEXT, order_num INTEGER);
-CREATE TABLE t_co_comp_duty_position_multi (dp_seq TEXT, dp_type TEXT, comp_seq TEXT, lang_code TEXT, dp_name TEXT);
-CREATE TABLE t_co_emp_resign (emp_seq TEXT, emp_name TEXT, work_status TEXT, path_name TEXT, join_day TEXT, resign_day TEXT, lang_code TEXT);";
-
     public static void Write(Store s, string path)
     {
         if (File.Exists(path)) File.Delete(path);
         using var con = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString());
         con.Open();
         using var tx = con.BeginTransaction();
-        Exec(con, Schema);
+        Exec(con, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "orgdb-schema.sql")));
 
         string group = s.GroupSeq, comp = s.CompSeq, biz = (string)s.Company["bizSeq"];
         Insert(con, "t_co_groupping", group, "Y");
