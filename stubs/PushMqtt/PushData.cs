@@ -34,6 +34,8 @@ namespace BizboxA.PushMqtt
         public RefreshOrg ToRefreshOrg() { return To<RefreshOrg>(); }
         public UpdateUserState ToUpdateUserState() { return To<UpdateUserState>(); }
         public RefreshLoginToken ToRefreshLoginToken() { return To<RefreshLoginToken>(); }
+        /// <summary>003 with subType "5": a room notice changed.</summary>
+        public RoomNoticeInfo ToRoomNoticeInfo() { return To<RoomNoticeInfo>(); }
     }
 
     public class PushEventArgs : EventArgs

@@ -23,6 +23,8 @@ namespace BizboxA.PushMqtt
         private readonly Options m_options;
         private readonly HashSet<string> m_rooms = new HashSet<string>();
         private readonly object m_sendLock = new object();
+        private readonly object m_ack = new object();
+        private bool m_acked;
         private TcpClient m_client;
         private NetworkStream m_stream;
         private Timer m_pingTimer;
@@ -82,7 +84,7 @@ namespace BizboxA.PushMqtt
         {
             lock (m_rooms) m_rooms.Remove(roomId);
             if (m_connected)
-                Send(0xA2, Concat(PacketId(), Str(RoomTopic(m_options.groupSeq, roomId))));
+                SendAndWait(0xA2, Concat(PacketId(), Str(RoomTopic(m_options.groupSeq, roomId))));
         }
 
         public void Disconnect()
@@ -124,21 +126,33 @@ namespace BizboxA.PushMqtt
             }
             m_connected = true;
 
+            NetworkStream stream = m_stream;
+            new Thread(() => ReadLoop(stream)) { IsBackground = true, Name = "PushReceiver" }.Start();
             Subscribe(UserTopic(m_options.groupSeq, m_options.empSeq));
             lock (m_rooms)
             {
                 foreach (string room in m_rooms)
                     Subscribe(RoomTopic(m_options.groupSeq, room));
             }
-
-            NetworkStream stream = m_stream;
-            new Thread(() => ReadLoop(stream)) { IsBackground = true, Name = "PushReceiver" }.Start();
             m_pingTimer = new Timer(o => Ping(), null, KeepAliveSeconds * 500, KeepAliveSeconds * 500);
         }
 
         private void Subscribe(string topic)
         {
-            Send(0x82, Concat(PacketId(), Str(topic), new byte[] { 1 }));
+            SendAndWait(0x82, Concat(PacketId(), Str(topic), new byte[] { 1 }));
+        }
+
+        /// <summary>Sends a subscribe or unsubscribe and waits for the broker's acknowledgement,
+        /// so the pushes sent after it returns follow the new subscriptions.</summary>
+        private void SendAndWait(int header, byte[] body)
+        {
+            lock (m_ack)
+            {
+                m_acked = false;
+                Send(header, body);
+                if (!m_acked)
+                    Monitor.Wait(m_ack, 5000);
+            }
         }
 
         private void Ping()
@@ -164,6 +178,14 @@ namespace BizboxA.PushMqtt
                     byte[] body = ReadPacket(stream, out header);
                     if ((header & 0xF0) == 0x30)
                         OnPublish(header, body);
+                    else if (header == 0x90 || header == 0xB0)
+                    {
+                        lock (m_ack)
+                        {
+                            m_acked = true;
+                            Monitor.PulseAll(m_ack);
+                        }
+                    }
                 }
             }
             catch (Exception)

@@ -1,5 +1,7 @@
 // Stand-in for the messenger server (stubs/): rooms, chats, read state and room notices.
-// Pushes: 003 a room's chats changed (subType 1 new, 2 withdrawn), 002 chats read (1) or deleted
+// Pushes of a room's chats (003, 002 read) go to the room's topic, which the client subscribes to
+// while the room is open (PushReceiver.EnterRoom); the others go to each person's topic.
+// Pushes: 003 a room's chats changed (subType 1 new, 2 withdrawn, 5 its notice), 002 chats read (1) or deleted
 // (2), 004 the room list changed (1 new room or invite, 2 someone left, 4 title or owner), 005
 // counts changed, 007 several rooms changed (1 cleared, 2 marked), 001 a notice of a new chat.
 using System.Text.Json.Nodes;
@@ -74,12 +76,12 @@ public partial class Api
         s.Chats.Add(chat);
         room.ReadTs[me.EmpSeq] = chat.Ts;
 
-        Notify(room.Members, "003", new { subType = "1", roomId = room.Id, chatId = chat.Id, empSeq = me.EmpSeq, fromTimeStamp = chat.Ts.ToString(), toTimeStamp = chat.Ts.ToString() });
+        NotifyRoom(room, "003", new { subType = "1", roomId = room.Id, chatId = chat.Id, empSeq = me.EmpSeq, fromTimeStamp = chat.Ts.ToString(), toTimeStamp = chat.Ts.ToString() });
         var data = new JsonObject { ["roomId"] = room.Id, ["roomType"] = room.Type, ["chatId"] = chat.Id };
-        var others = room.Members.Where(m => m != me.EmpSeq && !room.AlarmOff.Contains(m)).ToList();
-        mentions ??= new List<string>();
-        SendNotice(others.Where(m => !mentions.Contains(m)), "TALK", "TK001", me, room.Title == "" ? me.Name : room.Title, chat.Content, data);
-        SendNotice(others.Where(mentions.Contains), "TALK", "TK002", me, room.Title == "" ? me.Name : room.Title, chat.Content, data, true);
+        string title = room.Title == "" ? me.Name : room.Title;
+        foreach (string m in room.Members.Where(m => m != me.EmpSeq))
+            SendNotice(new[] { m }, "TALK", mentions?.Contains(m) == true ? "TK002" : "TK001", me, title, chat.Content, data,
+                mentions?.Contains(m) == true, !room.AlarmOff.Contains(m));
         return chat;
     }
 
@@ -97,7 +99,7 @@ public partial class Api
         foreach (string m in members) room.ReadTs[m] = now;
         s.Rooms.Add(room);
         Notify(members, "004", new { subType = "1", roomId = room.Id, roomType = room.Type, empSeq = me.EmpSeq });
-        return new { roomId = room.Id, timeStamp = now.ToString() };
+        return new { roomId = room.Id, roomAlarmYn = "Y", timeStamp = now.ToString() };
     }
 
     private object RoomCheck(Emp me, JsonNode b)
@@ -171,21 +173,21 @@ public partial class Api
         {
             r.ReadTs[me.EmpSeq] = now;
             ChatMsg last = RoomChats(r, me).OrderByDescending(c => c.Ts).FirstOrDefault();
-            Notify(r.Members, "002", new { subType = "1", roomId = r.Id, chatId = last?.Id ?? "", empSeq = me.EmpSeq });
+            NotifyRoom(r, "002", new { subType = "1", roomId = r.Id, chatId = last?.Id ?? "", empSeq = me.EmpSeq });
         }
         Notify(new[] { me.EmpSeq }, "005", new { eventType = "TALK" });
         return new { timeStamp = now.ToString() };
     }
 
+    /// <summary>P086: the people who have read the chat, with when they last read the room.</summary>
     private object ChatReadUsers(Emp me, JsonNode b)
     {
         Room room = MyRoom(me, S(b, "roomId"));
         ChatMsg chat = s.Chats.FirstOrDefault(c => c.Id == S(b, "chatId") && c.RoomId == room.Id) ?? throw new ApiError("UC0404", "The chat does not exist.");
-        var others = room.Members.Where(m => m != chat.Sender).ToList();
         return new
         {
-            readUserList = others.Where(m => room.ReadTs.GetValueOrDefault(m) >= chat.Ts).Select(m => Receiver(room, m)).ToList(),
-            unReadUserList = others.Where(m => room.ReadTs.GetValueOrDefault(m) < chat.Ts).Select(m => Receiver(room, m)).ToList()
+            userList = room.Members.Where(m => m != chat.Sender && room.ReadTs.GetValueOrDefault(m) >= chat.Ts)
+                .Select(m => new { empSeq = m, dt = room.ReadTs[m].ToString() }).ToList()
         };
     }
 
@@ -210,7 +212,7 @@ public partial class Api
         {
             if (c.Sender != me.EmpSeq) throw new ApiError("UC0403", "Only the sender can withdraw a chat.");
             c.Deleted = true;
-            Notify(room.Members, "003", new { subType = "2", roomId = room.Id, chatId = c.Id, empSeq = me.EmpSeq });
+            NotifyRoom(room, "003", new { subType = "2", roomId = room.Id, chatId = c.Id, empSeq = me.EmpSeq });
         }
         return new { };
     }
@@ -356,6 +358,10 @@ public partial class Api
         return n;
     }
 
+    /// <summary>A notice added, changed, switched off or deleted goes to the room as push 003, subType 5.</summary>
+    private void NoticeChanged(RoomNotice n) => NotifyRoom(s.Room(n.RoomId), "003",
+        new { subType = "5", roomId = n.RoomId, noticeId = n.Id, empSeq = n.EmpSeq, note = n.Note, noticeYn = n.NoticeYn, delYn = n.DelYn, timeStamp = n.Ts });
+
     private static object NoticeJson(RoomNotice n) => new { noticeId = n.Id, roomId = n.RoomId, empSeq = n.EmpSeq, note = n.Note, noticeYn = n.NoticeYn, delYn = n.DelYn, timeStamp = n.Ts.ToString() };
 
     private object NoticeAdd(Emp me, JsonNode b)
@@ -364,6 +370,7 @@ public partial class Api
         foreach (RoomNotice old in s.Notices.Where(x => x.RoomId == room.Id)) old.NoticeYn = "N";
         var n = new RoomNotice { Id = s.NextId("N"), RoomId = room.Id, EmpSeq = me.EmpSeq, Note = S(b, "note") ?? "", Ts = s.Now() };
         s.Notices.Add(n);
+        NoticeChanged(n);
         return new { noticeId = n.Id };
     }
 
@@ -372,18 +379,23 @@ public partial class Api
         RoomNotice n = Notice(me, b);
         n.Note = S(b, "note") ?? "";
         n.Ts = s.Now();
+        NoticeChanged(n);
         return new { };
     }
 
     private object NoticeDel(Emp me, JsonNode b)
     {
-        Notice(me, b).DelYn = "Y";
+        RoomNotice n = Notice(me, b);
+        n.DelYn = "Y";
+        NoticeChanged(n);
         return new { };
     }
 
     private object NoticeDown(Emp me, JsonNode b)
     {
-        Notice(me, b).NoticeYn = "N";
+        RoomNotice n = Notice(me, b);
+        n.NoticeYn = "N";
+        NoticeChanged(n);
         return new { };
     }
 

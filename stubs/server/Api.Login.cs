@@ -11,7 +11,7 @@ public partial class Api
     private Dictionary<string, Func<Emp, JsonNode, object>> Handlers() => new()
     {
         ["P076"] = Login, ["P062"] = MainCount, ["P322"] = ClientInfoList, ["P323"] = ClientInfoUpdate,
-        ["P187"] = AlertCount, ["P355"] = AlertCount, ["P188"] = AlertList, ["P356"] = AlertList,
+        ["P187"] = AlertCount, ["P355"] = AlertCount, ["P188"] = AlertList, ["P356"] = AlertNewList,
         ["P189"] = AlertRead, ["P357"] = AlertRead, ["P360"] = AlertReadAll,
         ["P092"] = MyGroupList, ["P093"] = MyGroupInsert, ["P094"] = MyGroupUpdate, ["P095"] = MyGroupDelete,
         ["P096"] = MyGroupMemberInsert, ["P097"] = MyGroupMemberDelete,
@@ -110,18 +110,18 @@ public partial class Api
         return new { };
     }
 
-    // ---- alerts: every notice (001) that the server sends is kept as an alert of its receiver ----
+    // ---- alerts: the notices (001) of posts and of mentions in chats are kept as alerts of their receiver ----
 
-    private void SendNotice(IEnumerable<string> emps, string eventType, string subType, Emp sender, string title, string content, JsonObject data, bool mention = false)
+    private void SendNotice(IEnumerable<string> emps, string eventType, string subType, Emp sender, string title, string content, JsonObject data, bool mention = false, bool alertYn = true)
     {
         foreach (string empSeq in emps.Distinct())
         {
-            var alert = new Alert
-            {
-                Seq = s.NextId(""), EmpSeq = empSeq, EventType = eventType, SubType = subType, Title = title, Contents = content,
-                Ts = s.Now(), Data = data.DeepClone().AsObject(), MentionYn = mention ? "Y" : "N"
-            };
-            s.Alerts.Add(alert);
+            if (eventType != "TALK" || mention)
+                s.Alerts.Add(new Alert
+                {
+                    Seq = s.NextId(""), EmpSeq = empSeq, Sender = sender.EmpSeq, EventType = eventType, SubType = subType, Title = title, Contents = content,
+                    Ts = s.Now(), Data = data.DeepClone().AsObject(), MentionYn = mention ? "Y" : "N"
+                });
             Notify(new[] { empSeq }, "001", new
             {
                 eventType, eventSubType = subType, notiType = "", url = "", webActionType = "",
@@ -129,7 +129,7 @@ public partial class Api
                 receiver = new Dictionary<string, object> { [empSeq] = new { lang = OrgDb.LangCode } },
                 title = new Dictionary<string, string> { [OrgDb.LangCode] = title },
                 content = new Dictionary<string, string> { [OrgDb.LangCode] = content },
-                data, setting = new Dictionary<string, string> { ["alertYn"] = "Y", ["portalYn"] = "Y" }
+                data, setting = new Dictionary<string, string> { ["alertYn"] = alertYn ? "Y" : "N", ["portalYn"] = "Y" }
             });
         }
     }
@@ -140,6 +140,7 @@ public partial class Api
 
     private object AlertCount(Emp me, JsonNode b) => new { alertCnt = MyAlerts(me, b).Count(a => a.ReadYn == "N") };
 
+    /// <summary>P188: the alert list in its first form (data as text).</summary>
     private object AlertList(Emp me, JsonNode b)
     {
         var (page, more) = Page(MyAlerts(me, b).Where(a => S(b, "newYn") != "Y" || a.ReadYn == "N"), a => a.Ts, b);
@@ -147,25 +148,48 @@ public partial class Api
         {
             alertList = page.Select(a => new
             {
-                alertSeq = a.Seq, alertId = a.Seq, title = a.Title, alertContents = a.Contents, data = a.Data, readYn = a.ReadYn,
-                createDate = Date(a.Ts), timeStamp = a.Ts.ToString(), eventType = a.EventType, eventSubType = a.SubType,
-                seq = S(a.Data, "seq") ?? "", subSeq = ""
+                alertSeq = a.Seq, sortAlertSeq = long.Parse(a.Seq), eventType = a.EventType, eventSubType = a.SubType, title = a.Title,
+                data = a.Data.ToJsonString(), alertContents = a.Contents, readYn = a.ReadYn, readDate = a.ReadDate,
+                createDate = Date(a.Ts), sortTimeStamp = a.Ts, seq = S(a.Data, "seq") ?? "", subSeq = ""
             }).ToList(),
-            syncTime = s.Now().ToString(), timeStamp = page.Count > 0 ? page[^1].Ts.ToString() : "0", moreYn = more
+            syncTime = s.Now().ToString(), moreYn = more
         };
+    }
+
+    /// <summary>P356: the alert list in its newer form (a message object, read date, sender).</summary>
+    private object AlertNewList(Emp me, JsonNode b)
+    {
+        var (page, more) = Page(MyAlerts(me, b).Where(a => S(b, "newYn") != "Y" || a.ReadYn == "N"), a => a.Ts, b);
+        return new
+        {
+            alertList = page.Select(a => new
+            {
+                alertId = a.Seq, eventType = a.EventType, eventSubType = a.SubType, webActionType = "", seq = S(a.Data, "seq") ?? "", subSeq = "",
+                message = new { alertTitle = a.Title, alertContent = a.Contents }, data = a.Data, readDate = a.ReadDate,
+                createDate = Date(a.Ts), createTime = a.Ts, senderSeq = a.Sender, mentionYn = a.MentionYn, url = ""
+            }).ToList(),
+            timeStamp = page.Count > 0 ? page[^1].Ts.ToString() : "0", moreYn = more
+        };
+    }
+
+    private void Read(Alert a)
+    {
+        if (a.ReadYn == "Y") return;
+        a.ReadYn = "Y";
+        a.ReadDate = Date(s.Now());
     }
 
     private object AlertRead(Emp me, JsonNode b)
     {
         var ids = Ids(b["alertSeqList"] ?? b["alertIds"], "alertSeq", "alertId");
-        foreach (Alert a in s.Alerts.Where(a => a.EmpSeq == me.EmpSeq && ids.Contains(a.Seq))) a.ReadYn = "Y";
+        foreach (Alert a in s.Alerts.Where(a => a.EmpSeq == me.EmpSeq && ids.Contains(a.Seq))) Read(a);
         Notify(new[] { me.EmpSeq }, "005", new { eventType = "ALERT" });
         return new { alertCnt = s.Alerts.Count(a => a.EmpSeq == me.EmpSeq && a.ReadYn == "N") };
     }
 
     private object AlertReadAll(Emp me, JsonNode b)
     {
-        foreach (Alert a in MyAlerts(me, b)) a.ReadYn = "Y";
+        foreach (Alert a in MyAlerts(me, b)) Read(a);
         Notify(new[] { me.EmpSeq }, "005", new { eventType = "ALERT" });
         return new { alertCnt = 0 };
     }
@@ -241,7 +265,7 @@ public partial class Api
         var (fields, fileName, data) = Multipart.Read(ctx.Request);
         Emp me = TokenEmp(fields.GetValueOrDefault("token"));
         object answer;
-        List<(List<string> emps, string type, object data)> pushes;
+        List<(List<string> targets, string type, object data)> pushes;
         lock (s.Lock)
         {
             if (me == null || data == null)
@@ -258,7 +282,7 @@ public partial class Api
             m_pending = new();
         }
         Write(ctx, answer);
-        foreach (var p in pushes) m_push.Send(p.emps, p.type, p.data);
+        foreach (var p in pushes) m_push.Send(p.targets, p.type, p.data);
     }
 
     private FileRec SaveFile(Emp me, string name, byte[] data, string roomId)

@@ -21,7 +21,7 @@ public partial class Api
     private readonly string m_base, m_dataDir, m_orgPath;
     private readonly int m_mqttPort;
     private readonly Dictionary<string, Func<Emp, JsonNode, object>> m_handlers;
-    private List<(List<string> emps, string type, object data)> m_pending = new();
+    private List<(List<string> targets, string type, object data)> m_pending = new();
 
     public Api(Store store, Push push, string baseUrl, int mqttPort, string dataDir)
     {
@@ -82,7 +82,7 @@ public partial class Api
         JsonNode body = request["body"] ?? new JsonObject();
         string tId = S(header, "tId");
         object answer;
-        List<(List<string> emps, string type, object data)> pushes;
+        List<(List<string> targets, string type, object data)> pushes;
         lock (s.Lock)
         {
             try
@@ -112,11 +112,14 @@ public partial class Api
         }
         Write(ctx, answer);
         foreach (var p in pushes)
-            m_push.Send(p.emps, p.type, p.data);
+            m_push.Send(p.targets, p.type, p.data);
     }
 
-    /// <summary>Queues a push; it goes out once the answer is written.</summary>
+    /// <summary>Queues a push to people; it goes out once the answer is written.</summary>
     private void Notify(IEnumerable<string> emps, string type, object data) => m_pending.Add((emps.ToList(), type, data));
+
+    /// <summary>Queues a push to the people who have the room open.</summary>
+    private void NotifyRoom(Room room, string type, object data) => m_pending.Add((new List<string> { "room/" + room.Id }, type, data));
 
     private static void Write(HttpListenerContext ctx, object answer)
     {

@@ -1,7 +1,7 @@
 // Stand-in for the messenger server (stubs/): the push side. An MQTT broker (MQTTnet.Server) on
 // 127.0.0.1 that lets in the clients whose login id and token match a login, and publishes each
-// push as {"type":"003","data":{...}} to "push/{groupSeq}/{empSeq}", the topic the client's
-// PushReceiver subscribes to.
+// push as {"type":"003","data":{...}} to "push/{groupSeq}/{empSeq}" or "push/{groupSeq}/room/{roomId}",
+// the topics the client's PushReceiver subscribes to.
 using System.Net;
 using System.Text.Json;
 using MQTTnet;
@@ -43,20 +43,18 @@ public class Push
         return new Push(server, store.GroupSeq);
     }
 
-    /// <summary>Publishes one push of the given type to each of the people named.</summary>
-    public void Send(IEnumerable<string> empSeqs, string type, object data)
+    /// <summary>Publishes one push of the given type to each target: an empSeq or "room/{roomId}".</summary>
+    public void Send(IEnumerable<string> targets, string type, object data)
     {
         byte[] payload = JsonSerializer.SerializeToUtf8Bytes(new { type, data });
-        foreach (string empSeq in empSeqs.Distinct().ToList())
+        foreach (string target in targets.Distinct().ToList())
         {
             var message = new MqttApplicationMessageBuilder()
-                .WithTopic($"push/{m_groupSeq}/{empSeq}")
+                .WithTopic($"push/{m_groupSeq}/{target}")
                 .WithPayload(payload)
                 .WithQualityOfServiceLevel(MqttQualityOfServiceLevel.AtLeastOnce)
                 .Build();
             m_server.InjectApplicationMessage(new InjectedMqttApplicationMessage(message) { SenderClientId = "server" }, CancellationToken.None).Wait();
         }
     }
-
-    public void Send(string empSeq, string type, object data) => Send(new[] { empSeq }, type, data);
 }

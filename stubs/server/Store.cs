@@ -48,7 +48,7 @@ public class MyGroup { public string Id, Owner, Name; public List<string> Member
 
 public class Alert
 {
-    public string Seq, EmpSeq, EventType, SubType, Title, Contents, ReadYn = "N", MentionYn = "N";
+    public string Seq, EmpSeq, Sender, EventType, SubType, Title, Contents, ReadYn = "N", ReadDate = "", MentionYn = "N";
     public long Ts;
     public JsonObject Data;
 }

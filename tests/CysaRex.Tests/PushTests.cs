@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Threading;
 using BizboxA.PushMqtt;
 using CysaRex.Service.ResponseService;
@@ -31,8 +31,21 @@ namespace CysaRex.Tests
             });
         }
 
+        /// <summary>Takes the first push of the type out of those received, waiting for it.</summary>
+        private static PushData Next(List<PushData> pushes, string type)
+        {
+            lock (pushes)
+            {
+                PushData push;
+                while ((push = pushes.Find(p => p.type == type)) == null)
+                    Assert.True(Monitor.Wait(pushes, 5000), "no push " + type + " arrived");
+                pushes.Remove(push);
+                return push;
+            }
+        }
+
         [Fact]
-        public void ChatSentByOneUserReachesTheOtherAsRefreshChatRoom()
+        public void ChatSentByOneUserReachesTheOtherAsNoticeAndInTheOpenRoomAsRefreshChatRoom()
         {
             using (var server = new StubServer())
             {
@@ -40,23 +53,37 @@ namespace CysaRex.Tests
                 JObject lee = server.Call("P076", new { loginId = "lee", passwd = "lee1234" });
                 string kimToken = (string)kim["result"]["token"];
 
-                var pushes = new BlockingCollection<PushData>();
+                var pushes = new List<PushData>();
                 PushReceiver receiver = Connect(lee);
-                receiver.ReceivePush += (s, e) => pushes.Add(e.receiveData);
+                receiver.ReceivePush += (s, e) =>
+                {
+                    lock (pushes)
+                    {
+                        pushes.Add(e.receiveData);
+                        Monitor.PulseAll(pushes);
+                    }
+                };
                 Assert.True(receiver.IsConnected());
 
                 string roomId = (string)server.Call("P078", new { roomType = "2", projectId = "", roomTitle = "", receiver = new[] { new { empSeq = "101" } } }, kimToken)["result"]["roomId"];
+                Assert.Equal(roomId, Next(pushes, "004").ToRefreshChatRoomList().roomId);
+                receiver.EnterRoom(roomId);
                 string chatId = (string)server.Call("P079", new { roomId, content = "hello", contentType = "0" }, kimToken)["result"]["chatId"];
 
-                PushData push;
-                do
-                {
-                    Assert.True(pushes.TryTake(out push, 5000), "no push arrived");
-                } while (push.type != "003");
-                var refresh = push.ToRefreshChatRoom();
+                var refresh = Next(pushes, "003").ToRefreshChatRoom();
                 Assert.Equal(roomId, refresh.roomId);
                 Assert.Equal(chatId, refresh.chatId);
                 Assert.Equal("100", refresh.empSeq);
+                var notice = Next(pushes, "001").ToNotice();
+                Assert.Equal("TALK", notice.eventType);
+                Assert.Equal("100", notice.sender.empSeq);
+                Assert.Equal(roomId, notice.data["roomId"]);
+                Assert.Equal("hello", notice.content[notice.receiver["101"].lang]);
+
+                receiver.LeaveRoom(roomId);
+                server.Call("P079", new { roomId, content = "again", contentType = "0" }, kimToken);
+                Assert.Equal("again", Next(pushes, "001").ToNotice().content["kr"]);
+                lock (pushes) Assert.DoesNotContain(pushes, p => p.type == "003");
                 receiver.Disconnect();
                 Assert.False(receiver.IsConnected());
             }
