@@ -129,15 +129,16 @@ public partial class Api
         return new { roomList = page.Select(r => RoomJson(r, me)).ToList(), moreYn = more, searchWord = S(b, "searchWord") ?? "" };
     }
 
-    /// <summary>P077: my rooms; searchType "B" is project rooms only, "A" the others.</summary>
-    private object RoomList(Emp me, JsonNode b) =>
-        Rooms(me, b, r => S(b, "searchType") == "B" ? r.ProjectId != "" : S(b, "searchType") != "A" || r.ProjectId == "");
+    /// <summary>searchType "A" is all my rooms, "B" the project rooms, any other the marked ones.</summary>
+    private static bool InList(Room r, Emp me, JsonNode b) =>
+        S(b, "searchType") == "A" || (S(b, "searchType") == "B" ? r.ProjectId != "" : r.Marked.Contains(me.EmpSeq));
+
+    private object RoomList(Emp me, JsonNode b) => Rooms(me, b, r => InList(r, me, b));
 
     private bool Matches(Room r, string word) => string.IsNullOrEmpty(word) || r.Title.Contains(word, StringComparison.OrdinalIgnoreCase)
         || r.Members.Any(m => s.Emp(m)?.Name.Contains(word, StringComparison.OrdinalIgnoreCase) == true);
 
-    private object RoomListByName(Emp me, JsonNode b) => Rooms(me, b, r => Matches(r, S(b, "searchWord"))
-        && (S(b, "searchType") == "B" ? r.ProjectId != "" : S(b, "searchType") != "A" || r.ProjectId == ""));
+    private object RoomListByName(Emp me, JsonNode b) => Rooms(me, b, r => Matches(r, S(b, "searchWord")) && InList(r, me, b));
 
     private object ProjectRoomList(Emp me, JsonNode b) => Rooms(me, b, r => r.ProjectId != "" && Matches(r, S(b, "searchWord")));
 

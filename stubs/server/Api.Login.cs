@@ -181,8 +181,10 @@ public partial class Api
 
     private object AlertRead(Emp me, JsonNode b)
     {
-        var ids = Ids(b["alertSeqList"] ?? b["alertIds"], "alertSeq", "alertId");
-        foreach (Alert a in s.Alerts.Where(a => a.EmpSeq == me.EmpSeq && ids.Contains(a.Seq))) Read(a);
+        // A null list reads them all.
+        JsonNode list = b["alertSeqList"] ?? b["alertIds"];
+        var ids = Ids(list, "alertSeq", "alertId");
+        foreach (Alert a in s.Alerts.Where(a => a.EmpSeq == me.EmpSeq && (list == null || ids.Contains(a.Seq)))) Read(a);
         Notify(new[] { me.EmpSeq }, "005", new { eventType = "ALERT" });
         return new { alertCnt = s.Alerts.Count(a => a.EmpSeq == me.EmpSeq && a.ReadYn == "N") };
     }
@@ -241,13 +243,13 @@ public partial class Api
         return GroupChanged(me, new { });
     }
 
+    /// <summary>P097: delList holds, per group, the members to take out of it.</summary>
     private object MyGroupMemberDelete(Emp me, JsonNode b)
     {
         foreach (JsonNode item in b["delList"]?.AsArray() ?? new JsonArray())
         {
-            string groupId = S(item, "myGroupId");
-            foreach (MyGroup g in s.Groups.Where(g => g.Owner == me.EmpSeq && (groupId == null || g.Id == groupId)))
-                g.Members.Remove(S(item, "empSeq"));
+            MyGroup g = Group(me, S(item, "myGroupId"));
+            foreach (string e in Ids(item["members"], "empSeq")) g.Members.Remove(e);
         }
         return GroupChanged(me, new { });
     }

@@ -1,7 +1,7 @@
 // Stand-in for the messenger server (stubs/): a small working replacement of the real server,
 // which cannot be had. It answers the client's protocol check and JSON protocols over HTTP on
 // 127.0.0.1, serves the org chart file and attachments, and runs the MQTT broker for pushes.
-// Usage: dotnet stubs/server/bin/Debug/net10.0/server.dll [httpPort=8080] [mqttPort=httpPort+1] [seed.json]
+// Usage: dotnet stubs/server/bin/Debug/net10.0/server.dll [httpPort=18080] [mqttPort=httpPort+1] [seed.json]
 using System.Net;
 
 namespace StubServer;
@@ -10,7 +10,7 @@ public static class Program
 {
     public static async Task Main(string[] args)
     {
-        int httpPort = args.Length > 0 ? int.Parse(args[0]) : 8080;
+        int httpPort = args.Length > 0 ? int.Parse(args[0]) : 18080;
         int mqttPort = args.Length > 1 ? int.Parse(args[1]) : httpPort + 1;
         string seedPath = args.Length > 2 ? args[2] : Path.Combine(AppContext.BaseDirectory, "seed.json");
 
