@@ -3,6 +3,21 @@ using System.ComponentModel;
 namespace CysaRex.Info
 {
     /// <summary>
+    /// The theme choice. The setting SettingInfo.AppSettingInfo.SELECT_THEME holds it as a name:
+    /// "blue" (the default), "gray", "brown", "green", "orange", "cust_blue" or "cust_red".
+    /// </summary>
+    public enum SELECT_THEME
+    {
+        Blue,
+        Gray,
+        Brown,
+        Green,
+        Orange,
+        CustBlue,
+        CustRed
+    }
+
+    /// <summary>
     /// 테마 정보
     /// </summary>
     public class ThemeInfo : INotifyPropertyChanged

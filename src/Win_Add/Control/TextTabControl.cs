@@ -599,8 +599,8 @@ namespace CysaRex.Win_Add.Control
 
             // Selected group nodes carry member lists. Their empSeqs are collected without
             // duplicates, quoted, joined (for example '1', '2') and looked up as employees.
-            var empSeqs = m_myGroup.treeGroup.SelectedNodes.Where(m => m.Tag is List<ResponseService.Member>)
-                                                              .SelectMany(m => m.Tag as List<ResponseService.Member>)
+            var empSeqs = m_myGroup.treeGroup.SelectedNodes.Where(m => m.Tag is List<Service.ResponseService.Member>)
+                                                              .SelectMany(m => m.Tag as List<Service.ResponseService.Member>)
                                                               .Select(m2 => m2.empSeq).Distinct();
             if (empSeqs.Count() > 0)
             {
