@@ -98,7 +98,7 @@ namespace CysaRex.PopupWin
             }
             var textRect = new Rectangle(e.Bounds.X + 10, e.Bounds.Y, e.Bounds.Width - 10, e.Bounds.Height);
             TextRenderer.DrawText(e.Graphics, m_list.Items[e.Index] as string, m_list.Font, textRect, Color.FromArgb(51, 51, 51),
-                TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
         }
 
         private void Pick(string item)

@@ -53,7 +53,7 @@ namespace CysaRex.Win_MsgBox
                 picIcon.Image = SystemIcons.Error.ToBitmap();
                 picIcon.Visible = true;
             }
-            SizeToText();
+            SizeToText(icon != MessageBoxIcon.None);
 
             try
             {
@@ -92,6 +92,7 @@ namespace CysaRex.Win_MsgBox
             AcceptButton = btnOk;
             CancelButton = btnCancel;
             BackColor = Color.White;
+            Padding = new Padding(1);
             FormBorderStyle = FormBorderStyle.None;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
@@ -103,20 +104,20 @@ namespace CysaRex.Win_MsgBox
         /// Sizes the window to the text, at least 300 pixels wide, and lays out the buttons at the
         /// bottom right.
         /// </summary>
-        private void SizeToText()
+        private void SizeToText(bool withIcon)
         {
-            int left = picIcon.Visible ? picIcon.Right + 12 : 20;
+            int left = withIcon ? picIcon.Right + 12 : 20;
             Size textSize = TextRenderer.MeasureText(labelText.Text ?? string.Empty, labelText.Font, new Size(460, 0), TextFormatFlags.WordBreak);
             labelText.MaximumSize = new Size(460, 0);
             labelText.Location = new Point(left, panelTitle.Height + 20);
 
             int width = Math.Max(300, left + textSize.Width + 20);
-            int height = panelTitle.Height + 20 + Math.Max(textSize.Height, picIcon.Visible ? picIcon.Height : 0) + 20 + panelButtons.Height;
+            int height = panelTitle.Height + 20 + Math.Max(textSize.Height, withIcon ? picIcon.Height : 0) + 20 + panelButtons.Height;
             ClientSize = new Size(width, height);
 
             labelClose.Location = new Point(width - 22, 10);
             btnCancel.Location = new Point(width - btnCancel.Width - 12, 10);
-            btnOk.Location = btnCancel.Visible ? new Point(btnCancel.Left - btnOk.Width - 8, 10) : btnCancel.Location;
+            btnOk.Location = ShowType == MsgShow.OkOrCancel ? new Point(btnCancel.Left - btnOk.Width - 8, 10) : btnCancel.Location;
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
