@@ -1,11 +1,8 @@
 using CysaRex.ButtonControl;
 using CysaRex.Info;
-using CysaRex.Interface;
 using CysaRex.Main;
 using CysaRex.Service.RequestService;
 using CysaRex.Service.ResponseService;
-using CysaRex.Tray;
-using CysaRex.Utils;
 using CysaRex.Win_MsgBox;
 using System;
 using System.Collections.Generic;

@@ -250,12 +250,12 @@ namespace CysaRex.Control_RoomList
                     // The list code is "A" for all rooms, "B" for project rooms and "C" for every
                     // other type, including Mark. The timestamp of the oldest loaded room is the
                     // paging cursor, and the page size is 20.
-                    SearchRoomListRequest.SetSearchRoomList((m_roomType == RoomListControl.ChatListType.TotalList ? "A" : (m_roomType == RoomListControl.ChatListType.Project ? "B" : "C")),
+                    SearchRoomListRequest.SetSearchRoomList((m_roomType == RoomListControl.ChatListType.Normal ? "A" : (m_roomType == RoomListControl.ChatListType.Project ? "B" : "C")),
                                                             sRoom.timeStamp, "2", "N", 20, _resDic);
                     SearchRoomListResult result = null;
                     // Each list type reads its own response key. A type that has no matching key
                     // leaves the result null, and the else branch logs that.
-                    if (m_roomType == RoomListControl.ChatListType.TotalList && _resDic.ContainsKey("searchRoomChatListResult"))
+                    if (m_roomType == RoomListControl.ChatListType.Normal && _resDic.ContainsKey("searchRoomChatListResult"))
                     {
                         result = _resDic["searchRoomChatListResult"] as SearchRoomListResult;
                     }
@@ -592,11 +592,11 @@ namespace CysaRex.Control_RoomList
                     // Asks for the newest rooms from timestamp "0" with mode "1", taking as many
                     // as are loaded so the refresh covers the current window. With an empty list,
                     // it asks for 20.
-                    SearchRoomListRequest.SetSearchRoomList((m_roomType == RoomListControl.ChatListType.TotalList ? "A" : (m_roomType == RoomListControl.ChatListType.Project ? "B" : "C")),
+                    SearchRoomListRequest.SetSearchRoomList((m_roomType == RoomListControl.ChatListType.Normal ? "A" : (m_roomType == RoomListControl.ChatListType.Project ? "B" : "C")),
                                                             timestamp, "1", "N",
                                                             roomCollection.Count > 0 ? roomCollection.Count : 20, resDic);
 
-                    if (m_roomType == RoomListControl.ChatListType.TotalList && resDic.ContainsKey("searchRoomChatListResult"))
+                    if (m_roomType == RoomListControl.ChatListType.Normal && resDic.ContainsKey("searchRoomChatListResult"))
                     {
                         return resDic["searchRoomChatListResult"] as SearchRoomListResult;
                     }

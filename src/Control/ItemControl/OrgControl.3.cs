@@ -9,13 +9,10 @@ using CysaRex.DB;
 using CysaRex.DB.Org;
 using CysaRex.Info;
 using CysaRex.Item;
-using CysaRex.Object;
-using CysaRex.PopupForm;
 using CysaRex.PopupWin;
 using CysaRex.Properties;
 using CysaRex.Service;
 using CysaRex.Service.ResponseService;
-using CysaRex.Service.View;
 using DZEncrypt;
 using NLog;
 using AppSettingInfo = CysaRex.DB.SettingInfo.AppSettingInfo;
@@ -396,7 +393,7 @@ namespace CysaRex.Control.ItemControl {
                 if (!AppSettingInfo.BASIC_PROFILE_ACTIVE) {
                     MessageBox.Show(Resources.OrgCtrl_Other, Resources.OrgCtrl_Notice, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 } else {
-                    foreach (ListViewItem item in treeUserList.SelectedItems) {
+                    foreach (TreeNode item in treeUserList.SelectedNodes) {
                         ChatWinManager.MakeChatWin(null, item.Tag as Emp);
                     }
                 }

@@ -1,6 +1,5 @@
 using CysaRex.DB;
 using CysaRex.Item;
-using CysaRex.Message;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -8,15 +7,11 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using CysaRex.DB.Chat;
 using NLog;
-using CysaRex.Modules;
 using CysaRex.Info;
-using CysaRex.Windows;
-using MenuControls;
-using static CysaRex.DB.Org;
+using CysaRex.DB.Org;
+using Org = CysaRex.DB.Org;
 using static CysaRex.DB.SettingInfo;
-using CysaRex.DB.UserSetting;
 
 namespace CysaRex.Control.ItemControl
 {

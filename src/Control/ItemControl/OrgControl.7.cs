@@ -9,20 +9,13 @@ using CysaRex.DB.Org;
 using CysaRex.Info;
 using NLog;
 using CysaRex.Win_Chat;
-using CysaRex.Definition;
 using CysaRex.Service;
 using CysaRex.Service.RequestService.RequestParam;
 using CysaRex.Win_Add.Control;
-using CysaRex.Win_Auth;
-using CysaRex.Win_EditMenu;
 using CysaRex.Win_MsgBox;
-using CysaRex.DB.Room;
 using CysaRex.Service.ResponseService;
-using CysaRex.Service.RequestService.RequestChatParam;
 using CysaRex.Main;
-using CysaRex.Model;
 using CysaRex.Properties;
-using CysaRex.Base;
 
 namespace CysaRex.Control.ItemControl
 {
