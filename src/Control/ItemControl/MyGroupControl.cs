@@ -936,9 +936,7 @@ namespace CysaRex.Control.ItemControl
                     foreach (TreeNode tnode in tmpl)
                     {
                         treeGroup.SelectedNodes.Remove(tnode);
-                        // RemoveByKey on the root collection matches only top-level nodes, and
-                        // member nodes are children of group nodes.
-                        treeGroup.Nodes.RemoveByKey(tnode.Name);
+                        tnode.Remove();
                     }
                 }
             }
@@ -1092,7 +1090,7 @@ namespace CysaRex.Control.ItemControl
                                         select UsList)
                                        group EmpList by EmpList.EmpSeq into g
                                        select g.FirstOrDefault() into m
-                                       select new Receiver() { empSeq = m.EmpSeq, empName = m.EmpName, positionName = m.EmpName }).ToList();
+                                       select new Receiver() { empSeq = m.EmpSeq, empName = m.EmpName, positionName = m.Position }).ToList();
 
                 ChattingRoom room = new ChattingRoom((recvList.Count == 2 ? RoomType.OneOnOne : RoomType.Normal), list, String.Empty, true)
                 {
