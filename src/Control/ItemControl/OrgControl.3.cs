@@ -15,7 +15,7 @@ using CysaRex.Service;
 using CysaRex.Service.ResponseService;
 using DZEncrypt;
 using NLog;
-using AppSettingInfo = CysaRex.DB.SettingInfo.AppSettingInfo;
+using static CysaRex.DB.SettingInfo;
 
 namespace CysaRex.Control.ItemControl {
     public partial class OrgControl : System.Windows.Forms.UserControl {
