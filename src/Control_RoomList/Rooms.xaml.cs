@@ -1075,7 +1075,7 @@ namespace CysaRex.Control_RoomList
                         // and no new room is created.
                         if (AddForm.MemberList.Count == 2)
                         {
-                            if (Common.ShowOneOnOneChatRoom(m_parentControl.ParentForm, Common.GetOneOnOneRoomId(AddForm.MemberList.Select(u => new InsertRoomReceiver() { empSeq = u.InfoSeq }).ToList()), m_parentControl.ParentForm, secret))
+                            if (Common.ShowOneOnOneChatRoom(m_parentControl.ParentForm, Common.GetOneOnOneRoomId(AddForm.MemberList.Select(u => new InsertRoomReceiver() { empSeq = u.InfoSeq }).ToList(), m_parentControl.ParentForm, secret)))
                             {
                                 this.Dispatcher.BeginInvoke(new Action(() =>
                                 {
