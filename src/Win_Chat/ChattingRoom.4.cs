@@ -17,7 +17,6 @@ using CysaRex.Theme;
 using CysaRex.Win_Add.Control;
 using CysaRex.Win_Chat.Control;
 using CysaRex.Win_MsgBox;
-using CysaRex.Win_Util;
 
 using NLog;
 

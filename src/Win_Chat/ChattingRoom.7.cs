@@ -4,20 +4,12 @@ using System.Windows.Forms;
 
 using NLog;
 
-using CysaRex.DataModule;
 using CysaRex.Theme;
 using CysaRex.Info;
-using CysaRex.Chatting.Message;
-using CysaRex.Popup;
 using CysaRex.PopupWin;
 using CysaRex.Service;
 using CysaRex.Service.RequestService;
 using CysaRex.Service.ResponseService;
-using CysaRex.ViewModel.Controls;
-using CysaRex.ViewControl;
-using CysaRex.Chatting;
-using CysaRex.SocketServer;
-using CysaRex.ParseModule;
 using CysaRex.Properties;
 
 namespace CysaRex.Win_Chat {
@@ -28,7 +20,6 @@ namespace CysaRex.Win_Chat {
             Reconnect,
             Send,
         }
-        public string RoomId { get; set; }
 
         private Room LoadRoomInfo() {
             try {

@@ -1684,7 +1684,7 @@ namespace CysaRex.Win_Chat
         private ButtonControl.ToggleControl btnPin;
         private System.Windows.Forms.PictureBox pictureBox3;
         private ButtonControl.ImgBtnControl btnMin;
-        private ButtonControl.ToggleControl btnWinState;
+        public ButtonControl.ToggleControl btnWinState;
         private ButtonControl.ImgBtnControl btnClose;
         private System.Windows.Forms.Panel panelTopBarL;
         private System.Windows.Forms.Panel panelFZoneL;

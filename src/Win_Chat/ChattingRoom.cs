@@ -1,4 +1,4 @@
-using SelbezoA.PushMqtt;
+using BizboxA.PushMqtt;
 using CysaRex.ButtonControl;
 using CysaRex.DB;
 using CysaRex.Info;
@@ -7,7 +7,6 @@ using CysaRex.Main;
 using CysaRex.ObjData;
 using CysaRex.Properties;
 using CysaRex.Service;
-using CysaRex.Service.ObjPopup;
 using CysaRex.Service.RequestService;
 using CysaRex.Service.ResponseService;
 using CysaRex.Theme;
@@ -471,8 +470,6 @@ namespace CysaRex.Win_Chat
 
 		Service.ResponseService.Chat currentChat = null;
 
-		private int nMqttRecv = 0;
-
 		#region 맴버 속성 변수
 
 		string _roomTitle = string.Empty;
@@ -836,82 +833,8 @@ namespace CysaRex.Win_Chat
 		}
 
 		private IContainer components;
-		private Splitter splitBorderL;
-		private Splitter splitBorderR;
-		private Splitter splitBorderB;
-		private Splitter splitBorderT;
-		private CThemePanel panelSizeBarL;
-		private CThemePanel panelSizeBarR;
-		private CThemePanel panelSizeBarT;
-		private CThemePanel panelTopBar;
-		private Splitter splitT_F;
-		private Panel panelSizeBarB;
-		private Splitter splitF_C;
-		private Panel panelTextZone;
-		private Splitter splitO_T;
-		private Panel panelOtherZone;
-		private Splitter splitC_O;
-		private Panel panelTopBarR;
-		private Panel panelTopBarL;
-		public Panel panelTopBarName;
-		private TextButton btnSend;
-		private ImgBtnControl btnUserAdd;
-		private ImgBtnControl btnEmticon;
-		private ImgBtnControl btnAttachFile;
-		private Panel panel2;
-		private Panel panelTZoneSend;
-		private Panel panelTZoneR;
-		private Panel panelFindZone;
-		private Panel panelFZoneB;
-		private Panel panelFZoneT;
-		private Panel panelFZoneR1;
-		private Panel panelFZoneR2;
-		private Panel panelFZoneL;
-		private Splitter splitter1;
-		private Panel panelChatZone;
-		private ElementHost element;
-		private Panel panelCombo;
-		private ComboControl comboItem;
-		private Panel panel19;
-		private Panel panel20;
-		private Panel panel21;
-		private Panel panel22;
-		public Label labelRoomTitle;
-		public TextBox textboxRoomTitle;
-		public ToggleControl btnChatname;
-		public ImgBtnControl btnChatnameCancel;
-		private ToolTip toolTip;
-		private Panel flowWinState;
-		private PictureBox imgAlarm;
-		private ToggleControl btnPin;
-		private PictureBox pictureBox3;
-		private ImgBtnControl btnMin;
-		private ImgBtnControl btnClose;
-		private ElementHost elementFind;
-		public ToggleControl btnWinState;
-		private ContextMenuStrip sysMenuStrip;
-		private ToolStripMenuItem menuItem_Restore;
-		private ToolStripMenuItem menuItem_Move;
-		private ToolStripMenuItem menuItem_Size;
-		private ToolStripMenuItem menuItem_Min;
-		private ToolStripMenuItem menuItem_Max;
-		private ToolStripSeparator toolStripSeparator1;
-		private ToolStripMenuItem menuItem_Close;
-		private ElementHost inputElemHost;
-		private FlowLayoutPanel flpBtns;
-		private ImgBtnControl btnLadder;
-		private ImgBtnControl btnFileview;
 		private ImgBtnControl btnBusimana;
 		private ImgBtnControl btnVTalk;
-		private ImgBtnControl btnNotice;
-		private Panel panelMenu;
 		private ImgBtnControl btnChatout;
-		private FlowLayoutPanel flpBtnsRight;
-		public ToggleControl btnBookmark;
-		private ToggleControl btnAlarm;
-		private ImgBtnControl btnDwFolder;
-		public ImgBtnControl btnChatout2;
-		private Panel panelSecret;
-		private PictureBox pbSecret;
 	}
 }

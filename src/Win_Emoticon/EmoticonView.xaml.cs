@@ -1,7 +1,6 @@
 using CysaRex.DB;
 using CysaRex.Info;
 using CysaRex.Item;
-using MenuControls;
 using System;
 using System.Collections.Generic;
 using System.IO;

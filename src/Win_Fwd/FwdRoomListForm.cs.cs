@@ -2,7 +2,6 @@ using CysaRex.DB;
 using CysaRex.Properties;
 using CysaRex.Service;
 using CysaRex.Theme;
-using CysaRex.Win_Get;
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using CysaRex.DB;
 using CysaRex.Theme;
 using NLog;
-using CysaRex.Modal;
 using CysaRex.Info;
 using CysaRex.ButtonControl;
 

@@ -19,7 +19,6 @@ using CysaRex.Service.ResponseService;
 using CysaRex.Win_MsgBox;
 using Newtonsoft.Json.Linq;
 
-using MenuControls;
 
 using Forms = System.Windows.Forms;
 using CysaRex.Properties;

@@ -1,4 +1,3 @@
-using BizboxA.PushMqtt.MqttComm.Packet.CMD.RoomCommand;
 using BizboxA.PushMqtt.PushModel;
 using CysaRex.DB;
 using CysaRex.Info;

@@ -11,32 +11,18 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using SWF = System.Windows.Forms;
-using CysaRex.Control.Define;
-using CysaRex.Database;
-using CysaRex.Database.Controller_DB;
 using CysaRex.DB;
 using CysaRex.Info;
 using CysaRex.Item;
 using CysaRex.Service;
-using CysaRex.Service.MqttService;
 using CysaRex.Service.RequestService;
-using CysaRex.Service.RequestService.DB;
-using CysaRex.Service.RequestService.DB.Initialize;
 using CysaRex.Service.ResponseService;
-using CysaRex.Service.ResponseService.DB;
-using CysaRex.Service.ResponseService.DB.Initialize;
-using CysaRex.Service.ResponseService.Json;
-using CysaRex.Service.ResponseService.plusClient;
-using CysaRex.Structure;
-using Bizboxa.PushService;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NLog;
 using MenuItem = System.Windows.Controls.MenuItem;
 using Path = System.IO.Path;
 using BoxDebug = CysaRex.Debug;
-using BizboxA.Messenger.Win10.Toast;
-using CysaRex.Win_Body;
 
 namespace CysaRex.Win_Chat.Control
 {

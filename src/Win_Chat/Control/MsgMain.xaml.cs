@@ -19,7 +19,6 @@ using CysaRex.Info;
 using CysaRex.ObjData;
 using CysaRex.Item;
 using CysaRex.Win_MsgBox;
-using CysaRex.Service.ResponseService.Common;
 using System.Security.Cryptography;
 using System.Windows.Threading;
 using System.Windows.Documents;
