@@ -612,7 +612,7 @@ namespace CysaRex.Win_PostWrite.Control
                                 fileList = fileList.Where(f => !string.IsNullOrEmpty(f.FilePath)).ToList();
                                 // Only files with a local path are uploaded; m_fileId is passed in
                                 // so new uploads join the file group of kept original attachments.
-                                FileUpDownForm fileForm = new FileUpDownForm(fileList, FileUpDownInfo.Upload, m_fileId);
+                                FileUpDownForm fileForm = new FileUpDownForm(fileList, FileUpDownInfo.UploadPost, m_fileId);
                                 fileForm.CloseEvt += delegate
                                 {
                                     // Upload failed when no file id came back or an error code is
