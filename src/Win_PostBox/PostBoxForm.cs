@@ -678,7 +678,7 @@ namespace CysaRex.Win_PostBox
             m_postBox.RemovePostList(msgId, msgType);
         }
 
-        public void SetFavortePost(ResponseService.MessageInfo msgInfo, string chkYn)
+        public void SetFavortePost(Service.ResponseService.MessageInfo msgInfo, string chkYn)
         {
             m_postBox.SetFavoriteMsg(msgInfo, chkYn);
         }

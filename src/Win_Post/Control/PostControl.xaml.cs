@@ -38,10 +38,13 @@ using FileInfo = CysaRex.Service.ResponseService.FileInfo;
 
 namespace CysaRex.Win_Post.Control
 {
-	public class PostControl : UserControl, IComponentConnector, IStyleConnector
+	public partial class PostControl : UserControl, IComponentConnector, IStyleConnector
 	{
 		private static NLog.ILogger logger = LogManager.GetCurrentClassLogger();
 
+		// The XAML compiler generates these members from PostControl.xaml (PostControl.g.cs, same
+		// connection ids); this copy of them stays out of the build.
+#if POSTCONTROL_HAND_GENERATED
 		internal Thumb thumbMsg;
 		internal Button btnClose;
 		internal Popup popText;
@@ -50,6 +53,7 @@ namespace CysaRex.Win_Post.Control
 		internal RadioButton radioX3;
 		internal RadioButton radioUser;
 		private bool _contentLoaded;
+#endif
 
 		private MessageInfo m_msgInfo = null;
 		private MsgDetailInfo m_msgDetailInfo = null;
@@ -1058,6 +1062,9 @@ namespace CysaRex.Win_Post.Control
 			}
 		}
 
+		// The XAML compiler generates these members from PostControl.xaml (PostControl.g.cs, same
+		// connection ids); this copy of them stays out of the build.
+#if POSTCONTROL_HAND_GENERATED
 		/// <summary>
 		/// InitializeComponent
 		/// </summary>
@@ -1172,5 +1179,6 @@ namespace CysaRex.Win_Post.Control
 			}
 		}
 		#endregion
+	#endif
 	}
 }

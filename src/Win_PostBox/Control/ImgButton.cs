@@ -10,6 +10,14 @@ namespace CysaRex.Win_PostBox.Control {
     public class ImgButton : Button {
 
         /// <summary>
+        /// The image element named "Img" in the button's template; null until the template is
+        /// applied.
+        /// </summary>
+        public Image Img {
+            get { return GetTemplateChild("Img") as Image; }
+        }
+
+        /// <summary>
         /// Registered without metadata, so the default is null and changing the value raises no
         /// callback; a template that binds it still updates.
         /// </summary>

@@ -12,7 +12,6 @@ using System.Linq;
 using CysaRex.Service;
 using CysaRex.DB.SettingInfo;
 using System.IO;
-using CysaRex.FormHelper;
 
 namespace CysaRex.Win_PostBox.Control {
     /// <summary>

@@ -19,7 +19,7 @@ namespace CysaRex.Win_PostBox.Control {
     /// </summary>
     public class MsgListInfo {
 
-        public enum State { All = 0, Find = 1 };
+        public enum State { All = 0, Find = 1, Done = 2 };
         public State ListState { get; set; }
 
         /// <summary>
@@ -249,6 +249,11 @@ namespace CysaRex.Win_PostBox.Control {
                         MsgBox.Show(string.Empty, Resources.MsgBox_NoSearchResults, MsgBoxForm.MsgShow.Ok, m_parent);
                         m_parentControl.ResetSeletedPostList();
                     }
+                }
+                // A finished load of the whole box keeps its list for later tab visits and
+                // appends (PostBoxControl.SetMsgList, RecvAppendMsg).
+                if (ListState == State.All) {
+                    ListState = State.Done;
                 }
                 return;
             }

@@ -10,13 +10,8 @@ using CysaRex.Win_MsgBox;
 using CysaRex.Info;
 using System.Collections.ObjectModel;
 using System.Threading;
-using CysaRex.Util;
-using System.Windows.Media.Ink;
 using CysaRex.Win_Chat;
-using CysaRex.Service.ServiceDataControl;
 using CysaRex.DB.Org;
-using CysaRex.Win_Login;
-using CysaRex.Win_Settings;
 using CysaRex.Service.RequestService;
 using CysaRex.Service.ResponseService;
 using CysaRex.Service.RequestService.RequestParam;
@@ -26,8 +21,7 @@ using CysaRex.Win_Post;
 using CysaRex.Win_Search;
 using CysaRex.Win_Add.Control;
 using CysaRex.Win_PostWrite;
-using CysaRex.Win_Profile;
-using ImgOption = CysaRex.Win_Post.ViewResult.ImgOption;
+using ListState = CysaRex.Win_PostBox.Control.MsgListInfo.State;
 
 namespace CysaRex.Win_PostBox.Control
 {
@@ -403,7 +397,7 @@ namespace CysaRex.Win_PostBox.Control
             {
                 if (AllMsgListInfo.ListState == ListState.Done && tabControl.SelectedIndex == TabItemAllIndex)
                 {
-                    AllMsgListInfo.SetMsg(appendMsg: true, scrollNotMove: true);
+                    AllMsgListInfo.SetMsg(bRecent: true, bMqttRecv: true);
                 }
             }
 
@@ -411,22 +405,22 @@ namespace CysaRex.Win_PostBox.Control
             {
                 if (SendMsgListInfo.ListState == ListState.Done && tabControl.SelectedIndex == TabItemSendIndex)
                 {
-                    SendMsgListInfo.SetMsg(appendMsg: true, scrollNotMove: true);
+                    SendMsgListInfo.SetMsg(bRecent: true, bMqttRecv: true);
                 }
                 if (tabControl.SelectedIndex == TabItemReservIndex)
                 {
-                    ReservMsgListInfo.SetMsg(appendMsg: true, scrollNotMove: true);
+                    ReservMsgListInfo.SetMsg(bRecent: true, bMqttRecv: true);
                 }
             }
             if (_msgType == "2")
             {
                 if (RecvMsgListInfo.ListState == ListState.Done && tabControl.SelectedIndex == TabItemRecvIndex)
                 {
-                    RecvMsgListInfo.SetMsg(appendMsg: true, scrollNotMove: true);
+                    RecvMsgListInfo.SetMsg(bRecent: true, bMqttRecv: true);
                 }
                 if (UnreadMsgListInfo.ListState == ListState.Done && tabControl.SelectedIndex == TabItemUnreadIndex)
                 {
-                    UnreadMsgListInfo.SetMsg(appendMsg: true, scrollNotMove: true);
+                    UnreadMsgListInfo.SetMsg(bRecent: true, bMqttRecv: true);
                 }
             }
         }

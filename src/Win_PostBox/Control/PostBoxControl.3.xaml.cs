@@ -8,7 +8,6 @@ using CysaRex.Service.ResponseService;
 using CysaRex.Win_Add.Control;
 using CysaRex.Win_MsgBox;
 using CysaRex.Win_Post;
-using MenuControls;
 using System;
 using System.Collections;
 using System.Collections.Generic;

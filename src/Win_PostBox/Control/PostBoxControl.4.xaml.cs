@@ -19,14 +19,10 @@ using CysaRex.Service.RequestService;
 using CysaRex.Service.ResponseService;
 using CysaRex.Win_MsgBox;
 using CysaRex.Info;
-using CysaRex.Frm;
 using System.IO;
 using System.Windows.Shapes;
-using CysaRex.PopupWin.Control;
 using System.Windows.Forms;
-using CysaRex.Push;
 using Newtonsoft.Json;
-using CysaRex.Win_Login.Control;
 using NLog;
 
 namespace CysaRex.Win_PostBox.Control
@@ -301,7 +297,7 @@ namespace CysaRex.Win_PostBox.Control
                         // equal UserInfo.ENCRYPTED_PWD before anything is cancelled. If the dialog
                         // is cancelled or the password is wrong, the reservation is left
                         // untouched.
-                        if (GetMsgDetail(tabControl.SelectedIndex).IsMsgDetail == YesNo.Y)
+                        if (GetMsgDetail(tabControl.SelectedIndex).IsMsgDetail == Visibility.Visible)
                         {
                             var dlg = new CysaRex.PopupWin.PopupPw();
                             if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;

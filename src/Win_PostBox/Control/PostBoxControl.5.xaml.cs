@@ -13,17 +13,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using CysaRex.Service.ResponseService;
 using CysaRex.Service.RequestService;
-using CysaRex.Service.HelperService;
 using System.Security.Cryptography;
-using CysaRex.App_Code.Win_Options.UserTheme;
 using System.Dynamic;
 using DZEncrypt;
-using CysaRex.MessageMain;
-using CysaRex.Thread;
 using CysaRex.DB.Org;
 using CysaRex.Service.RequestService;
-using CysaRex.DB.Msg;
-using CysaRex.Info.Unit;
 using CysaRex.DB.Org;
 
 namespace CysaRex.Win_PostBox.Control

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using CysaRex.Control.Color;
 using CysaRex.Info;
 using CysaRex.Service.ResponseService;
 using System.Threading;
@@ -12,7 +11,8 @@ using NLog;
 using System.Windows.Threading;
 using System.Collections.Generic;
 using System.ComponentModel;
-using CysaRex.Setting;
+using CysaRex.Service.RequestService;
+using CysaRex.Main;
 
 using Form = System.Windows.Forms.Form;
 using FormClosingEventArgs = System.Windows.Forms.FormClosingEventArgs;
@@ -495,7 +495,7 @@ namespace CysaRex.Win_PostBox.Control
 
             // In Select state the existing list is kept. The first argument tells SetMsg whether
             // there is anything to select, and is false for an empty list.
-            if (msgListInfo.ListState == MsgListInfo.State.Select)
+            if (msgListInfo.ListState == MsgListInfo.State.Done)
             {
                 if (msgList.Count > 0)
                 {
@@ -793,6 +793,165 @@ namespace CysaRex.Win_PostBox.Control
             {
                 m_favoriteMsgList.Remove(favorite);
             }
+        }
+            /// <summary>
+        /// Empties a box's detail and list and loads the box again from its newest post.
+        /// </summary>
+        private void ResetPostList(MsgDetailInfo msgDetail, MsgList msgList, MsgListInfo msgListInfo, Thumb child)
+        {
+            msgDetail.ClearVal();
+            msgList.Clear();
+            msgListInfo.RefInfo();
+            msgListInfo.ListState = MsgListInfo.State.All;
+            msgListInfo.SetMsg();
+        }
+
+        /// <summary>
+        /// Reloads the box of the selected tab.
+        /// </summary>
+        public void ResetSeletedPostList()
+        {
+            ResetPostList(tabControl.SelectedIndex);
+        }
+
+        private void ResetPostList(int tabIndex)
+        {
+            if (tabIndex == TabItemRecvIndex)
+                ResetPostList(m_recvMsgDetail, m_recvMsgList, RecvMsgListInfo, recvChild);
+            else if (tabIndex == TabItemSendIndex)
+                ResetPostList(m_sendMsgDetail, m_sendMsgList, SendMsgListInfo, sendChild);
+            else if (tabIndex == TabItemUnreadIndex)
+                ResetPostList(m_unreadMsgDetail, m_unreadMsgList, UnreadMsgListInfo, unreadChild);
+            else if (tabIndex == TabItemFavoriteIndex)
+                ResetPostList(m_favoriteMsgDetail, m_favoriteMsgList, FavoriteMsgListInfo, favoriteChild);
+            else if (tabIndex == TabItemReservIndex)
+                ResetPostList(m_reservMsgDetail, m_reservMsgList, ReservMsgListInfo, reservChild);
+            else if (tabIndex == TabItemAllIndex)
+                ResetPostList(m_allMsgDetail, m_allMsgList, AllMsgListInfo, allChild);
+        }
+
+        /// <summary>
+        /// After the server marked every post read: the loaded posts show as read and the tab
+        /// that was open reloads.
+        /// </summary>
+        private void SetAllRead(int tabIndex)
+        {
+            this.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                foreach (var msg in m_allMsgList.Concat(m_recvMsgList).Concat(m_favoriteMsgList))
+                {
+                    msg.readYn = "Y";
+                }
+                m_unreadMsgList.Clear();
+                UnreadMsgListInfo.ListState = MsgListInfo.State.All;
+                ResetPostList(tabIndex);
+            }));
+        }
+
+        /// <summary>
+        /// "refreshAll" makes every box load again on its next visit and reloads the selected one.
+        /// </summary>
+        private void OnRelayCommand(string command, object param)
+        {
+            if (command == "refreshAll")
+            {
+                foreach (var listInfo in new[] { AllMsgListInfo, RecvMsgListInfo, SendMsgListInfo, UnreadMsgListInfo, FavoriteMsgListInfo, ReservMsgListInfo })
+                {
+                    listInfo.ListState = MsgListInfo.State.All;
+                }
+                ResetSeletedPostList();
+            }
+        }
+
+        /// <summary>
+        /// Shows the selected post's detail again.
+        /// </summary>
+        private void btnViewMessageDetail_Click(object sender, RoutedEventArgs e)
+        {
+            PreviewDoubleClick(sender, null);
+        }
+
+        /// <summary>
+        /// A post was withdrawn (push 008): its rows and the details that show it are marked
+        /// withdrawn.
+        /// </summary>
+        public void MsgCollectedEvent(string msgId)
+        {
+            foreach (var msg in m_allMsgList.Concat(m_recvMsgList).Concat(m_sendMsgList).Concat(m_unreadMsgList).Concat(m_favoriteMsgList).Where(m => m.msgId == msgId))
+            {
+                msg.collectCallYn = "N";
+                msg.collectYn = "Y";
+            }
+
+            foreach (var detail in new[] { m_allMsgDetail, m_recvMsgDetail, m_sendMsgDetail, m_unreadMsgDetail, m_favoriteMsgDetail, m_reservMsgDetail }.Where(d => d.msgId == msgId))
+            {
+                detail.collectCallYn = "N";
+                detail.collectYn = "Y";
+            }
+        }
+
+        /// <summary>
+        /// A new selection in a post list loads its detail once the selection has rested for the
+        /// timer's interval.
+        /// </summary>
+        private void RecvPostList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            _tItemSelection.Stop();
+            _tItemSelection.Start();
+        }
+
+        private void _tItemSelection_Tick(object sender, EventArgs e)
+        {
+            _tItemSelection.Stop();
+            if (GetSelectedMsg() != null)
+            {
+                PreviewDoubleClick(sender, null);
+            }
+        }
+
+        /// <summary>
+        /// Requests one post's detail (MsgDetailParam); an unread post is read by it, so the
+        /// row shows as read and the main window's unread count is refreshed.
+        /// </summary>
+        private object ReqMessageDetail(object state)
+        {
+            var param = state as MsgDetailParam;
+            DB.SettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
+
+            new MessageDetailRequest().SetMessageDetail(param.ParamDic, param.ObjDic);
+            if (param.Token.IsCancellationRequested)
+            {
+                return null;
+            }
+
+            if (param.ReadYN == "N")
+            {
+                string msgId = param.ParamDic["msgId"];
+                this.Dispatcher.BeginInvoke(new Action(() => ReadMsg(msgId)));
+
+                new MessageUnReadCountRequest().SetMessageUnReadCount(param.ParamDic, param.ObjDic);
+                var cntResult = param.ObjDic["msgUnreadCnt"] as MessageUnReadCountResult;
+                MainForm main = System.Windows.Forms.Application.OpenForms.OfType<MainForm>().FirstOrDefault();
+                if (main != null)
+                {
+                    this.Dispatcher.BeginInvoke(new Action(() => main.infoControl.RefreshUnreadCount(cntResult.count)));
+                }
+            }
+            return param.ObjDic["msgDetailResult"];
+        }
+
+        private void MsgDetailBg_DoWork(object sender, DoWorkEventArgs e)
+        {
+            e.Result = ReqMessageDetail(e.Argument);
+            e.Cancel = MsgDetailBg.CancellationPending;
+        }
+
+        /// <summary>
+        /// Signals AutoReset, on which closing waits for a cancelled load.
+        /// </summary>
+        private void MsgDetailBg_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            AutoReset.Set();
         }
     }
 }
