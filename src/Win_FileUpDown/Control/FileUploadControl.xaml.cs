@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using CysaRex.Etc_Module;
 using CysaRex.Info;
 using CysaRex.Win_FileUpDown;
 using CysaRex.Service;
@@ -158,6 +159,8 @@ namespace CysaRex.Win_FileUpDown.Control
                 };
 
                 HttpClient.DoFileDownload(httpCtx);
+                if (CRPIMONAgent.UseCRPIMON)
+                    CRPIMONAgent.SendMsg(CRPIMONAgent.PackType.FILEDOWN, new string[] { _localPath });
 
                 if (this.m_filUpDnInfo == FileUpDownInfo.Open)
                 {
