@@ -1,9 +1,9 @@
 // Stand-in for the messenger server (stubs/): rooms, chats, read state and room notices.
-// Pushes of a room's chats (003, 002 read) go to the room's topic, which the client subscribes to
-// while the room is open (PushReceiver.EnterRoom); the others go to each person's topic.
-// Pushes: 003 a room's chats changed (subType 1 new, 2 withdrawn, 5 its notice), 002 chats read (1) or deleted
-// (2), 004 the room list changed (1 new room or invite, 2 someone left, 4 title or owner), 005
-// counts changed, 007 several rooms changed (1 cleared, 2 marked), 001 a notice of a new chat.
+// Pushes to each member: 003 a room's chats changed (subType 1 new, 2 withdrawn), 004 the room
+// list changed (1 new room or invite, 2 someone left, 4 title or owner), 001 a notice of a new
+// chat; to me: 002 my chats read (1) or deleted (2), 005 counts changed, 007 several rooms changed
+// (1 cleared, 2 marked). To the room's topic, which the client subscribes to while the room is
+// open (PushReceiver.EnterRoom): 003 subType 4 someone read up to a time, 5 the room notice changed.
 using System.Text.Json.Nodes;
 
 namespace StubServer;
@@ -76,7 +76,7 @@ public partial class Api
         s.Chats.Add(chat);
         room.ReadTs[me.EmpSeq] = chat.Ts;
 
-        NotifyRoom(room, "003", new { subType = "1", roomId = room.Id, chatId = chat.Id, empSeq = me.EmpSeq, fromTimeStamp = chat.Ts.ToString(), toTimeStamp = chat.Ts.ToString() });
+        Notify(room.Members, "003", new { subType = "1", roomId = room.Id, chatId = chat.Id, empSeq = me.EmpSeq, fromTimeStamp = chat.Ts.ToString(), toTimeStamp = chat.Ts.ToString() });
         var data = new JsonObject { ["roomId"] = room.Id, ["roomType"] = room.Type, ["chatId"] = chat.Id };
         string title = room.Title == "" ? me.Name : room.Title;
         foreach (string m in room.Members.Where(m => m != me.EmpSeq))
@@ -172,9 +172,11 @@ public partial class Api
         long now = s.Now();
         foreach (Room r in s.Rooms.Where(r => r.Members.Contains(me.EmpSeq) && (S(b, "allReadYn") == "Y" || ids.Contains(r.Id))))
         {
+            long from = r.ReadTs.GetValueOrDefault(me.EmpSeq);
             r.ReadTs[me.EmpSeq] = now;
             ChatMsg last = RoomChats(r, me).OrderByDescending(c => c.Ts).FirstOrDefault();
-            NotifyRoom(r, "002", new { subType = "1", roomId = r.Id, chatId = last?.Id ?? "", empSeq = me.EmpSeq });
+            NotifyRoom(r, "003", new { subType = "4", roomId = r.Id, empSeq = me.EmpSeq, fromTimeStamp = from.ToString(), toTimeStamp = now.ToString() });
+            Notify(new[] { me.EmpSeq }, "002", new { subType = "1", roomId = r.Id, chatId = last?.Id ?? "", empSeq = me.EmpSeq });
         }
         Notify(new[] { me.EmpSeq }, "005", new { eventType = "TALK" });
         return new { timeStamp = now.ToString() };
@@ -213,7 +215,7 @@ public partial class Api
         {
             if (c.Sender != me.EmpSeq) throw new ApiError("UC0403", "Only the sender can withdraw a chat.");
             c.Deleted = true;
-            NotifyRoom(room, "003", new { subType = "2", roomId = room.Id, chatId = c.Id, empSeq = me.EmpSeq });
+            Notify(room.Members, "003", new { subType = "2", roomId = room.Id, chatId = c.Id, empSeq = me.EmpSeq });
         }
         return new { };
     }

@@ -44,33 +44,36 @@ namespace CysaRex.Tests
             }
         }
 
+        private static List<PushData> Collect(PushReceiver receiver)
+        {
+            var pushes = new List<PushData>();
+            receiver.ReceivePush += (s, e) =>
+            {
+                lock (pushes)
+                {
+                    pushes.Add(e.receiveData);
+                    Monitor.PulseAll(pushes);
+                }
+            };
+            return pushes;
+        }
+
         [Fact]
-        public void ChatSentByOneUserReachesTheOtherAsNoticeAndInTheOpenRoomAsRefreshChatRoom()
+        public void ChatSentByOneUserReachesTheOtherAsRefreshChatRoomAndNotice()
         {
             using (var server = new StubServer())
             {
-                JObject kim = server.Call("P076", new { loginId = "kim", passwd = "kim1234" });
-                JObject lee = server.Call("P076", new { loginId = "lee", passwd = "lee1234" });
-                string kimToken = (string)kim["result"]["token"];
-
-                var pushes = new List<PushData>();
-                PushReceiver receiver = Connect(lee);
-                receiver.ReceivePush += (s, e) =>
-                {
-                    lock (pushes)
-                    {
-                        pushes.Add(e.receiveData);
-                        Monitor.PulseAll(pushes);
-                    }
-                };
+                string kim = (string)server.Call("P076", new { loginId = "kim", passwd = "kim1234" })["result"]["token"];
+                PushReceiver receiver = Connect(server.Call("P076", new { loginId = "lee", passwd = "lee1234" }));
+                List<PushData> pushes = Collect(receiver);
                 Assert.True(receiver.IsConnected());
 
-                string roomId = (string)server.Call("P078", new { roomType = "2", projectId = "", roomTitle = "", receiver = new[] { new { empSeq = "101" } } }, kimToken)["result"]["roomId"];
+                string roomId = (string)server.Call("P078", new { roomType = "2", projectId = "", roomTitle = "", receiver = new[] { new { empSeq = "101" } } }, kim)["result"]["roomId"];
                 Assert.Equal(roomId, Next(pushes, "004").ToRefreshChatRoomList().roomId);
-                receiver.EnterRoom(roomId);
-                string chatId = (string)server.Call("P079", new { roomId, content = "hello", contentType = "0" }, kimToken)["result"]["chatId"];
+                string chatId = (string)server.Call("P079", new { roomId, content = "hello", contentType = "0" }, kim)["result"]["chatId"];
 
                 var refresh = Next(pushes, "003").ToRefreshChatRoom();
+                Assert.Equal("1", refresh.subType);
                 Assert.Equal(roomId, refresh.roomId);
                 Assert.Equal(chatId, refresh.chatId);
                 Assert.Equal("100", refresh.empSeq);
@@ -79,13 +82,31 @@ namespace CysaRex.Tests
                 Assert.Equal("100", notice.sender.empSeq);
                 Assert.Equal(roomId, notice.data["roomId"]);
                 Assert.Equal("hello", notice.content[notice.receiver["101"].lang]);
-
-                receiver.LeaveRoom(roomId);
-                server.Call("P079", new { roomId, content = "again", contentType = "0" }, kimToken);
-                Assert.Equal("again", Next(pushes, "001").ToNotice().content["kr"]);
-                lock (pushes) Assert.DoesNotContain(pushes, p => p.type == "003");
                 receiver.Disconnect();
                 Assert.False(receiver.IsConnected());
+            }
+        }
+
+        [Fact]
+        public void ReadReceiptsReachARoomOnlyWhileItIsOpen()
+        {
+            using (var server = new StubServer())
+            {
+                PushReceiver receiver = Connect(server.Call("P076", new { loginId = "kim", passwd = "kim1234" }));
+                string lee = (string)server.Call("P076", new { loginId = "lee", passwd = "lee1234" })["result"]["token"];
+                List<PushData> pushes = Collect(receiver);
+                string roomId = (string)server.Call("P078", new { roomType = "2", projectId = "", roomTitle = "", receiver = new[] { new { empSeq = "100" } } }, lee)["result"]["roomId"];
+
+                receiver.EnterRoom(roomId);
+                server.Call("P342", new { searchType = "", allReadYn = "N", roomIds = new[] { roomId } }, lee);
+                var read = Next(pushes, "003").ToRefreshChatRoom();
+                Assert.Equal("4", read.subType);
+                Assert.Equal("101", read.empSeq);
+
+                receiver.LeaveRoom(roomId);
+                server.Call("P342", new { searchType = "", allReadYn = "N", roomIds = new[] { roomId } }, lee);
+                server.Call("P079", new { roomId, content = "after", contentType = "0" }, lee);
+                Assert.Equal("1", Next(pushes, "003").ToRefreshChatRoom().subType);
             }
         }
 
