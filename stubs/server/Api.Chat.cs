@@ -60,7 +60,7 @@ public partial class Api
         unReadUserCount = r.Members.Count(m => m != c.Sender && r.ReadTs.GetValueOrDefault(m) < c.Ts),
         file = c.File == null ? null : new
         {
-            fileId = c.File.Id, fileSn = "0", originalFileName = c.File.Name, fileExtsn = Path.GetExtension(c.File.Name).TrimStart('.'),
+            fileId = c.File.Id, fileSn = c.File.Sn.ToString(), originalFileName = c.File.Name, fileExtsn = Path.GetExtension(c.File.Name).TrimStart('.'),
             fileSize = c.File.Size.ToString(), pathSeq = "800"
         }
     };
@@ -344,7 +344,7 @@ public partial class Api
         {
             fileList = page.Select(c => new
             {
-                timeStamp = c.Ts.ToString(), chatId = c.Id, fileId = c.File.Id, fileSn = "0", originalFileName = c.File.Name,
+                timeStamp = c.Ts.ToString(), chatId = c.Id, fileId = c.File.Id, fileSn = c.File.Sn.ToString(), originalFileName = c.File.Name,
                 fileExtsn = Path.GetExtension(c.File.Name).TrimStart('.'), fileSize = c.File.Size.ToString(), fileDelYn = "N",
                 uploadDate = Date(c.Ts)
             }).ToList(),

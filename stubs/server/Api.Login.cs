@@ -261,24 +261,31 @@ public partial class Api
         lock (s.Lock) return s.Tokens.TryGetValue(token ?? "", out var empSeq) ? s.Emp(empSeq) : null;
     }
 
-    /// <summary>P063: multipart upload; a file sent into a room also becomes a chat of that room.</summary>
+    /// <summary>P063: multipart upload of one or more files under one fileId (a given fileId takes
+    /// the new files after its own); a file sent into a room also becomes a chat of that room.</summary>
     private void Upload(HttpListenerContext ctx)
     {
-        var (fields, fileName, data) = Multipart.Read(ctx.Request);
+        var (fields, files) = Multipart.Read(ctx.Request);
         Emp me = TokenEmp(fields.GetValueOrDefault("token"));
         object answer;
         List<(List<string> targets, string type, object data)> pushes;
         lock (s.Lock)
         {
-            if (me == null || data == null)
+            if (me == null || files.Count == 0)
                 answer = new { resultCode = "UC0002", resultMessage = me == null ? "The login has expired." : "No file was sent." };
             else
             {
-                FileRec f = SaveFile(me, fileName, data, fields.GetValueOrDefault("roomId"));
-                Room room = s.Room(f.RoomId ?? "");
-                if (room != null && room.Members.Contains(me.EmpSeq))
-                    AddChat(me, room, fileName, fields.GetValueOrDefault("contentType") ?? "1", null, null, "N", f, null);
-                answer = new { resultCode = "0", resultMessage = "", result = new { fileId = f.Id } };
+                string id = fields.GetValueOrDefault("fileId");
+                if (string.IsNullOrEmpty(id) || !s.Files.Any(f => f.Id == id && f.Uploader == me.EmpSeq))
+                    id = s.NextId("F");
+                Room room = s.Room(fields.GetValueOrDefault("roomId") ?? "");
+                foreach (var (name, data) in files)
+                {
+                    FileRec f = SaveFile(me, id, name, data, room?.Id);
+                    if (room != null && room.Members.Contains(me.EmpSeq))
+                        AddChat(me, room, name, fields.GetValueOrDefault("contentType") ?? "1", null, null, "N", f, null);
+                }
+                answer = new { resultCode = "0", resultMessage = "", result = new { fileId = id } };
             }
             pushes = m_pending;
             m_pending = new();
@@ -287,23 +294,25 @@ public partial class Api
         foreach (var p in pushes) m_push.Send(p.targets, p.type, p.data);
     }
 
-    private FileRec SaveFile(Emp me, string name, byte[] data, string roomId)
+    private FileRec SaveFile(Emp me, string id, string name, byte[] data, string roomId)
     {
-        var f = new FileRec { Id = s.NextId("F"), Name = name, RoomId = roomId, Uploader = me.EmpSeq, Size = data.Length, Ts = s.Now() };
-        f.Path = Path.Combine(m_dataDir, f.Id);
+        var f = new FileRec { Id = id, Sn = s.FileGroup(id).Count, Name = name, RoomId = roomId, Uploader = me.EmpSeq, Size = data.Length, Ts = s.Now() };
+        f.Path = Path.Combine(m_dataDir, f.Id + "_" + f.Sn);
         File.WriteAllBytes(f.Path, data);
-        s.Files[f.Id] = f;
+        s.Files.Add(f);
         return f;
     }
 
-    /// <summary>P084: the file's bytes, asked for with fileId in the query or the form body.</summary>
+    /// <summary>P084: the file's bytes, asked for with fileId and fileSn in the query or the form body.</summary>
     private void Download(HttpListenerContext ctx)
     {
         var query = System.Web.HttpUtility.ParseQueryString(ctx.Request.Url.Query);
         if (ctx.Request.HttpMethod == "POST" && ctx.Request.HasEntityBody)
             query.Add(System.Web.HttpUtility.ParseQueryString(new StreamReader(ctx.Request.InputStream).ReadToEnd()));
         FileRec f;
-        lock (s.Lock) f = TokenEmp(query["token"]) != null ? s.Files.GetValueOrDefault(query["fileId"] ?? "") : null;
+        lock (s.Lock)
+            f = TokenEmp(query["token"]) == null ? null
+                : s.FileGroup(query["fileId"] ?? "").FirstOrDefault(x => x.Sn.ToString() == (string.IsNullOrEmpty(query["fileSn"]) ? "0" : query["fileSn"]));
         if (f == null)
         {
             ctx.Response.StatusCode = 404;
@@ -313,34 +322,35 @@ public partial class Api
         WriteFile(ctx, f.Path, "application/octet-stream", f.Name);
     }
 
-    /// <summary>P085: copies files (a forward) into a room, as new file chats there.</summary>
+    /// <summary>P085: copies files (fileId and fileSn each) under a new fileId: into a room as new
+    /// file chats there, or for a post that takes them again.</summary>
     private object AttachFileSave(Emp me, JsonNode b)
     {
-        Room room = MyRoom(me, S(b, "roomId"));
-        string last = null;
-        foreach (string id in Ids(b["fileList"], "fileId"))
+        Room room = string.IsNullOrEmpty(S(b, "roomId")) ? null : MyRoom(me, S(b, "roomId"));
+        string id = s.NextId("F");
+        foreach (JsonNode item in b["fileList"]?.AsArray() ?? new JsonArray())
         {
-            FileRec from = s.Files.GetValueOrDefault(id) ?? throw new ApiError("UC0404", "The file does not exist.");
-            FileRec copy = SaveFile(me, from.Name, File.ReadAllBytes(from.Path), room.Id);
-            AddChat(me, room, copy.Name, S(b, "contentType") ?? "1", null, null, "N", copy, null);
-            last = copy.Id;
+            FileRec from = s.FileGroup(S(item, "fileId") ?? "").FirstOrDefault(f => f.Sn.ToString() == (S(item, "fileSn") ?? "0"))
+                ?? throw new ApiError("UC0404", "The file does not exist.");
+            FileRec copy = SaveFile(me, id, from.Name, File.ReadAllBytes(from.Path), room?.Id);
+            if (room != null)
+                AddChat(me, room, copy.Name, S(b, "contentType") ?? "1", null, null, "N", copy, null);
         }
-        return new { fileId = last };
+        return new { fileId = id };
     }
 }
 
 /// <summary>A plain reader of multipart/form-data: text fields and the one file part.</summary>
 public static class Multipart
 {
-    public static (Dictionary<string, string> fields, string fileName, byte[] data) Read(HttpListenerRequest request)
+    public static (Dictionary<string, string> fields, List<(string name, byte[] data)> files) Read(HttpListenerRequest request)
     {
         string boundary = "--" + request.ContentType.Split("boundary=")[1].Trim('"');
         byte[] all;
         using (var ms = new MemoryStream()) { request.InputStream.CopyTo(ms); all = ms.ToArray(); }
         var latin = Encoding.Latin1.GetString(all);
         var fields = new Dictionary<string, string>();
-        string fileName = null;
-        byte[] data = null;
+        var files = new List<(string name, byte[] data)>();
         foreach (string part in latin.Split(boundary).Skip(1))
         {
             int headerEnd = part.IndexOf("\r\n\r\n");
@@ -351,14 +361,11 @@ public static class Multipart
             string name = Attr(headers, "name");
             string file = Attr(headers, "filename");
             if (file != null)
-            {
-                fileName = Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(file));
-                data = Encoding.Latin1.GetBytes(content);
-            }
+                files.Add((Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(file)), Encoding.Latin1.GetBytes(content)));
             else if (name != null)
                 fields[name] = Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(content));
         }
-        return (fields, fileName, data);
+        return (fields, files);
     }
 
     private static string Attr(string headers, string key)

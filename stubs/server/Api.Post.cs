@@ -84,14 +84,14 @@ public partial class Api
             p.ReadTs[me.EmpSeq] = s.Now();
             Notify(new[] { me.EmpSeq }, "005", new { eventType = "MESSAGE" });
         }
-        FileRec f = s.Files.GetValueOrDefault(p.FileId ?? "");
+        List<FileRec> files = s.FileGroup(p.FileId ?? "");
         return new
         {
             msgId = p.Id, msgType = p.Sender == me.EmpSeq ? "2" : "1", content = p.Content, contentType = p.ContentType,
             sendEmpSeq = p.Sender, recvEmpSeq = p.Recv.ToArray(), RecvEmpNm = Names(p.Recv), secuYn = p.SecuYn, receiptYn = p.ReceiptYn,
             recvEmpSeqList = p.Recv.Select(e => new { empSeq = e, readDate = p.ReadTs.TryGetValue(e, out long r) ? Date(r) : "" }).ToList(),
-            fileYn = f == null ? "N" : "Y",
-            file = f == null ? new List<object>() : new List<object> { new { fileId = f.Id, fileSn = "0", originalFileName = f.Name, fileExtsn = Path.GetExtension(f.Name).TrimStart('.'), fileSize = f.Size.ToString() } },
+            fileYn = files.Count == 0 ? "N" : "Y",
+            file = files.Select(f => new { fileId = f.Id, fileSn = f.Sn.ToString(), originalFileName = f.Name, fileExtsn = Path.GetExtension(f.Name).TrimStart('.'), fileSize = f.Size.ToString() }).ToList(),
             markYn = p.Marked.Contains(me.EmpSeq) ? "Y" : "N", encryptionYn = "N", collectYn = p.Collected ? "Y" : "N", collectCallYn = "N",
             reserveState = p.ReserveState, createDate = Date(p.Ts), timeStamp = p.Ts.ToString()
         };

@@ -53,7 +53,8 @@ public class Alert
     public JsonObject Data;
 }
 
-public class FileRec { public string Id, Name, Path, RoomId, ChatId, Uploader; public long Size, Ts; }
+/// <summary>One file of an upload; the files sent together share an Id and count up in Sn.</summary>
+public class FileRec { public string Id, Name, Path, RoomId, ChatId, Uploader; public int Sn; public long Size, Ts; }
 
 public class Store
 {
@@ -70,7 +71,7 @@ public class Store
     public List<Post> Posts = new();
     public List<MyGroup> Groups = new();
     public List<Alert> Alerts = new();
-    public Dictionary<string, FileRec> Files = new();
+    public List<FileRec> Files = new();
     public string OrgChartDt;
     private long m_lastTs;
     private int m_seq = 1000;
@@ -111,4 +112,5 @@ public class Store
     public string DutyName(Emp e) => Duties.FirstOrDefault(c => c.Code_ == e.DutyCode)?.Name ?? "";
     public string PositionName(Emp e) => Positions.FirstOrDefault(c => c.Code_ == e.PositionCode)?.Name ?? "";
     public Room Room(string id) => Rooms.FirstOrDefault(r => r.Id == id);
+    public List<FileRec> FileGroup(string id) => Files.Where(f => f.Id == id).OrderBy(f => f.Sn).ToList();
 }
