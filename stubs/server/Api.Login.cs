@@ -94,6 +94,21 @@ public partial class Api
         Notify(s.Emps.Where(e => e != me).Select(e => e.EmpSeq), "300", new { empSeq = me.EmpSeq, connect = me.Connect, state = me.State, stateMsg = me.StateMsg });
     }
 
+    /// <summary>A person's push connection came or went: their connect state follows (push 300).</summary>
+    public void Connected(string loginId, bool on)
+    {
+        List<(List<string> targets, string type, object data)> pushes;
+        lock (s.Lock)
+        {
+            Emp emp = s.Emps.FirstOrDefault(e => e.LoginId == loginId);
+            if (emp != null && emp.Connect != (on ? "Y" : "N"))
+                SetState(emp, "connect", on ? "Y" : "N");
+            pushes = m_pending;
+            m_pending = new();
+        }
+        foreach (var p in pushes) m_push.Send(p.targets, p.type, p.data);
+    }
+
     private object ClientInfoList(Emp me, JsonNode b)
     {
         var ids = Ids(b["empSeqs"], "empSeq");

@@ -17,8 +17,9 @@ public static class Program
         Store store = Store.Load(seedPath);
         string dataDir = Path.Combine(Path.GetTempPath(), "stub-server-" + httpPort);
         Directory.CreateDirectory(dataDir);
-        Push push = await Push.Start(mqttPort, store);
-        var api = new Api(store, push, $"http://127.0.0.1:{httpPort}/", mqttPort, dataDir);
+        Api api = null;
+        Push push = await Push.Start(mqttPort, store, (loginId, on) => api?.Connected(loginId, on));
+        api = new Api(store, push, $"http://127.0.0.1:{httpPort}/", mqttPort, dataDir);
 
         var listener = new HttpListener();
         listener.Prefixes.Add($"http://127.0.0.1:{httpPort}/");

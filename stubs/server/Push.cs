@@ -21,7 +21,8 @@ public class Push
         m_groupSeq = groupSeq;
     }
 
-    public static async Task<Push> Start(int port, Store store)
+    /// <summary>Starts the broker; connected is told of each login id that comes or goes.</summary>
+    public static async Task<Push> Start(int port, Store store, Action<string, bool> connected)
     {
         var options = new MqttServerOptionsBuilder()
             .WithDefaultEndpoint()
@@ -39,6 +40,8 @@ public class Push
             }
             return Task.CompletedTask;
         };
+        server.ClientConnectedAsync += e => Task.Run(() => connected(e.UserName, true));
+        server.ClientDisconnectedAsync += e => Task.Run(() => connected(e.UserName, false));
         await server.StartAsync();
         return new Push(server, store.GroupSeq);
     }

@@ -111,6 +111,26 @@ namespace CysaRex.Tests
         }
 
         [Fact]
+        public void OthersSeeAPersonComeOnlineAtLoginAndGoOfflineWhenTheirPushConnectionCloses()
+        {
+            using (var server = new StubServer())
+            {
+                PushReceiver lee = Connect(server.Call("P076", new { loginId = "lee", passwd = "lee1234" }));
+                List<PushData> pushes = Collect(lee);
+
+                PushReceiver kim = Connect(server.Call("P076", new { loginId = "kim", passwd = "kim1234" }));
+                var online = Next(pushes, "300").ToUpdateUserState();
+                Assert.Equal("100", online.empSeq);
+                Assert.Equal("Y", online.connect);
+
+                kim.Disconnect();
+                var offline = Next(pushes, "300").ToUpdateUserState();
+                Assert.Equal("100", offline.empSeq);
+                Assert.Equal("N", offline.connect);
+            }
+        }
+
+        [Fact]
         public void ReceiverWithAStaleTokenStaysDisconnected()
         {
             using (var server = new StubServer())
