@@ -52,16 +52,18 @@ public partial class Api
         };
     }
 
+    /// <summary>A chat as P082 lists it; a withdrawn chat stays in the list as contentType "7".</summary>
     private object ChatJson(ChatMsg c, Room r) => new
     {
-        chatId = c.Id, roomId = c.RoomId, chatType = c.ChatType, timeStamp = c.Ts.ToString(), sendEmpSeq = c.Sender,
-        sendEmpName = c.SenderName, content = c.Content, contentType = c.ContentType, emoticonId = c.EmoticonId ?? "",
-        link = c.Link, talkSecuYn = c.TalkSecuYn ?? "N", fileDelYn = "N",
-        unReadUserCount = r.Members.Count(m => m != c.Sender && r.ReadTs.GetValueOrDefault(m) < c.Ts),
-        file = c.File == null ? null : new
+        chatId = c.Id, roomId = c.RoomId, roomType = r.Type, chatType = c.ChatType, timeStamp = c.Ts.ToString(), sendEmpSeq = c.Sender,
+        sendEmpName = c.SenderName, content = c.Deleted ? "" : c.Content, contentType = c.Deleted ? "7" : c.ContentType,
+        emoticonId = c.EmoticonId ?? "", link = c.Link, talkSecuYn = c.TalkSecuYn ?? "N", fileDelYn = "N",
+        unReadUserCount = r.Members.Count(m => m != c.Sender && r.ReadTs.GetValueOrDefault(m) < c.Ts).ToString(),
+        receiver = r.Members.Select(m => Receiver(r, m)).ToList(),
+        file = c.File == null || c.Deleted ? null : new
         {
-            fileId = c.File.Id, fileSn = c.File.Sn.ToString(), originalFileName = c.File.Name, fileExtsn = Path.GetExtension(c.File.Name).TrimStart('.'),
-            fileSize = c.File.Size.ToString(), pathSeq = "800"
+            fileId = c.File.Id, fileSn = c.File.Sn.ToString(), pathSeq = "800", originalFileName = c.File.Name,
+            fileExtsn = Path.GetExtension(c.File.Name).TrimStart('.'), fileSize = c.File.Size.ToString(), fileDelYn = "N"
         }
     };
 
@@ -158,7 +160,8 @@ public partial class Api
         long ts = L(b, "timeStamp");
         bool with = S(b, "reqSubType") == "Y";
         int size = I(b, "pageSize", 30);
-        var all = RoomChats(room, me).OrderBy(c => c.Ts).ToList();
+        var all = s.Chats.Where(c => c.RoomId == room.Id && !c.HiddenFor.Contains(me.EmpSeq) && c.Ts > room.ClearedTs.GetValueOrDefault(me.EmpSeq))
+            .OrderBy(c => c.Ts).ToList();
         List<ChatMsg> hit = S(b, "reqType") == "1"
             ? all.Where(c => with ? c.Ts >= ts : c.Ts > ts).ToList()
             : all.Where(c => ts <= 0 || (with ? c.Ts <= ts : c.Ts < ts)).ToList();

@@ -27,7 +27,12 @@ public partial class Api
         ["P594"] = NoticeAdd, ["P597"] = NoticeChange, ["P596"] = NoticeDel, ["P598"] = NoticeDown,
         ["P595"] = NoticeList, ["P599"] = NoticeTop,
         ["P247"] = PostSend, ["P245"] = PostList, ["P246"] = PostDetail, ["P248"] = PostDelete,
-        ["P319"] = PostCancel, ["P402"] = PostReserve, ["P511"] = PostCollect,
+        ["P319"] = PostCancel, ["P402"] = PostReserve, ["P511"] = PostCollect, ["P249"] = PostRead, ["P250"] = PostMark,
+        ["P251"] = PostUnreadCount, ["P252"] = PostReceivers,
+        // Menu links to other company systems: this server has none. A link's sign-in token is a
+        // plain stand-in (sign-in services are not rebuilt).
+        ["P206"] = (me, b) => new { linkList = new List<object>() },
+        ["P208"] = (me, b) => new { linkSeq = S(b, "lSeq") ?? "", ssoToken = Guid.NewGuid().ToString("N") },
     };
 
     private object Company(Emp e) => new

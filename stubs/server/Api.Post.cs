@@ -81,7 +81,7 @@ public partial class Api
             throw new ApiError("UC0401", "The password is incorrect.");
         if (p.Recv.Contains(me.EmpSeq) && !p.ReadTs.ContainsKey(me.EmpSeq))
         {
-            p.ReadTs[me.EmpSeq] = s.Now();
+            MarkRead(p, me);
             Notify(new[] { me.EmpSeq }, "005", new { eventType = "MESSAGE" });
         }
         List<FileRec> files = s.FileGroup(p.FileId ?? "");
@@ -144,5 +144,38 @@ public partial class Api
         p.Collected = true;
         Notify(p.Recv, "008", new { msgId = p.Id });
         return new { };
+    }
+
+    private void MarkRead(Post p, Emp me)
+    {
+        if (p.Recv.Contains(me.EmpSeq) && !p.ReadTs.ContainsKey(me.EmpSeq))
+            p.ReadTs[me.EmpSeq] = s.Now();
+    }
+
+    /// <summary>P249: the posts named (all received ones when allReadYn is "Y") are read.</summary>
+    private object PostRead(Emp me, JsonNode b)
+    {
+        var ids = Ids(b["msgIds"], "msgId");
+        foreach (Post p in VisiblePosts(me).Where(p => S(b, "allReadYn") == "Y" || ids.Contains(p.Id)).ToList())
+            MarkRead(p, me);
+        Notify(new[] { me.EmpSeq }, "005", new { eventType = "MESSAGE" });
+        return new { };
+    }
+
+    private object PostMark(Emp me, JsonNode b)
+    {
+        Post p = MyPost(me, S(b, "msgId"));
+        if (S(b, "markYn") == "Y") p.Marked.Add(me.EmpSeq);
+        else p.Marked.Remove(me.EmpSeq);
+        return new { markYn = p.Marked.Contains(me.EmpSeq) ? "Y" : "N", timeStamp = s.Now().ToString() };
+    }
+
+    private object PostUnreadCount(Emp me, JsonNode b) =>
+        new { count = VisiblePosts(me).Count(p => p.Recv.Contains(me.EmpSeq) && !p.ReadTs.ContainsKey(me.EmpSeq)).ToString() };
+
+    private object PostReceivers(Emp me, JsonNode b)
+    {
+        Post p = MyPost(me, S(b, "msgId"));
+        return new { recvList = p.Recv.Select(e => new { empSeq = e, readDate = p.ReadTs.TryGetValue(e, out long r) ? Date(r) : "" }).ToList() };
     }
 }
