@@ -78,7 +78,7 @@ public class Store
 
     public static Store Load(string path)
     {
-        var seed = JsonNode.Parse(File.ReadAllText(path));
+        var seed = JsonNode.Parse(File.ReadAllText(path), documentOptions: new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip });
         var s = new Store { GroupSeq = (string)seed["groupSeq"], Company = seed["companies"][0].AsObject() };
         foreach (var d in seed["depts"].AsArray())
             s.Depts.Add(new Dept { DeptSeq = (string)d["deptSeq"], CompSeq = (string)d["compSeq"], Parent = (string)d["parent"], Name = (string)d["name"] });
