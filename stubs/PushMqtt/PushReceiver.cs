@@ -50,12 +50,12 @@ namespace BizboxA.PushMqtt
             }
         }
 
-        public static string UserTopic(string groupSeq, string empSeq)
+        private static string UserTopic(string groupSeq, string empSeq)
         {
             return string.Format("push/{0}/{1}", groupSeq, empSeq);
         }
 
-        public static string RoomTopic(string groupSeq, string roomId)
+        private static string RoomTopic(string groupSeq, string roomId)
         {
             return string.Format("push/{0}/room/{1}", groupSeq, roomId);
         }
@@ -164,7 +164,8 @@ namespace BizboxA.PushMqtt
             }
             catch (Exception)
             {
-                Close();
+                // A dead link: closing the socket ends the read loop, which reports the drop.
+                m_client?.Close();
             }
         }
 
