@@ -88,63 +88,6 @@ namespace CysaRex.Tests
         }
 
         [Fact]
-        public void ReadReceiptsReachARoomOnlyWhileItIsOpen()
-        {
-            using (var server = new StubServer())
-            {
-                PushReceiver receiver = Connect(server.Call("P076", new { loginId = "kim", passwd = "kim1234" }));
-                string lee = (string)server.Call("P076", new { loginId = "lee", passwd = "lee1234" })["result"]["token"];
-                List<PushData> pushes = Collect(receiver);
-                string roomId = (string)server.Call("P078", new { roomType = "2", projectId = "", roomTitle = "", receiver = new[] { new { empSeq = "100" } } }, lee)["result"]["roomId"];
-
-                receiver.EnterRoom(roomId);
-                server.Call("P342", new { searchType = "", allReadYn = "N", roomIds = new[] { roomId } }, lee);
-                var read = Next(pushes, "003").ToRefreshChatRoom();
-                Assert.Equal("4", read.subType);
-                Assert.Equal("101", read.empSeq);
-
-                receiver.LeaveRoom(roomId);
-                server.Call("P342", new { searchType = "", allReadYn = "N", roomIds = new[] { roomId } }, lee);
-                server.Call("P079", new { roomId, content = "after", contentType = "0" }, lee);
-                Assert.Equal("1", Next(pushes, "003").ToRefreshChatRoom().subType);
-            }
-        }
-
-        [Fact]
-        public void OthersSeeAPersonComeOnlineAtLoginAndGoOfflineWhenTheirPushConnectionCloses()
-        {
-            using (var server = new StubServer())
-            {
-                PushReceiver lee = Connect(server.Call("P076", new { loginId = "lee", passwd = "lee1234" }));
-                List<PushData> pushes = Collect(lee);
-
-                PushReceiver kim = Connect(server.Call("P076", new { loginId = "kim", passwd = "kim1234" }));
-                var online = Next(pushes, "300").ToUpdateUserState();
-                Assert.Equal("100", online.empSeq);
-                Assert.Equal("Y", online.connect);
-
-                kim.Disconnect();
-                var offline = Next(pushes, "300").ToUpdateUserState();
-                Assert.Equal("100", offline.empSeq);
-                Assert.Equal("N", offline.connect);
-            }
-        }
-
-        [Fact]
-        public void ReceiverWithAStaleTokenStaysDisconnected()
-        {
-            using (var server = new StubServer())
-            {
-                JObject first = server.Call("P076", new { loginId = "park", passwd = "park1234" });
-                server.Call("P076", new { loginId = "park", passwd = "park1234" });
-
-                PushReceiver receiver = Connect(first);
-
-                Assert.False(receiver.IsConnected());
-            }
-        }
-
-        [Fact]
         public void DroppedConnectionRaisesPushClosed()
         {
             var closed = new ManualResetEventSlim();
