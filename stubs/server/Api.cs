@@ -102,10 +102,12 @@ public partial class Api
                     ctx.Response.AppendCookie(new Cookie("SESSION", ((dynamic)result).token));
                 answer = new { resultCode = "0", resultMessage = "", resultMsg = "", tId, result };
             }
-            catch (ApiError e)
+            catch (Exception e)
             {
+                // A request that fails changes nothing that others are told about.
                 m_pending.Clear();
-                answer = new { resultCode = e.Code, resultMessage = e.Message, resultMsg = "", tId };
+                if (e is not ApiError) Console.Error.WriteLine(e);
+                answer = new { resultCode = (e as ApiError)?.Code ?? "UC0500", resultMessage = e.Message, resultMsg = "", tId };
             }
             pushes = m_pending;
             m_pending = new();
