@@ -1,4 +1,4 @@
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 using CysaRex.ObjData;
 using CysaRex.Properties;
 using CysaRex.Service;

@@ -6,7 +6,7 @@ using System.Xml.Linq;
 using System.Globalization;
 using CysaRex.Properties;
 using CysaRex.DB.Org;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 
 namespace CysaRex.Info
 {

@@ -1,11 +1,8 @@
 using CysaRex.DB;
-using CysaRex.DB.Collect;
 using CysaRex.DB.Org;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 using CysaRex.Service;
 using CysaRex.Service.ResponseService;
-using CysaRex.Sub;
-using CysaRex.Views;
 using NLog;
 using System;
 using System.Windows;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Xml.Linq;
 using CysaRex.Service;
+using ResponseService = CysaRex.Service.ResponseService;
 using static CysaRex.DB.Org.Comp;
 using static CysaRex.DB.Org.Emp;
 using static GetLastUserInput;

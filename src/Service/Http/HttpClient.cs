@@ -5,10 +5,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using CysaRex.Info;
-using CysaRex.DB.ManageData;
-using CysaRex.Service.MiniServer;
 using CysaRex.Properties;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 using System.Threading;
 using NLog;
 

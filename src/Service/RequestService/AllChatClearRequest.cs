@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using CysaRex.Service.Http;
 using CysaRex.Service.ResponseService;
-using CysaRex.Service.MultipleData;
 using CysaRex.Info;
 using System.Net;
-using CysaRex.Service.Enc;
 
 namespace CysaRex.Service.RequestService
 {

@@ -6,7 +6,7 @@ using CysaRex.Service.ResponseService;
 
 using Newtonsoft.Json;
 
-using Common = CysaRex.Info.Common;
+using Common = CysaRex.Service.Common;
 using NLog;
 
 namespace CysaRex.Service.RequestService

@@ -4,7 +4,6 @@ using System.Linq;
 using CysaRex.Info;
 using CysaRex.Service.ResponseService;
 using CysaRex.Service.Http;
-using CysaRex.Service.Enc;
 using NLog;
 namespace CysaRex.Service.RequestService
 {

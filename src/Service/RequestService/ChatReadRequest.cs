@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using CysaRex.Service.Http;
 using CysaRex.Service.ResponseService;
-using CysaRex.Service.MultipleData;
 using CysaRex.Info;
 using System.Net;
 using System.Collections.Concurrent;
-using CysaRex.Service.Enc;
 
 
 namespace CysaRex.Service.RequestService

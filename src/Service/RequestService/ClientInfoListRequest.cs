@@ -1,6 +1,5 @@
 using CysaRex.Info;
 using CysaRex.Service.Http;
-using CysaRex.Service.Enc;
 using CysaRex.Service.ResponseService;
 using System;
 using System.Collections.Concurrent;

@@ -4,7 +4,6 @@ using CysaRex.Info;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CysaRex.Service.Enc;
 
 namespace CysaRex.Service.RequestService
 {

@@ -74,7 +74,7 @@ namespace CysaRex.Service.RequestService
         public override Dictionary<string, object> makeServiceRequsetBody(Dictionary<string, string> paramDictionary, Dictionary<string, object> objDictionary)
         {
             StringBuilder requestString = new StringBuilder();
-            NameValueCollection appInfo = Common.Common.GetConfigSection("AppInfo");
+            NameValueCollection appInfo = Common.GetConfigSection("AppInfo");
             try
             {
                 string mobileId = UserInfo.GroupId;

@@ -11,6 +11,7 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
+using FileInfo = System.IO.FileInfo;
 
 namespace CysaRex.Service.RequestService
 {

@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Net;
+using FileInfo = System.IO.FileInfo;
 
 using CysaRex.Info;
 using CysaRex.Service.ResponseService;
-using CysaRex.DB.LastOrgInfo;
+using CysaRex.DB;
 using CysaRex.DB.Org;
 
 

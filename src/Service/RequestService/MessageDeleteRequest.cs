@@ -1,9 +1,7 @@
-using CysaRex.Data;
 using CysaRex.DB;
 using CysaRex.Info;
 using CysaRex.Service.Http;
 using CysaRex.Service.ResponseService;
-using CysaRex.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;

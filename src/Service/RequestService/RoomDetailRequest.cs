@@ -1,5 +1,4 @@
 using CysaRex.DB;
-using CysaRex.DB.RoomInfo;
 using CysaRex.Info;
 using CysaRex.Service.Http;
 using CysaRex.Service.ResponseService;

@@ -1,7 +1,4 @@
-using CysaRex.Service.Repository;
 using CysaRex.Service.ResponseService;
-using CysaRex.Service.ResponseService.ProjectMgr;
-using CysaRex.Service.ResponseService.VTalk;
 using NLog;
 using System;
 using System.Collections.Generic;

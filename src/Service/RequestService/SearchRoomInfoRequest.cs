@@ -1,11 +1,7 @@
-using CysaRex.Common;
 using CysaRex.DB.Org;
 using CysaRex.Info;
 using CysaRex.Service.Http;
-using CysaRex.Service.Repository;
 using CysaRex.Service.ResponseService;
-using CysaRex.Service.ResponseService.ProjectMgr;
-using CysaRex.Service.ResponseService.VTalk;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -80,13 +76,13 @@ namespace CysaRex.Service.RequestService
                 // rethrown.
                 if (ex.ResultCode != "UC6200" || ex.ResultCode != "UC6001")
                 {
-                    Common.Common.WriteErrorLog("DoService(Default)", GetType().Name, ex);
+                    Common.WriteErrorLog("DoService(Default)", GetType().Name, ex);
                     throw ex;
                 }
             }
             catch (Exception ex)
             {
-                Common.Common.WriteErrorLog("DoService", GetType().Name, ex);
+                Common.WriteErrorLog("DoService", GetType().Name, ex);
                 throw ex;
             }
             finally
@@ -121,7 +117,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (Exception ex)
             {
-                Common.Common.WriteErrorLog("makeServiceRequsetBody", GetType().Name, ex);
+                Common.WriteErrorLog("makeServiceRequsetBody", GetType().Name, ex);
                 throw ex;
             }
             return bodyParam;
@@ -191,10 +187,10 @@ namespace CysaRex.Service.RequestService
                         if (arrEmp[i] != null)
                         {
                             var emp = UserInfo.OrgEmpList.Where(o => o.EmpSeq == arrEmp[i]).FirstOrDefault();
-                            string originImgPath = emp == null ? null : Common.Common.GetPrfImg(emp.PicFileId, emp.EmpSeq);
+                            string originImgPath = emp == null ? null : Common.GetPrfImg(emp.PicFileId, emp.EmpSeq);
                             // A receiver missing from the org list gets a null picture but still
                             // has its empSeq recorded.
-                            room.SenderPics[i] = originImgPath == null ? null : Common.Common.ToImage(ImgCachedInfo.GetCachedImg(originImgPath, ImgCachedInfo.Type.Profile));
+                            room.SenderPics[i] = originImgPath == null ? null : Common.ToImage(ImgCachedInfo.GetCachedImg(originImgPath, ImgCachedInfo.Type.Profile));
                             room.SenderEmpSeqs[i] = arrEmp[i];
                         }
                     }

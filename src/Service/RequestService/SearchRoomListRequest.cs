@@ -1,7 +1,4 @@
-using CysaRex.Service.Repository;
 using CysaRex.Service.ResponseService;
-using CysaRex.Service.ResponseService.ProjectMgr;
-using CysaRex.Service.ResponseService.VTalk;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -264,8 +261,8 @@ namespace CysaRex.Service.RequestService
                         if (empSeq != null && !string.IsNullOrEmpty(empSeq))
                         {
                             var emp = UserInfo.OrgEmpList.Where(o => o.EmpSeq == empSeq).FirstOrDefault();
-                            string originImgPath = emp == null ? null : Common.Common.GetPrfImg(emp.PicFileId, emp.EmpSeq);
-                            r.SenderPics[i] = originImgPath == null ? null : Common.Common.ToImage(ImgCachedInfo.GetCachedImg(originImgPath, ImgCachedInfo.Type.Profile));
+                            string originImgPath = emp == null ? null : Common.GetPrfImg(emp.PicFileId, emp.EmpSeq);
+                            r.SenderPics[i] = originImgPath == null ? null : Common.ToImage(ImgCachedInfo.GetCachedImg(originImgPath, ImgCachedInfo.Type.Profile));
                             r.SenderEmpSeqs[i] = empSeq;
                         }
                         else

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Windows.Media.Imaging;
 using System.IO;
-using CysaRex.Util;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Threading;
 using System.Data.SQLite;
@@ -14,7 +13,7 @@ using CysaRex.DB;
 
 namespace CysaRex.Service.ResponseService
 {
-    public class Room : INotifyPropertyChanged, IEditableObject
+    public partial class Room : INotifyPropertyChanged, IEditableObject
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
