@@ -10,9 +10,8 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using CysaRex.Service;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 using System.IO;
-using CysaRex.FormHelper;
 
 namespace CysaRex.Win_PostBox.Control {
     /// <summary>

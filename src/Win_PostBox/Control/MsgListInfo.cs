@@ -10,7 +10,7 @@ using CysaRex.Control_Find;
 using CysaRex.Service;
 using CysaRex.Properties;
 using CysaRex.Info;
-using CysaRex.DB.SettingInfo;
+using static CysaRex.DB.SettingInfo;
 
 namespace CysaRex.Win_PostBox.Control {
     /// <summary>
@@ -19,7 +19,7 @@ namespace CysaRex.Win_PostBox.Control {
     /// </summary>
     public class MsgListInfo {
 
-        public enum State { All = 0, Find = 1 };
+        public enum State { All = 0, Find = 1, Done = 2 };
         public State ListState { get; set; }
 
         /// <summary>
@@ -245,10 +245,15 @@ namespace CysaRex.Win_PostBox.Control {
                     // An empty search result shows a message box and clears the selection; an
                     // empty page in All state shows nothing.
                     if (ListState == State.Find && res.Count == 0) {
-                        AppSettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
+                        DB.SettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
                         MsgBox.Show(string.Empty, Resources.MsgBox_NoSearchResults, MsgBoxForm.MsgShow.Ok, m_parent);
                         m_parentControl.ResetSeletedPostList();
                     }
+                }
+                // A finished load of the whole box keeps its list for later tab visits and
+                // appends (PostBoxControl.SetMsgList, RecvAppendMsg).
+                if (ListState == State.All) {
+                    ListState = State.Done;
                 }
                 return;
             }
