@@ -156,6 +156,12 @@ namespace CysaRex.Info
         public static List<string> SayExtensionList = new List<string>();
         // 회수 메시지 비활성화
         public static bool UseMsgWithDraw { get; set; }
+
+        /// <summary>A room's row in the room list is highlighted while its chat window is open.</summary>
+        public static bool IsRoomBlink { get; set; } = true;
+
+        /// <summary>The main window opens at its saved bounds rather than at a computed width.</summary>
+        public static bool IsFormPosUseSaved { get; set; }
         //ip
         public static string ProxyServerIP { get; set; }
         //port

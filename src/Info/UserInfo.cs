@@ -114,6 +114,12 @@ namespace CysaRex.Info
 
         public static string MyNickName { set; get; }
 
+        /// <summary>The electronic approval pages live on the company's groupware domain.</summary>
+        public static string eApprovalDomain
+        {
+            get { return loginInfo == null ? null : loginInfo.compDomain; }
+        }
+
         /// <summary>
         /// Connect "Y" maps the numeric State text onto USER_STATE; any other Connect value gives
         /// OFFLINE. An unknown key or a State that fails to parse gives LOGOFF.
