@@ -125,6 +125,12 @@ namespace CysaRex.Service.ResponseService
             }
         }
 
+        /// <summary>The names the post box reads the same values under.</summary>
+        public string userName { get { return empName; } }
+        public string jobTitleCode { get { return dutyCode; } }
+        public string jobTitleName { get { return dutyName; } }
+        public string domainUrl { get { return compDomain; } }
+
         public string positionCode { get; set; }
 
         public string positionName { get; set; }
