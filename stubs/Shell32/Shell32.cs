@@ -1,7 +1,7 @@
-// Stand-in for the shell's file-info call (shell32.dll), which does not exist here: the members
-// IconReader calls. SHGetFileInfo answers from the attributes alone, as the shell does with
-// SHGFI_USEFILEATTRIBUTES: a generic document icon for a file name, a folder-like one for a
-// directory, each a new icon handle that the caller destroys.
+// Stand-in for the shell's file-info wrapper that IconReader calls: the members it uses. On
+// Windows SHGetFileInfo hands on to shell32.dll; where there is no shell32 it answers from the
+// attributes alone, as the shell does with SHGFI_USEFILEATTRIBUTES: a generic document icon for
+// a file name, another for a directory, each a new icon handle that the caller destroys.
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -10,7 +10,7 @@ public static class Shell32
 {
     public const int MAX_PATH = 256;
 
-    [StructLayout(LayoutKind.Sequential)]
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
     public struct SHFILEINFO
     {
         public const int NAMESIZE = 80;
@@ -32,8 +32,15 @@ public static class Shell32
     public const uint FILE_ATTRIBUTE_DIRECTORY = 0x00000010;
     public const uint FILE_ATTRIBUTE_NORMAL = 0x00000080;
 
+    [DllImport("shell32.dll", EntryPoint = "SHGetFileInfo", CharSet = CharSet.Auto)]
+    private static extern IntPtr NativeSHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbFileInfo, uint uFlags);
+
     public static IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbFileInfo, uint uFlags)
     {
+        if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+        {
+            return NativeSHGetFileInfo(pszPath, dwFileAttributes, ref psfi, cbFileInfo, uFlags);
+        }
         bool directory = (dwFileAttributes & FILE_ATTRIBUTE_DIRECTORY) != 0;
         int side = (uFlags & SHGFI_SMALLICON) != 0 ? 16 : 32;
         psfi.dwAttributes = dwFileAttributes;
