@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Xml.Linq;
 using CysaRex.Service;
+using ResponseService = CysaRex.Service.ResponseService;
 using static CysaRex.DB.Org.Comp;
 using static CysaRex.DB.Org.Emp;
 using static GetLastUserInput;
@@ -112,6 +113,12 @@ namespace CysaRex.Info
         }
 
         public static string MyNickName { set; get; }
+
+        /// <summary>The electronic approval pages live on the company's groupware domain.</summary>
+        public static string eApprovalDomain
+        {
+            get { return loginInfo == null ? null : loginInfo.compDomain; }
+        }
 
         /// <summary>
         /// Connect "Y" maps the numeric State text onto USER_STATE; any other Connect value gives

@@ -5,8 +5,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using CysaRex.Info;
-using CysaRex.DB.ManageData;
-using CysaRex.Service.MiniServer;
 using CysaRex.Properties;
 using static CysaRex.DB.SettingInfo;
 using System.Threading;

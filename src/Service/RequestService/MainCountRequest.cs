@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Net;
+using FileInfo = System.IO.FileInfo;
 
 using CysaRex.Info;
 using CysaRex.Service.ResponseService;
