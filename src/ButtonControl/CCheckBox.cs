@@ -20,14 +20,6 @@ namespace CysaRex.ButtonControl
 
         public bool IsLogin { get; set; }
 
-        /// <summary>
-        /// The colour of a checked box, set by the theme.
-        /// </summary>
-        public Color CheckColor
-        {
-            get { return m_checkColor; }
-        }
-
         public CCheckBox()
         {
             Appearance = Appearance.Button;
