@@ -20,6 +20,7 @@ using CysaRex.ButtonControl;
 using CysaRex.Service;
 using CysaRex.Service.ResponseService;
 using CysaRex.Service.RequestService;
+using PostBox = CysaRex;
 
 namespace CysaRex.Login
 {

@@ -1,9 +1,6 @@
-using BizboxA.Messenger.Model;
-using CysaRex.CommonClass;
 using CysaRex.DB;
 using CysaRex.Info;
 using CysaRex.Item;
-using CysaRex.Js;
 using CysaRex.Main;
 using CysaRex.Main.Control;
 using CysaRex.Theme;

@@ -5,33 +5,21 @@ using System.Linq;
 using System.Windows.Forms;
 using CysaRex.Model;
 using CysaRex.Info;
-using CysaRex.Define;
 using CysaRex.Service.RequestService;
 using CysaRex.Service.ResponseService;
 using CysaRex.Win_Chat;
-using CysaRex.UserControls;
 using CysaRex.Theme;
-using CysaRex.Util;
 using Newtonsoft.Json;
-using CysaRex.Win_Menu;
 using NLog;
 using System.Data.SQLite;
 using CysaRex.DB;
 using CysaRex.Service;
-using CysaRex.DB.Table;
-using NodaTime;
-using CysaRex.Popup;
-using CysaRex.UserControls.Mail;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Runtime.InteropServices;
-using CysaRex.UserControls.MainTab;
-using CysaRex.UserControls.NoticeControl;
-using CysaRex.Service.EasySetupService.Repository;
 using static CysaRex.DB.SettingInfo;
 using BizboxA.PushMqtt.PushModel;
 using BizboxA.PushMqtt;
-using BizboxA.PushMqtt.PahoMqtt;
 
 
 namespace CysaRex.Main

@@ -9,7 +9,6 @@ using CysaRex.Service.ResponseService;
 using CysaRex.Theme;
 using CysaRex.Win_LogViewer;
 using CysaRex.Win_MsgBox;
-using CysaRex.Win_MultiView;
 using Newtonsoft.Json;
 using NLog;
 using System;
@@ -21,13 +20,12 @@ using System.Windows.Forms;
 using System.Runtime;
 using CysaRex.Main.Control;
 using BizboxA.PushMqtt;
+using PushModel = BizboxA.PushMqtt.PushModel;
 using System.Runtime.CompilerServices;
 using System.IO;
 using System.Collections.Concurrent;
 using System.Windows.Input;
 using System.Configuration;
-using CysaRex.Frame;
-using CysaRex.Control.MultiGrp;
 using CysaRex.Win_PostBox.Control;
 
 namespace CysaRex.Main
