@@ -4,11 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using CysaRex.Temp;
-using CysaRex.DB.ManageData;
-using CysaRex.Service.MiniServer;
 using CysaRex.Info;
-using CysaRex.Dao;
 using CysaRex.Properties;
 
 namespace CysaRex.PopupWin

@@ -12,8 +12,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
 
-using DZ_UTIL;
-using DZ_UTIL.RestFulNet;
 using Newtonsoft.Json;
 using NLog;
 
@@ -31,7 +29,6 @@ using CysaRex.Win_Add.Control;
 using CysaRex.Win_MakeGrp;
 using CysaRex.Main;
 using CysaRex.Win_MsgBox;
-using DZ_UTIL.Log.Writer;
 using System.Diagnostics.CodeAnalysis;
 
 namespace CysaRex.PopupWin
