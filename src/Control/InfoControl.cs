@@ -471,6 +471,14 @@ namespace CysaRex.Control
         }
 
         /// <summary>
+        /// A notice list arrived ("ADD"): the main window's board is read again.
+        /// </summary>
+        public void OnTimeChangeNotice(string type)
+        {
+            (ParentForm as MainForm)?.RefreshBoard();
+        }
+
+        /// <summary>
         /// 메일/결재/쪽지/알림 건수 갱신
         /// </summary>
         public void RefreshCount(int _mailCount, int _approvalCount, int _approvalRefCount, int _msgCnt = -1, int _alertCnt = -1, int _mentionCnt = -1)

@@ -271,5 +271,16 @@ namespace CysaRex.Main
             CheckMqttStatus();
         }
         #endregion
+
+        #region Window position and links (read and written by MainForm.4)
+        private Dictionary<string, string> m_UserSetting;
+        private Rectangle LastFormRect;
+        private int LastMainFormWidth;
+        private bool LastMinimumHeightChange;
+        private bool? PersistenceFormPosStatus;
+        private bool OpenFirstTimePos;
+        private int SelectedApprTabCount;
+        private Win_Schedule.ScheduleCalendar ScheduleCalendar;
+        #endregion
     }
 }
