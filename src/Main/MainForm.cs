@@ -204,6 +204,7 @@ namespace CysaRex.Main
         public MainForm()
         {
             logger.Info(GetType().Name);
+            FormsMgr.MainWindow = this;
             SettingInfo.SetLangCode(UserInfo.loginInfo.nativeLangCode);
 
             InitializeComponent();
