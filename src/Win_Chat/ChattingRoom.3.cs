@@ -8,6 +8,7 @@ using CysaRex.Service.ResponseService;
 using CysaRex.Theme;
 using CysaRex.Win_Add;
 using CysaRex.Win_Emoticon;
+using CysaRex.Win_Ladder;
 using CysaRex.Win_MsgBox;
 using CysaRex.Win_TotalFileShow;
 using NLog;

@@ -1,5 +1,5 @@
 using CysaRex.Service;
-using SelbezoA.PushMqtt.PushModel;
+using BizboxA.PushMqtt.PushModel;
 using System;
 using System.Drawing;
 using System.IO;

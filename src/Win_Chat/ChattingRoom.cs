@@ -415,6 +415,16 @@ namespace CysaRex.Win_Chat
 		private delegate void timerDelegate();
 		private const int WM_NLBUTTONDOWN = 0x00A1;
 		private const int HT_CAPTION = 0x0002;
+		private const int HTLEFT = 10;
+		private const int HTRIGHT = 11;
+		private const int WM_NCHITTEST = 0x0084;
+		private const int WM_SYSCOMMAND = 0x0112;
+		private const int SC_SIZE = 0xF000;
+		private const int SC_MOVE = 0xF010;
+		private const int SC_MINIMIZE = 0xF020;
+		private const int SC_MAXIMIZE = 0xF030;
+		private const int SC_CLOSE = 0xF060;
+		private const int SC_RESTORE = 0xF120;
 
 		private const int cGrip = 16;      // Grip size
 		private const int cCaption = 32;   // Caption bar height;
@@ -830,6 +840,28 @@ namespace CysaRex.Win_Chat
 			
 			// Passes true to FlashWindowEx each time the window is activated.
 			Info.Win32Utils.FlashWindowEx(this, true);
+		}
+
+		/// <summary>
+		/// While a member popup of this room is open, the room itself takes no input.
+		/// </summary>
+		public void TakeRightToParentForm(object sender, EventArgs e)
+		{
+			Enabled = false;
+		}
+
+		public void ReturnRightFromParentFormAfterWarningWindowClosed(object sender, EventArgs e)
+		{
+			Enabled = true;
+		}
+
+		/// <summary>
+		/// The menu's room name change starts the title edit of the title bar.
+		/// </summary>
+		private void ChangeRoomTitle()
+		{
+			if (btnChatname.Enabled && !btnChatname.Checked)
+				btnChatname_Click(btnChatname, EventArgs.Empty);
 		}
 
 		private IContainer components;

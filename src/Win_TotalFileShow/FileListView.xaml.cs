@@ -260,7 +260,7 @@ namespace CysaRex.Win_TotalFileShow
                 Service.Common.WriteErrorLog("itemFileDn_Click", this.GetType().Name, ex);
             }
         }
-        enum FileDownInfo : int
+        internal enum FileDownInfo : int
         {
             Save = 0,
             PathSave = 1,

@@ -81,6 +81,49 @@ namespace CysaRex.Service.ResponseService
         public String email { get; set; }
         public String mobile { get; set; }
 
+        /// <summary>
+        /// Name, position, department and photo as the member popups show them; department and
+        /// photo come from the org chart unless given.
+        /// </summary>
+        public String Name
+        {
+            get { return empName; }
+            set { empName = value; }
+        }
+        public String Position
+        {
+            get { return positionName; }
+            set { positionName = value; }
+        }
+        private String m_dept;
+        public String Dept
+        {
+            get
+            {
+                if (m_dept == null)
+                {
+                    var emp = CysaRex.Service.Common.FindEmpInfo(empSeq);
+                    m_dept = emp == null ? string.Empty : emp.DeptName;
+                }
+                return m_dept;
+            }
+            set { m_dept = value; }
+        }
+        private String m_photo;
+        public String Photo
+        {
+            get
+            {
+                if (m_photo == null)
+                {
+                    var emp = CysaRex.Service.Common.FindEmpInfo(empSeq);
+                    m_photo = emp == null ? string.Empty : CysaRex.Service.Common.GetPrfImg(emp.PicFileId, emp.EmpSeq);
+                }
+                return m_photo;
+            }
+            set { m_photo = value; }
+        }
+
         private Boolean _roomOwner = false;
         public Boolean RoomOwner
         {

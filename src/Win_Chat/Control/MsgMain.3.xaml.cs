@@ -23,6 +23,8 @@ using Newtonsoft.Json.Linq;
 using Forms = System.Windows.Forms;
 using CysaRex.Properties;
 
+using FileDownInfo = CysaRex.Win_TotalFileShow.FileListView.FileDownInfo;
+
 namespace CysaRex.Win_Chat.Control
 {
     /// <summary>

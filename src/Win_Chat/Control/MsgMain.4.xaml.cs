@@ -28,6 +28,8 @@ using Newtonsoft.Json.Linq;
 using NLog;
 using DialogResult = System.Windows.Forms.DialogResult;
 
+using FileDownInfo = CysaRex.Win_TotalFileShow.FileListView.FileDownInfo;
+
 namespace CysaRex.Win_Chat.Control
 {
 	public partial class MsgMain : UserControl

@@ -5,6 +5,7 @@ using CysaRex.Service.RequestService;
 using CysaRex.Service.ResponseService;
 using CysaRex.Win_Add.Control;
 using CysaRex.Win_Chat.Control;
+using CysaRex.Win_Ladder;
 using CysaRex.Win_MsgBox;
 using CysaRex.Win_PostBox.Control;
 using Newtonsoft.Json;

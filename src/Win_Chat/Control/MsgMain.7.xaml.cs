@@ -298,13 +298,13 @@ namespace CysaRex.Win_Chat.Control
                     return;
                 }
 
-                Dictionary<string, dynamic> ReqData = new Dictionary<string, dynamic>();
+                Dictionary<string, string> ReqData = new Dictionary<string, string>();
                 ReqData.Add("roomId", RoomId);
-                ReqData.Add("empSeq", checkedRecv.empSeq);
-                ReqData.Add("userRoomName", checkedRecv.Name);
+                ReqData.Add("outToEmpSeq", checkedRecv.empSeq);
+                ReqData.Add("outToEmpName", checkedRecv.Name);
 
-                RoomUserAddRequest req = new RoomUserAddRequest();
-                req.SetRoomUserAdd(ReqData);
+                RoomForceOutRequest req = new RoomForceOutRequest();
+                req.SetRoomForceOutRequest(ReqData);
 
             }
             catch (Exception ex)
@@ -360,11 +360,10 @@ namespace CysaRex.Win_Chat.Control
                     return;
                 }
 
-                Dictionary<string, dynamic> ReqData = new Dictionary<string, dynamic>();
+                Dictionary<string, string> ReqData = new Dictionary<string, string>();
                 ReqData.Add("roomId", RoomId);
-                ReqData.Add("menuCode", Properties.Resources.방장권한위임);
-                ReqData.Add("roomOwner", checkedRecv.empSeq);
-                ReqData.Add("ownerName", checkedRecv.Name);
+                ReqData.Add("roomLeaderEmpSeq", checkedRecv.empSeq);
+                ReqData.Add("roomLeaderEmpName", checkedRecv.Name);
 
                 RoomOwnerChangeRequest req = new RoomOwnerChangeRequest();
                 req.SetRoomOwnerChange(ReqData);

@@ -22,7 +22,8 @@ using Newtonsoft.Json.Linq;
 using NLog;
 using MenuItem = System.Windows.Controls.MenuItem;
 using Path = System.IO.Path;
-using BoxDebug = CysaRex.Debug;
+
+using RoomNoticeInfo = CysaRex.Service.ResponseService.RoomNoticeInfo;
 
 namespace CysaRex.Win_Chat.Control
 {
@@ -98,42 +99,6 @@ namespace CysaRex.Win_Chat.Control
 
         #region 함수
 
-        private async void _thumbNailTimer_Tick(object sender, EventArgs e)
-        {
-            // Each tick handles at most one queued chat id, spreading thumbnail loads over time.
-            if (_queueThumbnailChat.Count > 0)
-            {
-                string chatId = _queueThumbnailChat.Dequeue ();
-                if (!String.IsNullOrEmpty (chatId))
-                {
-                    Chat chat = this.chatCollection.FirstOrDefault (c => (c.chatId == chatId) && c.IsImgFile);
-                    if ((chat != null) && !chat.fileDelYn.Equals("Y"))
-                    {
-                        // The image is fetched off the UI thread; the tick awaits it before
-                        // checking whether the queue is empty.
-                        await CommonUtils.asyncFunc (() =>
-                        {
-                            chat.fileImg = GetFileImg (chat.file.fileId, chat.chatId);
-                        });
-                    }
-                    else
-                    {
-                        // A chat that is not found yet, not an image, or whose file is deleted
-                        // goes back to the end of the queue, so it is retried on a later tick
-                        // rather than dropped; a deleted file therefore keeps the queue non-empty
-                        // and the timer running.
-                        _queueThumbnailChat.Enqueue (chatId);
-                    }   
-
-                    
-                }
-            }
-
-            // Checked after the dequeue and possible re-enqueue, so the timer stops only when no
-            // chat id is waiting at all.
-            if (_queueThumbnailChat.Count == 0)
-                _thumbNailTimer.Stop (); // 큐가 비었을 때만 타이머를 멈춘다.
-        }
         #endregion
 
     }

@@ -28,6 +28,8 @@ using System.Windows.Resources;
 using System.Windows.Markup;
 using CysaRex.Properties;
 
+using FileDownInfo = CysaRex.Win_TotalFileShow.FileListView.FileDownInfo;
+
 namespace CysaRex.Win_Chat.Control
 {
 	/// <summary>
@@ -186,7 +188,7 @@ namespace CysaRex.Win_Chat.Control
                 this.Dispatcher.BeginInvoke(new Action(() => {
                     tbNotice.Inlines.Clear();
 
-                    if (!string.IsNullOrEmpty(this._roomNoticeInfo.message))
+                    if (!string.IsNullOrEmpty(this._roomNoticeInfo.Note))
                     {
                         bdrNotice.Visibility = Visibility.Visible;
                         bdrFoldNotice.Visibility = Visibility.Visible;
@@ -196,11 +198,11 @@ namespace CysaRex.Win_Chat.Control
                         // Mentions in the notice use the |>@empseq="...",name="..."@<| markup;
                         // each TextBlock gets its own match set and its own inlines, since an
                         // Inline can belong to only one parent.
-                        MatchCollection matches = Regex.Matches(this._roomNoticeInfo.message, atPattern);
-                        this.tbNotice.Inlines.AddRange(NoticeInfo.ParsingMessage(m_roomType.Equals(RoomType.Normal), this._roomNoticeInfo.message, matches));
+                        MatchCollection matches = Regex.Matches(this._roomNoticeInfo.Note, atPattern);
+                        this.tbNotice.Inlines.AddRange(NoticeInfo.ParsingMessage(m_roomType.Equals(RoomType.Normal), this._roomNoticeInfo.Note, matches));
 
-                        MatchCollection foldMatches = Regex.Matches(this._roomNoticeInfo.message, atPattern);
-                        this.tbNoticeRegister.Inlines.AddRange(NoticeInfo.ParsingMessage(m_roomType.Equals(RoomType.Normal), this._roomNoticeInfo.message, foldMatches));
+                        MatchCollection foldMatches = Regex.Matches(this._roomNoticeInfo.Note, atPattern);
+                        this.tbNoticeRegister.Inlines.AddRange(NoticeInfo.ParsingMessage(m_roomType.Equals(RoomType.Normal), this._roomNoticeInfo.Note, foldMatches));
                     }
                     else
                     {

@@ -14,6 +14,9 @@ using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows;
+using System.Windows.Documents;
 
 namespace CysaRex.Win_Chat.Control
 {
@@ -144,6 +147,29 @@ namespace CysaRex.Win_Chat.Control
             }
         }
 
+        /// <summary>
+        /// Splits a notice into text runs and its |>@empseq="...",name="..."@<| mentions; a mention
+        /// shows as "@name", in bold where mentions are highlighted.
+        /// </summary>
+        public static List<Inline> ParsingMessage(bool highlight, string message, MatchCollection matches)
+        {
+            var inlines = new List<Inline>();
+            int index = 0;
+            foreach (Match m in matches)
+            {
+                if (m.Index > index)
+                    inlines.Add(new Run(message.Substring(index, m.Index - index)));
+                var mention = new Run("@" + m.Groups[2].Value);
+                if (highlight)
+                    mention.FontWeight = FontWeights.Bold;
+                inlines.Add(mention);
+                index = m.Index + m.Length;
+            }
+            if (index < message.Length)
+                inlines.Add(new Run(message.Substring(index)));
+            return inlines;
+        }
+
         public event PropertyChangedEventHandler PropertyChanged;
 
         public void setPropertyChanged(string name)
@@ -210,6 +236,22 @@ namespace CysaRex.Win_Chat.Control
         public new void Clear()
         {
             base.Clear();
+        }
+
+        /// <summary>
+        /// Read marks: a member read the chats after fromTimeStamp (none: from the first) up to
+        /// toTimeStamp, so each of them that the member did not send has one unread member less.
+        /// </summary>
+        public void RefUserRead(string toTimeStamp, string fromTimeStamp, string empSeq)
+        {
+            long to = long.Parse(toTimeStamp);
+            long from = string.IsNullOrEmpty(fromTimeStamp) ? 0 : long.Parse(fromTimeStamp);
+            foreach (var chat in this.Where(c => c.SortTimeStamp > from && c.SortTimeStamp <= to && c.sendEmpSeq != empSeq))
+            {
+                int count;
+                if (int.TryParse(chat.unReadUserCount, out count) && count > 0)
+                    chat.unReadUserCount = (count - 1).ToString();
+            }
         }
 
         /// <summary>
