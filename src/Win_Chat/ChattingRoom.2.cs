@@ -717,7 +717,7 @@ namespace CysaRex.Win_Chat
         {
             if (e.Button == MouseButtons.Left)
             {
-                ((Control) sender).Capture = false;
+                ((System.Windows.Forms.Control) sender).Capture = false;
                 Message msg = Message.Create(Handle, 163, new IntPtr(2), IntPtr.Zero);
                 base.WndProc(ref msg);
                 // The button state is synced after the message is handled, because WindowState has

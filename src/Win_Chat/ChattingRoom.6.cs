@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using CysaRex.DB;
 using CysaRex.Info;
 using CysaRex.Theme;
+using RoomNoticeInfo = BizboxA.PushMqtt.PushModel.RoomNoticeInfo;
 
 namespace CysaRex.Win_Chat
 {

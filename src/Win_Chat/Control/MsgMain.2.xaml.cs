@@ -10,6 +10,7 @@ using System.Windows.Threading;
 using CysaRex.DB.Org;
 using CysaRex.Info;
 using CysaRex.Service;
+using ResponseService = CysaRex.Service.ResponseService;
 
 namespace CysaRex.Win_Chat.Control
 {

@@ -18,6 +18,7 @@ using CysaRex.Win_Add.Control;
 using CysaRex.Win_Add;
 using CysaRex.Service.RequestService;
 using CysaRex.Service.ResponseService;
+using RequestParam = CysaRex.Service.RequestService.RequestParam;
 
 namespace CysaRex.Win_Chat.Control
 {

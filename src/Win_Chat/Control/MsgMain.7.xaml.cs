@@ -20,6 +20,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;
+using RoomNoticeInfo = BizboxA.PushMqtt.PushModel.RoomNoticeInfo;
 
 namespace CysaRex.Win_Chat.Control
 {
@@ -257,7 +258,7 @@ namespace CysaRex.Win_Chat.Control
                 List<BizboxAMultiPopupItem> items = new List<BizboxAMultiPopupItem>();
                 // The current user is left out, and so is any member already marked as owner. Only
                 // ordinary members can be chosen.
-                foreach (Receiver recv in RecvCollection.ToList().Where(x => x.empSeq != UserInfo.UserInfoData.empSeq))
+                foreach (Receiver recv in RecvCollection.ToList().Where(x => x.empSeq != UserInfo.loginInfo.empSeq))
                 {
                     if (recv.RoomOwner == false)
                     {

@@ -119,6 +119,23 @@ namespace CysaRex.Win_Chat.Control
         }
 
         /// <summary>
+        /// Uploads a chat's file; the answer arrives in resultDic under "attachFileUploadResult".
+        /// </summary>
+        private bool SendFile(Chat chat, Dictionary<string, string> paramDic, Dictionary<string, object> resultDic)
+        {
+            try
+            {
+                AttachFileUploadRequest.SetAttachFile(paramDic, resultDic);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Common.WriteErrorLog("SendFile", GetType().Name, ex);
+                return false;
+            }
+        }
+
+        /// <summary>
         /// An image shipped in the program's Resources folder.
         /// </summary>
         private BitmapImage GetFilePath(string path)

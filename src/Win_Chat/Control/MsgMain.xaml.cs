@@ -213,7 +213,7 @@ namespace CysaRex.Win_Chat.Control
                     }
                 }), System.Windows.Threading.DispatcherPriority.Background);
             }
-            catch (Exception e) { Common.WriteErrorLog(this.GetType().Name, e); }
+            catch (Exception e) { Common.WriteErrorLog("CheckTopNotice", this.GetType().Name, e); }
         }
         /// <summary>
         /// 클라이언트 방 성질 갱신 시 실행

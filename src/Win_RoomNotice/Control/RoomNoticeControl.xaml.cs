@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using RoomNoticeInfo = CysaRex.Service.ResponseService.RoomNoticeInfo;
 
 namespace CysaRex.Win_RoomNotice.Control
 {
