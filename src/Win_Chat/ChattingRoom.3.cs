@@ -24,6 +24,7 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Windows.Interop;
+using FileInfo = System.IO.FileInfo;
 
 namespace CysaRex.Win_Chat
 {
