@@ -92,6 +92,11 @@ namespace CysaRex.Win_Chat
 		/// </summary>
 		Control.MsgMain m_msgMain;
 
+		public Control.MsgMain chattingControl
+		{
+			get { return m_msgMain; }
+		}
+
 		/// <summary>
 		/// 채팅방 종류(1:1,그룹,프로젝트,공지)
 		/// </summary>

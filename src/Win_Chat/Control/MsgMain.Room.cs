@@ -136,6 +136,14 @@ namespace CysaRex.Win_Chat.Control
         }
 
         /// <summary>
+        /// Shows the latest chat.
+        /// </summary>
+        public void SetScroll()
+        {
+            ScrollChat.ScrollToEnd();
+        }
+
+        /// <summary>
         /// An image shipped in the program's Resources folder.
         /// </summary>
         private BitmapImage GetFilePath(string path)
