@@ -87,6 +87,7 @@ namespace CysaRex.Win_Chat.Control
                     this._roomNoticeInfo.TimeStamp = roomNotice.SortTimeStamp.ToString ();
                     this._roomNoticeInfo.EmpSeq = roomNotice.empSeq;
                     this.LoadLocalRoomNoticeInfo();
+                    this.CheckTopNotice();
                 }
             }
         }

@@ -169,6 +169,7 @@ namespace CysaRex.Win_Chat.Control
                         // rather than queued.
                         if (!ChatUpdateBg.IsBusy) ChatUpdateBg.RunWorkerAsync(_param);
                         CheckTopNotice();
+                        DrawingRoomNotice();
                     }                 
                  };
             if (m_roomType == RoomType.System)
