@@ -869,6 +869,25 @@ namespace CysaRex.Win_Chat
 				btnChatname_Click(btnChatname, EventArgs.Empty);
 		}
 
+		/// <summary>
+		/// The room was opened behind the active window (it opens without taking focus): with room
+		/// blinking on, its window flashes to be noticed.
+		/// </summary>
+		public void MeUpdate()
+		{
+			if (IsDisposed) return;
+			BeginInvoke(new Action(() => { if (!IsDisposed) Info.Win32Utils.FlashWindowEx(this, false); }));
+		}
+
+		/// <summary>
+		/// The room was removed for this user (left or closed elsewhere): its window closes.
+		/// </summary>
+		public void ForceClose()
+		{
+			if (IsDisposed) return;
+			BeginInvoke(new Action(() => { if (!IsDisposed) Close(); }));
+		}
+
 		private IContainer components;
 		private ImgBtnControl btnBusimana;
 		private ImgBtnControl btnVTalk;
