@@ -8,6 +8,7 @@ using CysaRex.Service.ResponseService;
 using CysaRex.Theme;
 using CysaRex.Win_Add;
 using CysaRex.Win_Emoticon;
+using CysaRex.Win_Ladder;
 using CysaRex.Win_MsgBox;
 using CysaRex.Win_TotalFileShow;
 using NLog;
@@ -23,6 +24,7 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Windows.Interop;
+using FileInfo = System.IO.FileInfo;
 
 namespace CysaRex.Win_Chat
 {

@@ -1,5 +1,5 @@
 using CysaRex.Service;
-using SelbezoA.PushMqtt.PushModel;
+using BizboxA.PushMqtt.PushModel;
 using System;
 using System.Drawing;
 using System.IO;
@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using CysaRex.DB;
 using CysaRex.Info;
 using CysaRex.Theme;
+using RoomNoticeInfo = BizboxA.PushMqtt.PushModel.RoomNoticeInfo;
 
 namespace CysaRex.Win_Chat
 {

@@ -20,6 +20,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;
+using RoomNoticeInfo = BizboxA.PushMqtt.PushModel.RoomNoticeInfo;
 
 namespace CysaRex.Win_Chat.Control
 {
@@ -257,7 +258,7 @@ namespace CysaRex.Win_Chat.Control
                 List<BizboxAMultiPopupItem> items = new List<BizboxAMultiPopupItem>();
                 // The current user is left out, and so is any member already marked as owner. Only
                 // ordinary members can be chosen.
-                foreach (Receiver recv in RecvCollection.ToList().Where(x => x.empSeq != UserInfo.UserInfoData.empSeq))
+                foreach (Receiver recv in RecvCollection.ToList().Where(x => x.empSeq != UserInfo.loginInfo.empSeq))
                 {
                     if (recv.RoomOwner == false)
                     {
@@ -298,13 +299,13 @@ namespace CysaRex.Win_Chat.Control
                     return;
                 }
 
-                Dictionary<string, dynamic> ReqData = new Dictionary<string, dynamic>();
+                Dictionary<string, string> ReqData = new Dictionary<string, string>();
                 ReqData.Add("roomId", RoomId);
-                ReqData.Add("empSeq", checkedRecv.empSeq);
-                ReqData.Add("userRoomName", checkedRecv.Name);
+                ReqData.Add("outToEmpSeq", checkedRecv.empSeq);
+                ReqData.Add("outToEmpName", checkedRecv.Name);
 
-                RoomUserAddRequest req = new RoomUserAddRequest();
-                req.SetRoomUserAdd(ReqData);
+                RoomForceOutRequest req = new RoomForceOutRequest();
+                req.SetRoomForceOutRequest(ReqData);
 
             }
             catch (Exception ex)
@@ -360,11 +361,10 @@ namespace CysaRex.Win_Chat.Control
                     return;
                 }
 
-                Dictionary<string, dynamic> ReqData = new Dictionary<string, dynamic>();
+                Dictionary<string, string> ReqData = new Dictionary<string, string>();
                 ReqData.Add("roomId", RoomId);
-                ReqData.Add("menuCode", Properties.Resources.방장권한위임);
-                ReqData.Add("roomOwner", checkedRecv.empSeq);
-                ReqData.Add("ownerName", checkedRecv.Name);
+                ReqData.Add("roomLeaderEmpSeq", checkedRecv.empSeq);
+                ReqData.Add("roomLeaderEmpName", checkedRecv.Name);
 
                 RoomOwnerChangeRequest req = new RoomOwnerChangeRequest();
                 req.SetRoomOwnerChange(ReqData);

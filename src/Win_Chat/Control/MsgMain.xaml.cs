@@ -28,6 +28,8 @@ using System.Windows.Resources;
 using System.Windows.Markup;
 using CysaRex.Properties;
 
+using FileDownInfo = CysaRex.Win_TotalFileShow.FileListView.FileDownInfo;
+
 namespace CysaRex.Win_Chat.Control
 {
 	/// <summary>
@@ -167,6 +169,7 @@ namespace CysaRex.Win_Chat.Control
                         // rather than queued.
                         if (!ChatUpdateBg.IsBusy) ChatUpdateBg.RunWorkerAsync(_param);
                         CheckTopNotice();
+                        DrawingRoomNotice();
                     }                 
                  };
             if (m_roomType == RoomType.System)
@@ -186,7 +189,7 @@ namespace CysaRex.Win_Chat.Control
                 this.Dispatcher.BeginInvoke(new Action(() => {
                     tbNotice.Inlines.Clear();
 
-                    if (!string.IsNullOrEmpty(this._roomNoticeInfo.message))
+                    if (!string.IsNullOrEmpty(this._roomNoticeInfo.Note))
                     {
                         bdrNotice.Visibility = Visibility.Visible;
                         bdrFoldNotice.Visibility = Visibility.Visible;
@@ -196,11 +199,11 @@ namespace CysaRex.Win_Chat.Control
                         // Mentions in the notice use the |>@empseq="...",name="..."@<| markup;
                         // each TextBlock gets its own match set and its own inlines, since an
                         // Inline can belong to only one parent.
-                        MatchCollection matches = Regex.Matches(this._roomNoticeInfo.message, atPattern);
-                        this.tbNotice.Inlines.AddRange(NoticeInfo.ParsingMessage(m_roomType.Equals(RoomType.Normal), this._roomNoticeInfo.message, matches));
+                        MatchCollection matches = Regex.Matches(this._roomNoticeInfo.Note, atPattern);
+                        this.tbNotice.Inlines.AddRange(NoticeInfo.ParsingMessage(m_roomType.Equals(RoomType.Normal), this._roomNoticeInfo.Note, matches));
 
-                        MatchCollection foldMatches = Regex.Matches(this._roomNoticeInfo.message, atPattern);
-                        this.tbNoticeRegister.Inlines.AddRange(NoticeInfo.ParsingMessage(m_roomType.Equals(RoomType.Normal), this._roomNoticeInfo.message, foldMatches));
+                        MatchCollection foldMatches = Regex.Matches(this._roomNoticeInfo.Note, atPattern);
+                        this.tbNoticeRegister.Inlines.AddRange(NoticeInfo.ParsingMessage(m_roomType.Equals(RoomType.Normal), this._roomNoticeInfo.Note, foldMatches));
                     }
                     else
                     {
@@ -211,7 +214,7 @@ namespace CysaRex.Win_Chat.Control
                     }
                 }), System.Windows.Threading.DispatcherPriority.Background);
             }
-            catch (Exception e) { Common.WriteErrorLog(this.GetType().Name, e); }
+            catch (Exception e) { Common.WriteErrorLog("CheckTopNotice", this.GetType().Name, e); }
         }
         /// <summary>
         /// 클라이언트 방 성질 갱신 시 실행
