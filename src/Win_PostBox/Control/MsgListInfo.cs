@@ -252,7 +252,7 @@ namespace CysaRex.Win_PostBox.Control {
                 }
                 // A finished load of the whole box keeps its list for later tab visits and
                 // appends (PostBoxControl.SetMsgList, RecvAppendMsg).
-                if (ListState == State.All) {
+                if (res != null && ListState == State.All) {
                     ListState = State.Done;
                 }
                 return;
