@@ -319,6 +319,7 @@ namespace CysaRex.Win_PostBox.Control
             MsgDetailBg.RunWorkerCompleted += MsgDetailBg_RunWorkerCompleted;
 
             m_parent = _parent;
+            m_findCtrl = postFindCtrl;
 
             m_parent.FormClosing += Parent_FormClosing;
 
@@ -804,6 +805,18 @@ namespace CysaRex.Win_PostBox.Control
             msgListInfo.RefInfo();
             msgListInfo.ListState = MsgListInfo.State.All;
             msgListInfo.SetMsg();
+        }
+
+        /// <summary>
+        /// The search box was cleared: the active search is dropped and the selected box reloads.
+        /// </summary>
+        private void PostFindCtrl_PostReset()
+        {
+            lock (m_infoLock)
+            {
+                m_lastInfoData = null;
+            }
+            ResetSeletedPostList();
         }
 
         /// <summary>
