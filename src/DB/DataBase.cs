@@ -60,7 +60,7 @@ namespace CysaRex.DB
         /// <summary>
         /// Folder of the local database files.
         /// </summary>
-        public static string Dir { get; set; }
+        public static string Dir { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Info.Constant.SQLITE_PATH);
 
         private static string DbFile(DbSelect select)
         {
