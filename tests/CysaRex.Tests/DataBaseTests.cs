@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CysaRex.Tests
 {
-    public class DataBaseTests : IDisposable
+    public partial class DataBaseTests : IDisposable
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "dbtest_" + Guid.NewGuid().ToString("N"));
 

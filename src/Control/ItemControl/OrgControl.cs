@@ -465,6 +465,8 @@ namespace CysaRex.Control.ItemControl
                             {
                                 File.Move(file, bakFile);//기존 파일 백업
                             }
+                            File.Move(downFile, file);
+                            DB.DataBase.OrgMemSql = null;
 
                             // The searches run through Invoke on the UI thread, and their results
                             // are stored in the captured lists used by Invoke_UpdOrg_DB.

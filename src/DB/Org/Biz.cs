@@ -44,5 +44,11 @@ namespace CysaRex.DB.Org {
         public static List<Biz> AllBizSearch(List<Comp> compList) {
             return AllBizInfo(string.Join(", ", compList.Select(c => string.Format("'{0}'", EscapeSql(c.CompSeq))))).ToList();
         }
+        // The chart is read straight from the server's file (DataBase.OrgMemSql), which an org
+        // refresh swaps whole: there is no client copy of these rows to clear or fill.
+        public static void AllBizDelete() {
+        }
+        public static void AllBizCreate(List<Biz> bizList) {
+        }
     }
 }

@@ -54,5 +54,11 @@ namespace CysaRex.DB.Org {
         public static List<Comp> AllCompSearch(string comps) {
             return AllCompInfo().Where(c => comps.Contains(string.Format("'{0}'", EscapeSql(c.CompSeq)))).ToList();
         }
+        // The chart is read straight from the server's file (DataBase.OrgMemSql), which an org
+        // refresh swaps whole: there is no client copy of these rows to clear or fill.
+        public static void AllCompDelete() {
+        }
+        public static void AllCompCreate(List<Comp> compList) {
+        }
     }
 }

@@ -55,5 +55,11 @@ namespace CysaRex.DB.Org {
             string comps = string.Join(", ", bizList.Select(b => string.Format("'{0}'", EscapeSql(b.CompSeq))).Distinct());
             return AllDeptInfo(comps).Where(d => bizList.Any(b => b.BizSeq == d.BizSeq)).ToList();
         }
+        // The chart is read straight from the server's file (DataBase.OrgMemSql), which an org
+        // refresh swaps whole: there is no client copy of these rows to clear or fill.
+        public static void AllDeptDelete() {
+        }
+        public static void AllDeptCreate(List<Dept> deptList) {
+        }
     }
 }

@@ -1814,6 +1814,14 @@ namespace CysaRex.DB.Org
             return UserInfo.OrgEmpList.Where(e => e.EmpName != null && e.EmpName.Contains(empName)).ToList();
         }
 
+        /// <summary>
+        /// People are read from the server's file into UserInfo.OrgEmpList: there is no client
+        /// copy of them to fill.
+        /// </summary>
+        public static void AllEmpCreate(IEnumerable<Emp> empList)
+        {
+        }
+
         #region [<- Equality ->]
 
         /// <summary>
