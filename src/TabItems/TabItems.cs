@@ -9,15 +9,3 @@ namespace CysaRex.TabItems
         ProjectRoom
     }
 }
-
-namespace CysaRex.Main.Control
-{
-    /// <summary>
-    /// The tabs of the main window that a Main.Control.TabItem stands for.
-    /// </summary>
-    public enum TabItems
-    {
-        Org,
-        MyGroup
-    }
-}
