@@ -543,11 +543,14 @@ namespace CysaRex.Control.ItemControl
                 if (ActivateMainForm)
                 {
                     // compList is still null when no new chart was applied (rOrg was null or the
-                    // download was empty). The rebuild then runs on the existing database with
-                    // null lists.
+                    // download was empty). The rebuild then runs on the existing database, and
+                    // the tree is redrawn from its lists.
                     if (compList == null)
                     {
                         Invoke_UpdOrg_DB();
+                        compList = Comp.AllCompSearch(DB.Org.OrgChartPolicy.GetOrgChartCondition());
+                        bizList = Biz.AllBizSearch(compList);
+                        deptList = Dept.AllDeptSearch(bizList);
                     }
                     Dictionary<string, object> viewInfoList = new Dictionary<string, object>();
                     viewInfoList["c"] = compList;
