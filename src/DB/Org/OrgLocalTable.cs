@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 
 namespace CysaRex.DB.Org
 {
     /// <summary>
     /// Tables that the client keeps in the org database file beside the server's tables
-    /// (favourites, personal groups and their members). A table is created on first write; reading
-    /// one that does not exist yet, or a file that is not there, gives no rows.
+    /// (favourites, personal groups and their members). A table is created on the first write of
+    /// rows; reading one that does not exist yet, or a file that is not there, gives no rows.
     /// </summary>
     internal static class OrgLocalTable
     {
@@ -59,6 +60,10 @@ namespace CysaRex.DB.Org
         /// </summary>
         public static void Write(string table, string[] columns, IEnumerable<object[]> rows)
         {
+            if (!rows.Any())
+            {
+                return;
+            }
             using (SQLiteConnection conn = new SQLiteConnection(DataBase.GetDbPath(DbSelect.Org)))
             {
                 conn.Open();
