@@ -538,7 +538,7 @@ namespace CysaRex.Win_Chat.Control
                 data["reqSubType"] = "N";
                 data["pageSize"] = "20";
 
-                ResponseService.ChatResult chatResult = GetChatResult(data);
+                ResponseService.ChatListResult chatResult = GetChatResult(data);
                 List<ResponseService.Chat> list = chatResult.chatList;
 
                 foreach (var r in list)
