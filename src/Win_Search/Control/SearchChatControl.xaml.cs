@@ -148,9 +148,10 @@ namespace CysaRex.Win_Search.Control
                 _param["roomId"] = this.m_roomId;
             }
 
-            // For search kinds "1" and "3", the search word is passed as an employee sequence.
-            // When searching resigned users, an empty array is passed instead.
-            if(this.m_searchKind == "1" || this.m_searchKind == "3")
+            // For search kinds "2" and "3" (sender and receiver, as FindControl asks for the first
+            // page), the search word is passed as an employee sequence. When searching resigned
+            // users, an empty array is passed instead.
+            if(this.m_searchKind == "2" || this.m_searchKind == "3")
             {
                 
                 _result["searchEmpSeq"] = IsSearchResignedUser ? new string[] {} : new string[] { m_searchWord};
