@@ -1,0 +1,134 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using CysaRex.Info;
+using CysaRex.ObjData;
+using CysaRex.Service.RequestService;
+using CysaRex.Service.ResponseService;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace CysaRex.Tests
+{
+    /// <summary>
+    /// The alert box, the chat and project room searches and the my-group form, through the
+    /// requests they send, against the server stand-in.
+    /// </summary>
+    public class AlertsAndSearchTests
+    {
+        /// <summary>The protocol table and the login answer, as the login window stores them.</summary>
+        private static void LogIn(StubServer server, string loginId, string passwd)
+        {
+            typeof(Program).GetProperty("Dir").SetValue(null, System.AppDomain.CurrentDomain.BaseDirectory);
+            using (var web = new WebClient())
+                ProtocolInfo.Protocol = JsonConvert.DeserializeObject<GetProtocolResponse>(web.DownloadString(server.BaseUrl + "protocolcheck"))
+                    .result.protocolList.ToDictionary(p => p.protocolId, p => p);
+            UserInfo.loginInfo = JsonConvert.DeserializeObject<LoginResponse>(server.Call("P076", new { loginId, passwd }).ToString()).result;
+        }
+
+        private static string Token(StubServer server, string loginId, string passwd)
+        {
+            return (string)server.Call("P076", new { loginId, passwd })["result"]["token"];
+        }
+
+        private static List<AlertNew> AlertPage(string mentionYn)
+        {
+            var objDic = new Dictionary<string, object>();
+            new AlertNewListRequest().SetAlertNewList(new Dictionary<string, string>
+            {
+                ["timeStamp"] = "", ["reqType"] = "", ["reqSubType"] = "", ["pageSize"] = "50", ["newYn"] = "N", ["mentionYn"] = mentionYn
+            }, objDic);
+            return ((AlertListNewResult)objDic["alertListNewResult"]).alertList;
+        }
+
+        private static int Unread(string mentionYn)
+        {
+            var objDic = new Dictionary<string, object>();
+            new AlertCntNewRequest().SetAlertCntNew(new Dictionary<string, string> { ["mentionYn"] = mentionYn }, objDic);
+            return ((AlertCntNewResult)objDic["alertCntNewResult"]).alertCnt;
+        }
+
+        [Fact]
+        public void AlertsAreListedNewestFirstAndReadOneByOneOrAllAtOnce()
+        {
+            using (var server = new StubServer())
+            {
+                string kim = Token(server, "kim", "kim1234");
+                server.Call("P247", new { recvEmpSeq = new[] { "101" }, content = "first" }, kim);
+                server.Call("P247", new { recvEmpSeq = new[] { "101" }, content = "second" }, kim);
+                LogIn(server, "lee", "lee1234");
+
+                List<AlertNew> alerts = AlertPage("N");
+                Assert.Equal(new[] { "second", "first" }, alerts.Select(a => a.alertContent));
+                Assert.All(alerts, a => Assert.False(a.readYn));
+                Assert.Equal(2, Unread("N"));
+                Assert.Equal(0, Unread("Y"));
+
+                var objDic = new Dictionary<string, object> { ["alertIds"] = new List<string> { alerts[0].alertId } };
+                new AlertReadNewRequest().SetAlertReadNew(new Dictionary<string, string>(), objDic);
+                Assert.Equal(1, Unread("N"));
+                Assert.Equal(new[] { true, false }, AlertPage("N").Select(a => a.readYn));
+
+                new AlertReadAllNewRequest().SetAlertReadAllNew(new Dictionary<string, string> { ["mentionYn"] = "N" }, new Dictionary<string, object>());
+                Assert.Equal(0, Unread("N"));
+                Assert.All(AlertPage("N"), a => Assert.True(a.readYn));
+            }
+        }
+
+        [Fact]
+        public void ChatSearchFindsTheWordAndProjectRoomSearchTheProject()
+        {
+            using (var server = new StubServer())
+            {
+                string kim = Token(server, "kim", "kim1234");
+                string roomId = (string)server.Call("P078", new { roomType = "2", projectId = "", roomTitle = "", receiver = new[] { new { empSeq = "101" } } }, kim)["result"]["roomId"];
+                server.Call("P079", new { roomId, content = "lunch at noon", contentType = "0" }, kim);
+                server.Call("P079", new { roomId, content = "see you", contentType = "0" }, kim);
+                server.Call("P078", new { roomType = "3", projectId = "PJ1", roomTitle = "Launch plan", receiver = new[] { new { empSeq = "101" } } }, kim);
+                LogIn(server, "lee", "lee1234");
+
+                // As FindControl asks for a chat content search (FindItem.Content).
+                var objDic = new Dictionary<string, object>();
+                SearchChatListRequest.SetSearchChatList(new Dictionary<string, string>
+                {
+                    ["timeStamp"] = "0", ["searchKind"] = "1", ["searchType"] = "A", ["searchWord"] = "noon", ["pageSize"] = "20"
+                }, objDic);
+                var chats = ((SearchChatListResult)objDic["searchChatListResult"]).chatList;
+                Assert.Equal(roomId, Assert.Single(chats).roomId);
+
+                objDic.Clear();
+                SearchProjectRoomListRequest.SetSearchProjectList(new Dictionary<string, string>
+                {
+                    ["timeStamp"] = "0", ["searchWord"] = "launch", ["pageSize"] = "20"
+                }, objDic);
+                Assert.Equal("Launch plan", Assert.Single(((SearchProjectRoomListResult)objDic["searchPrjRoomListResult"]).roomList).roomTitle);
+            }
+        }
+
+        [Fact]
+        public void MyGroupIsCreatedWithItsMembersAndRenamed()
+        {
+            using (var server = new StubServer())
+            {
+                LogIn(server, "kim", "kim1234");
+
+                // As MyGrpForm.SetNewGroup: the group, then its members under the id it was given.
+                var qs = new Dictionary<string, string> { ["myGroupName"] = "Lunch" };
+                var rs = new Dictionary<string, object>();
+                MyGroupInsertRequest.SetMyGorupInsert(qs, rs);
+                qs["myGroupId"] = ((MyGroupInsertResult)rs["myGroupInsertResult"]).myGroupId;
+                rs["members"] = new[] { new Member { empSeq = "101", deptSeq = "11" }, new Member { empSeq = "102", deptSeq = "11" } };
+                MyGroupMemberInsertRequest.SetMyGorupMemberInsert(qs, rs);
+
+                qs["myGroupName"] = "Team lunch";
+                MyGroupUpdateRequest.SetMyGorupUpdate(qs, new Dictionary<string, object>());
+
+                var list = new Dictionary<string, object>();
+                MyGroupListRequest.SetMyGorupList(new Dictionary<string, string>(), list);
+                MyGroup group = Assert.Single(((MyGroupListResult)list["myGroupListResult"]).myGroupList);
+                Assert.Equal("Team lunch", group.myGroupName);
+                Assert.Equal(new[] { "101", "102" }, group.members.Select(m => m.empSeq).OrderBy(e => e));
+            }
+        }
+    }
+}
