@@ -11,8 +11,9 @@ using Xunit;
 namespace CysaRex.Tests
 {
     /// <summary>
-    /// The alert box, the chat and project room searches and the my-group form, through the
-    /// requests they send, against the server stand-in.
+    /// The alert box, the chat search and the my-group form, through the requests they send,
+    /// against the server stand-in. (Project rooms come back as Room, which holds WPF types and
+    /// does not load under Mono.)
     /// </summary>
     public class AlertsAndSearchTests
     {
@@ -20,6 +21,9 @@ namespace CysaRex.Tests
         private static void LogIn(StubServer server, string loginId, string passwd)
         {
             typeof(Program).GetProperty("Dir").SetValue(null, System.AppDomain.CurrentDomain.BaseDirectory);
+            // The alert icons are pack:// addresses, a scheme WPF registers and Mono lacks.
+            if (!System.UriParser.IsKnownScheme("pack"))
+                System.UriParser.Register(new System.GenericUriParser(System.GenericUriParserOptions.GenericAuthority), "pack", -1);
             using (var web = new WebClient())
                 ProtocolInfo.Protocol = JsonConvert.DeserializeObject<GetProtocolResponse>(web.DownloadString(server.BaseUrl + "protocolcheck"))
                     .result.protocolList.ToDictionary(p => p.protocolId, p => p);
@@ -76,7 +80,7 @@ namespace CysaRex.Tests
         }
 
         [Fact]
-        public void ChatSearchFindsTheWordAndProjectRoomSearchTheProject()
+        public void ChatSearchFindsTheWordInTheUsersRooms()
         {
             using (var server = new StubServer())
             {
@@ -84,7 +88,6 @@ namespace CysaRex.Tests
                 string roomId = (string)server.Call("P078", new { roomType = "2", projectId = "", roomTitle = "", receiver = new[] { new { empSeq = "101" } } }, kim)["result"]["roomId"];
                 server.Call("P079", new { roomId, content = "lunch at noon", contentType = "0" }, kim);
                 server.Call("P079", new { roomId, content = "see you", contentType = "0" }, kim);
-                server.Call("P078", new { roomType = "3", projectId = "PJ1", roomTitle = "Launch plan", receiver = new[] { new { empSeq = "101" } } }, kim);
                 LogIn(server, "lee", "lee1234");
 
                 // As FindControl asks for a chat content search (FindItem.Content).
@@ -95,13 +98,6 @@ namespace CysaRex.Tests
                 }, objDic);
                 var chats = ((SearchChatListResult)objDic["searchChatListResult"]).chatList;
                 Assert.Equal(roomId, Assert.Single(chats).roomId);
-
-                objDic.Clear();
-                SearchProjectRoomListRequest.SetSearchProjectList(new Dictionary<string, string>
-                {
-                    ["timeStamp"] = "0", ["searchWord"] = "launch", ["pageSize"] = "20"
-                }, objDic);
-                Assert.Equal("Launch plan", Assert.Single(((SearchProjectRoomListResult)objDic["searchPrjRoomListResult"]).roomList).roomTitle);
             }
         }
 
@@ -123,11 +119,10 @@ namespace CysaRex.Tests
                 qs["myGroupName"] = "Team lunch";
                 MyGroupUpdateRequest.SetMyGorupUpdate(qs, new Dictionary<string, object>());
 
-                var list = new Dictionary<string, object>();
-                MyGroupListRequest.SetMyGorupList(new Dictionary<string, string>(), list);
-                MyGroup group = Assert.Single(((MyGroupListResult)list["myGroupListResult"]).myGroupList);
-                Assert.Equal("Team lunch", group.myGroupName);
-                Assert.Equal(new[] { "101", "102" }, group.members.Select(m => m.empSeq).OrderBy(e => e));
+                // Read back as the server keeps it (the client's list request joins the org chart).
+                var group = server.Call("P092", new { }, UserInfo.loginInfo.token)["result"]["myGroupList"].Single();
+                Assert.Equal("Team lunch", (string)group["myGroupName"]);
+                Assert.Equal(new[] { "101", "102" }, group["members"].Select(m => (string)m["empSeq"]).OrderBy(e => e));
             }
         }
     }
