@@ -345,6 +345,78 @@ namespace CysaRex.Info
             return GetAtText(content);
         }
 
+        /// <summary>
+        /// The address of a groupware service by its name, under the company domain of the login
+        /// (or the given domain), with the query values appended.
+        /// </summary>
+        public static string CallBizService(string serviceName, IDictionary<string, string> query, string domain)
+        {
+            StringBuilder url = new StringBuilder(string.Format("{0}/gw/msg/{1}.do", (domain ?? UserInfo.loginInfo.compDomain).TrimEnd('/'), serviceName));
+            if (query != null && query.Count > 0)
+            {
+                url.Append("?").Append(string.Join("&", query.Select(q => q.Key + "=" + Uri.EscapeDataString(q.Value ?? string.Empty))));
+            }
+            return url.ToString();
+        }
+
+        /// <summary>
+        /// The text the address answers, sent with the session cookies: a GET, or a JSON POST when
+        /// a body is given.
+        /// </summary>
+        public static async Task<string> GetData(string url, CookieContainer cookies, string jsonBody)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            request.Proxy = null;
+            request.CookieContainer = cookies;
+            request.Method = jsonBody == null ? "GET" : "POST";
+            if (jsonBody != null)
+            {
+                request.ContentType = "application/json; charset=utf-8";
+                byte[] data = Encoding.UTF8.GetBytes(jsonBody);
+                using (Stream stream = await request.GetRequestStreamAsync())
+                {
+                    await stream.WriteAsync(data, 0, data.Length);
+                }
+            }
+            using (WebResponse response = await request.GetResponseAsync())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                return await reader.ReadToEndAsync();
+            }
+        }
+
+        /// <summary>
+        /// Centers a window on its owner, or on its screen when it has none.
+        /// </summary>
+        public static void FormMoveCenterParent(System.Windows.Forms.Form form)
+        {
+            System.Drawing.Rectangle area = form.Owner != null ? form.Owner.Bounds : System.Windows.Forms.Screen.FromControl(form).WorkingArea;
+            form.Location = new System.Drawing.Point(area.X + (area.Width - form.Width) / 2, area.Y + (area.Height - form.Height) / 2);
+        }
+
+        /// <summary>
+        /// Adds a chat's text to the user's chat collection: a note the user sends to himself.
+        /// </summary>
+        public static Task<bool> CollectMessage(string content)
+        {
+            return asyncFunc(() =>
+            {
+                Dictionary<string, string> param = new Dictionary<string, string>
+                {
+                    { "content", content },
+                    { "contentType", "0" },
+                    { "secuYn", "N" },
+                    { "receiptYn", "N" },
+                    { "reserveDate", string.Empty },
+                    { "fileId", string.Empty },
+                    { "linkMsgId", string.Empty },
+                };
+                Dictionary<string, object> result = new Dictionary<string, object> { { "recvEmpSeq", new[] { UserInfo.loginInfo.empSeq } } };
+                Service.RequestService.SendMessageRequest.SetSendMessage(param, result);
+                return result.ContainsKey("SendMessageResult");
+            });
+        }
+
         public static void PlayNoti(bool IsMention = false)
         {
             if (AppSettingInfo.USE_ALARM_SOUND)

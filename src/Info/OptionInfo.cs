@@ -157,6 +157,26 @@ namespace CysaRex.Info
         // 회수 메시지 비활성화
         public static bool UseMsgWithDraw { get; set; }
 
+        /// <summary>Profile pictures of a post's sender are kept in the local folder of the user.</summary>
+        public static bool UseExtProfileImageLocal { get; set; }
+
+        /// <summary>The folder of the local databases.</summary>
+        public static string DefaultDbPath { get { return CysaRex.DB.DataBase.Dir; } }
+
+        /// <summary>
+        /// Which notice window a notice gets: this PC's notice alarm setting (Mac) against the
+        /// user's use of notes given by the server (User).
+        /// </summary>
+        public static CysaRex.Main.CheckStatus GetCheckStatus()
+        {
+            bool pc = AppSettingInfo.ALARM_ENABLE_POST;
+            if (!pc)
+            {
+                return UseMessage ? CysaRex.Main.CheckStatus.MacOFFUserON : CysaRex.Main.CheckStatus.UserOFF;
+            }
+            return UseMessage ? CysaRex.Main.CheckStatus.MacONUserON : CysaRex.Main.CheckStatus.MacONUserOFF;
+        }
+
         /// <summary>A room's row in the room list is highlighted while its chat window is open.</summary>
         public static bool IsRoomBlink { get; set; } = true;
 

@@ -22,6 +22,24 @@ namespace CysaRex.Info
 
         public static string ENCRYPTED_PWD { get; set; }
 
+        /// <summary>The user's e-mail address hashed, naming the user's own local folder.</summary>
+        public static string ENCRYPTED_EMAIL
+        {
+            get { return CommonUtils.MakeMd5Hash(loginInfo.email ?? string.Empty); }
+        }
+
+        /// <summary>
+        /// Fetches a person's profile picture again from the server into the local picture folder.
+        /// </summary>
+        public static void LoadProfileImage(DB.Org.EmpInfo emp)
+        {
+            byte[] img = Common.GetImgBytes(Common.GetUserPrfImgUrl(false, emp.EmpSeq, string.Empty));
+            if (img != null && img.Length > 0)
+            {
+                System.IO.File.WriteAllBytes(Common.GetPrfImgPath(emp.EmpSeq), img);
+            }
+        }
+
         /// <summary>
         /// 접속한 사용자 EmpSeq, Empseq이 아니라 UserSeq로 관리하기로 하겠음.
         /// </summary>

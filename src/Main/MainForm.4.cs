@@ -867,7 +867,7 @@ namespace CysaRex.Main
 
 
         #region 자동출근
-        private async void SetAutoAttend()
+        internal async void SetAutoAttend()
         {
                     // Attendance is recorded only when the login says goToWorkYn is "Y", both the
                     // user option and the app setting allow it, and an attendance menu link of

@@ -33,6 +33,7 @@ using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Automation.Provider;
@@ -471,6 +472,22 @@ namespace CysaRex.Service
             }).ToList();
         }
 
+        /// <summary>
+        /// The session cookies the server set, for a call made outside the protocol requests.
+        /// </summary>
+        public static CookieContainer GetCookies()
+        {
+            CookieContainer container = new CookieContainer();
+            if (UserInfo.SeesionCookies != null)
+            {
+                foreach (Cookie cookie in UserInfo.SeesionCookies)
+                {
+                    container.Add(cookie);
+                }
+            }
+            return container;
+        }
+
         public static bool HasWebFile(string path)
         {
             try
@@ -828,6 +845,11 @@ namespace CysaRex.Service
         {
             SendLogToViewer(string.Format("Error {0}-Method[{1}] {2}\r\n    TRACE[\r\n{3}\r\n]", comment, methodName, ex.Message, ex.StackTrace));
             _logger.Error(ex);
+        }
+
+        public static void WriteLog(string methodName, string comment, Exception ex)
+        {
+            WriteErrorLog(methodName, comment, ex);
         }
 
         public static void WriteErrorLog(string methodName, string comment, string msg)
@@ -2509,6 +2531,35 @@ namespace CysaRex.Service
             }
 
             zip.Close();
+        }
+
+        /// <summary>
+        /// A local time as the post box lists its dates.
+        /// </summary>
+        public static string GetDateTimeString(DateTime time)
+        {
+            return time.ToString("yyyy-MM-dd HH:mm:ss");
+        }
+
+        /// <summary>
+        /// The small icon of a file's type, by the extension of its name; null when there is none.
+        /// </summary>
+        public static System.Windows.Media.ImageSource GetImgIcon(string fileName)
+        {
+            return new ExtentionToCachedImageConverter().Convert(Path.GetExtension(fileName ?? string.Empty).TrimStart('.'), typeof(object), null, null) as System.Windows.Media.ImageSource;
+        }
+
+        /// <summary>
+        /// Records the automatic attendance at login through the main window's attendance job.
+        /// </summary>
+        public static Task AutoAttData()
+        {
+            MainForm main = FormsMgr.MainWindow;
+            if (main == null || main.IsDisposed)
+            {
+                return Task.FromResult(0);
+            }
+            return Task.Run(() => main.Invoke(new Action(main.SetAutoAttend)));
         }
 
         public static long GetLocalTimeStamp()

@@ -29,6 +29,8 @@ public partial class Api
         ["P247"] = PostSend, ["P245"] = PostList, ["P246"] = PostDetail, ["P248"] = PostDelete,
         ["P319"] = PostCancel, ["P402"] = PostReserve, ["P511"] = PostCollect, ["P249"] = PostRead, ["P250"] = PostMark,
         ["P251"] = PostUnreadCount, ["P252"] = PostReceivers,
+        // The people who stand in for the user: this server keeps none.
+        ["P253"] = (me, b) => new { agentList = new List<object>() },
         // Menu links to other company systems: this server has none. A link's sign-in token is a
         // plain stand-in (sign-in services are not rebuilt).
         ["P206"] = (me, b) => new { linkList = new List<object>() },
@@ -61,7 +63,7 @@ public partial class Api
         {
             LocalLoginTime = 0, currentTime = s.Now().ToString(),
             alertDic = new Dictionary<string, string>(), funcDic = new Dictionary<string, string> { ["MESSAGE"] = "Y", ["TALK"] = "Y" },
-            compDomain = (string)s.Company["emailDomain"], bdRollingYn = "N", groupSeq = s.GroupSeq, loginId = me.LoginId,
+            compDomain = m_base.TrimEnd('/'), bdRollingYn = "N", groupSeq = s.GroupSeq, loginId = me.LoginId,
             compSeq = s.CompSeq, compName = (string)s.Company["compName"], bizSeq = (string)s.Company["bizSeq"], bizName = (string)s.Company["bizName"],
             deptSeq = me.DeptSeq, deptName = s.Dept(me.DeptSeq)?.Name, empSeq = me.EmpSeq, empName = me.Name,
             dutyCode = me.DutyCode, dutyName = s.DutyName(me), positionCode = me.PositionCode, positionName = s.PositionName(me),

@@ -48,6 +48,8 @@ public partial class Api
                 Download(ctx);
             else if (path == "/api/P063")
                 Upload(ctx);
+            else if (path == "/gw/msg/NMP_GetMainMsgCount.do")
+                MainMsgCount(ctx);
             else if (path.StartsWith("/api/") && ctx.Request.HttpMethod == "POST")
                 Protocol(ctx, path.Substring(5));
             else
@@ -115,6 +117,18 @@ public partial class Api
         Write(ctx, answer);
         foreach (var p in pushes)
             m_push.Send(p.targets, p.type, p.data);
+    }
+
+    /// <summary>
+    /// The groupware's check of the session at a reconnect: flag "true" while the session cookie
+    /// of the login is current, else error "002" (the session has ended).
+    /// </summary>
+    private void MainMsgCount(HttpListenerContext ctx)
+    {
+        bool current;
+        lock (s.Lock) current = s.Tokens.ContainsKey(ctx.Request.Cookies["SESSION"]?.Value ?? "");
+        Write(ctx, current ? new { flag = "true", message = "", error = (object)null }
+            : new { flag = "false", message = "The login has expired. Please log in again.", error = (object)new { code = "002" } });
     }
 
     /// <summary>Queues a push to people; it goes out once the answer is written.</summary>

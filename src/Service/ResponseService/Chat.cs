@@ -145,6 +145,20 @@ namespace CysaRex.Service.ResponseService
         public BitmapImage ChatImg { get { return m_chatImg; } set { Set(ref m_chatImg, value); } }
         private BitmapImage m_fileImg;
         public BitmapImage fileImg { get { return m_fileImg; } set { Set(ref m_fileImg, value); } }
+        public double fileImgWidth { get; set; }
+        public double fileImgHeight { get; set; }
+        private System.Windows.Media.ImageSource m_imgIcon;
+        /// <summary>The icon of the file's type, shown on a file that has no thumbnail.</summary>
+        public System.Windows.Media.ImageSource imgIcon { get { return m_imgIcon; } set { Set(ref m_imgIcon, value); } }
+        /// <summary>The sender's picture beside the message.</summary>
+        public BitmapImage prfImg { get { return SenderImg; } set { SenderImg = value; } }
+        /// <summary>An emoticon message (contentType "4") that also carries text.</summary>
+        public bool IsEmoticonContent { get; set; }
+        /// <summary>An image file the chat window cannot make a thumbnail of (tif, psd...).</summary>
+        public bool IsExceptionImgFile
+        {
+            get { return IsFile && !IsImgFile && Array.IndexOf(new[] { "tif", "tiff", "psd", "psdx", "ai", "eps", "svg" }, (fileExtsn ?? string.Empty).ToLower()) >= 0; }
+        }
         #endregion
 
         #region 파일 다운로드

@@ -14,6 +14,8 @@ namespace CysaRex.Service.ResponseService
         public string fileSn { get; set; }
         public string pathSeq { get; set; }
         public string originalFileName { get; set; }
+        /// <summary>The chat window reads the file's name under this name.</summary>
+        public string fileName { get { return originalFileName; } }
         public string fileExtsn { get; set; }
         public string fileSize { get; set; }
         public string fileDelYn { get; set; }

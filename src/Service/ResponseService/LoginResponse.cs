@@ -130,6 +130,10 @@ namespace CysaRex.Service.ResponseService
         public string jobTitleCode { get { return dutyCode; } }
         public string jobTitleName { get { return dutyName; } }
         public string domainUrl { get { return compDomain; } }
+        public string userNameEng { get; set; }
+        public string jobTitleNameEng { get; set; }
+        public string positionNameEng { get; set; }
+        public string profileImagePath { get; set; }
 
         public string positionCode { get; set; }
 

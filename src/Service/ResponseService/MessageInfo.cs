@@ -200,6 +200,43 @@ namespace CysaRex.Service.ResponseService
 
         public string[] recvEmpSeq { get; set; }
 
+        #region 회수
+        /// <summary>The names the post box's withdrawal reads the same values under.</summary>
+        public string senderEmpSeq { get => sendEmpSeq; set => sendEmpSeq = value; }
+        public string senderName { get => SendEmpNm; set => SendEmpNm = value; }
+        public string sendUserName { get => SendEmpNm; }
+        public string receiverName { get => RecvEmpNm; }
+        /// <summary>"Y" when the logged-in user sent the note.</summary>
+        public string sender { get => UserInfo.loginInfo != null && sendEmpSeq == UserInfo.loginInfo.empSeq ? "Y" : "N"; }
+
+        /// <summary>"-1" once the note was withdrawn, and when.</summary>
+        public string sendRetreat { get; set; }
+        public string sendRetreatDt { get; set; }
+        public string receiverBox { get; set; }
+        public string retractType { get; set; }
+        public string smsRetractYn { get; set; }
+        public string contentYn { get; set; }
+        public string receiver { get; set; }
+        public string lastDate { get; set; }
+        public string senderNameEng { get; set; }
+        public string senderJobTitleCode { get; set; }
+        public string senderJobTitleName { get; set; }
+        public string senderJobTitleNameEng { get; set; }
+        public string senderPositionCode { get; set; }
+        public string senderPositionName { get; set; }
+        public string senderPositionNameEng { get; set; }
+        public string profileImagePath { get; set; }
+        public string senderProfileFile { get; set; }
+        public string senderProfileImagePath { get; set; }
+        public string senderProfileImageFile { get; set; }
+        public string photoFileName { get; set; }
+
+        public object Clone()
+        {
+            return MemberwiseClone();
+        }
+        #endregion
+
         public string RecvEmpNm
         {
             get => m_recvEmpNm;
