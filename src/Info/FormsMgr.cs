@@ -22,7 +22,10 @@ namespace CysaRex.Info
         #region Static fields
         public static NLog.ILogger _logger = NLog.LogManager.GetCurrentClassLogger();
         //톡창 리스트
-        private static List<Win_Chat.ChattingRoom> m_chattList = new List<Win_Chat.ChattingRoom>();
+        // The open chat windows are kept in a holder of their own, so the logging members of this
+        // class load where the chat window's view types cannot (Mono has no WPF).
+        private static List<Win_Chat.ChattingRoom> m_chattList { get { return ChatRooms.List; } }
+        private static class ChatRooms { public static readonly List<Win_Chat.ChattingRoom> List = new List<Win_Chat.ChattingRoom>(); }
         private static List<string> m_preparingRoomIsd = new List<string>();
         #endregion Static fields
 

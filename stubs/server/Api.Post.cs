@@ -77,7 +77,8 @@ public partial class Api
     private object PostDetail(Emp me, JsonNode b)
     {
         Post p = MyPost(me, S(b, "msgId"));
-        if (p.SecuYn == "Y" && S(b, "passWord") != me.Passwd)
+        // The client sends the lowercase hex SHA-256 of the password it was given.
+        if (p.SecuYn == "Y" && S(b, "passWord") != Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(me.Passwd))).ToLowerInvariant())
             throw new ApiError("UC0401", "The password is incorrect.");
         if (p.Recv.Contains(me.EmpSeq) && !p.ReadTs.ContainsKey(me.EmpSeq))
         {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace CysaRex.Tests
 {
-    public class ServiceTests
+    public partial class ServiceTests
     {
         [Fact]
         public void TheProtocolTableGivesEachIdItsUrlAndAnUnlistedIdNone()

@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
+using CysaRex.DB;
+using CysaRex.Info;
+using CysaRex.Service;
+using CysaRex.Service.RequestService;
+using CysaRex.Service.RequestService.RequestParam;
+using CysaRex.Service.ResponseService;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace CysaRex.Tests
+{
+    public partial class ServiceTests
+    {
+        [Fact]
+        public void TheLoginAnswerReadsItsListsIntoMapsAndItsDomainAsAnAddress()
+        {
+            var login = JsonConvert.DeserializeObject<LoginResponse>(
+                "{\"resultCode\":\"0\",\"result\":{\"empSeq\":\"100\",\"empName\":\"Kim\",\"compDomain\":\"gw.example.com\"," +
+                "\"alertList\":[{\"eventType\":\"TALK\",\"eventSubType\":\"TA001\",\"alertYN\":\"N\"}]," +
+                "\"functionList\":[{\"functionCd\":\"MESSAGE\",\"enableYn\":\"N\"}]}}").result;
+
+            Assert.Equal("N", login.alertDic["TALK_TA001"]);
+            Assert.Equal("N", login.funcDic["MESSAGE"]);
+            Assert.Equal("http://gw.example.com", login.compDomain);
+            Assert.Equal("Kim", login.userName);
+        }
+    }
+
+    /// <summary>The server stand-in, with the program's baseinfo.xml pointing at it.</summary>
+    public sealed class ClientOnServer : IDisposable
+    {
+        public readonly StubServer Server = new StubServer();
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "svctest_" + Guid.NewGuid().ToString("N"));
+
+        public ClientOnServer()
+        {
+            Directory.CreateDirectory(Dir);
+            File.WriteAllText(Path.Combine(Dir, "baseinfo.xml"),
+                "<baseinfo><protocolcheck>" + Server.BaseUrl + "protocolcheck</protocolcheck><groupid>local</groupid></baseinfo>");
+            // Program.Main sets the program's folder, where baseinfo.xml lies.
+            typeof(Program).GetProperty("Dir").SetValue(null, Dir);
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+            Directory.Delete(Dir, true);
+        }
+    }
+
+    /// <summary>The client's own requests against the server stand-in (stubs/server).</summary>
+    public class ServiceOnServerTests : IClassFixture<ClientOnServer>
+    {
+        private readonly StubServer m_server;
+
+        public ServiceOnServerTests(ClientOnServer client)
+        {
+            m_server = client.Server;
+            DataBase.Dir = client.Dir;
+        }
+
+        private static void Login(string id, string pw)
+        {
+            var dic = new Dictionary<string, string> { { "loginId", id }, { "passwd", pw } };
+            GetProtocolCheckRequest.GetProtoclCheck(dic);
+            LoginRequest.SetLogin(dic);
+        }
+
+        [Fact]
+        public void LogsInThroughTheProtocolListAndFailsWithAWrongPassword()
+        {
+            Login("kim", "kim1234");
+
+            Assert.Equal(m_server.BaseUrl + "api/P076", ProtocolInfo.GetProtocolUrl("P076"));
+            Assert.Equal("100", UserInfo.loginInfo.empSeq);
+            Assert.Equal("SESSION", UserInfo.SeesionCookie.Name);
+            var ex = Assert.Throws<DefaultServiceException>(() => Login("kim", "wrong"));
+            Assert.Equal("UC0001", ex.ResultCode);
+            Assert.Equal("The ID or password is incorrect.", ex.Message);
+        }
+
+        [Fact]
+        public void ARequestCarriesTheLoginInItsHeaderAndTheUsersCompanyInItsBody()
+        {
+            Login("kim", "kim1234");
+            var request = new MainCountRequest();
+
+            var header = request.makeServiceRequestHeader(new Dictionary<string, string> { { "pId", "P062" } });
+            var body = request.makeServiceRequsetBody(new Dictionary<string, string>(), null);
+
+            Assert.Equal(new[] { "P062", "local", "kim", UserInfo.loginInfo.token, "windows", "13" },
+                new[] { header["pId"], header["mobileId"], header["loginId"], header["token"], header["osType"], header["appType"] });
+            Assert.False(string.IsNullOrEmpty(header["tId"]));
+            Assert.Equal("10", ((Company)body["companyInfo"]).deptSeq);
+        }
+
+        [Fact]
+        public void APasswordPolicyAnswerBlocksTheLoginWithItsMessage()
+        {
+            var listener = new HttpListener();
+            string url = m_server.BaseUrl.Replace(m_server.HttpPort.ToString(), FreePort()) + "policy/";
+            listener.Prefixes.Add(url);
+            listener.Start();
+            Task.Run(() =>
+            {
+                HttpListenerContext ctx = listener.GetContext();
+                byte[] answer = Encoding.UTF8.GetBytes("{\"resultCode\":\"0\",\"result\":{\"empSeq\":\"100\",\"passwdStatusCode\":\"C\",\"passwdStatus\":{\"message\":\"Change your password.\"}}}");
+                ctx.Response.OutputStream.Write(answer, 0, answer.Length);
+                ctx.Response.Close();
+            });
+            ProtocolInfo.Protocol["P076"] = new Protocol { protocolId = "P076", protocolUrl = url };
+
+            var ex = Assert.Throws<DefaultServiceException>(() => LoginRequest.SetLogin(new Dictionary<string, string> { { "loginId", "kim" }, { "passwd", "kim1234" } }));
+            listener.Stop();
+
+            Assert.Equal("PASSWD_POLICY", ex.ResultCode);
+            Assert.Equal("Change your password.", ex.Message);
+        }
+
+        private static string FreePort()
+        {
+            var tcp = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            tcp.Start();
+            int port = ((IPEndPoint)tcp.LocalEndpoint).Port;
+            tcp.Stop();
+            return port.ToString();
+        }
+
+        [Fact]
+        public void DownloadsTheOrgChartAndReadsItsPeople()
+        {
+            Login("kim", "kim1234");
+            var ret = new Dictionary<string, object>();
+            MainCountRequest.SetMainCount(new Dictionary<string, string>(), ret, false);
+
+            using (var web = new WebClient())
+            {
+                web.Headers.Add(HttpRequestHeader.Cookie, UserInfo.SeesionCookie.ToString());
+                web.DownloadFile(((MainCountResult)ret["mainCntResult"]).orgChartURL, Path.Combine(DataBase.Dir, DataBase.ORG_DB_FILE));
+            }
+
+            var lee = DB.Org.Emp.OrgEmpList().Single(e => e.EmpSeq == "101");
+            Assert.Equal("Lee Jiwon", lee.EmpName);
+            Assert.Equal("Development", lee.DeptName);
+        }
+
+        [Fact]
+        public void ChatsSentToANewRoomAreListedAndASecretOneOnlyEncrypted()
+        {
+            Login("kim", "kim1234");
+            var room = new Dictionary<string, object> { { "receiver", new List<InsertRoomReceiver> { new InsertRoomReceiver { empSeq = "100" }, new InsertRoomReceiver { empSeq = "101" } } } };
+            InsertRoomRequest.SetInsertRoom(new Dictionary<string, string> { { "roomType", "2" }, { "projectId", "" }, { "roomTitle", "" } }, room);
+            string roomId = ((InsertRoomResult)room["insertRoomResult"]).roomId;
+
+            new ChatSendRequest().SetChatSend(new Dictionary<string, string> { { "roomId", roomId }, { "empName", "Kim" }, { "content", "hello" }, { "contentType", "0" } }, new Dictionary<string, object>());
+            new ChatSendRequest(true).SetChatSend(new Dictionary<string, string> { { "roomId", roomId }, { "empName", "Kim" }, { "content", "psst" }, { "contentType", "0" } }, new Dictionary<string, object>());
+
+            // The chat list's rows hold view types that do not load here (no WPF): its answer is
+            // read as the client's ChatListRequest reads it.
+            var chats = m_server.Call("P082", new { roomId, timeStamp = "0", reqType = "2", reqSubType = "N", pageSize = "20" }, UserInfo.loginInfo.token)["result"]["chatList"]
+                .OrderBy(c => (long)c["timeStamp"]).ToList();
+            Assert.Equal("hello", (string)chats[0]["content"]);
+            Assert.Equal("Y", (string)chats[1]["talkSecuYn"]);
+            Assert.NotEqual("psst", (string)chats[1]["content"]);
+            Assert.Equal("psst", DZEncrypt.DZAES.DecryptSecuMsg(roomId, (string)chats[1]["content"], true));
+        }
+
+        [Fact]
+        public void APostSentReachesTheReceiversBox()
+        {
+            Login("kim", "kim1234");
+            SendMessageRequest.SetSendMessage(new Dictionary<string, string> { { "content", "meeting at 3" }, { "contentType", "0" }, { "secuYn", "N" }, { "receiptYn", "N" }, { "reserveDate", "" }, { "fileId", "" }, { "linkMsgId", "" } },
+                new Dictionary<string, object> { { "recvEmpSeq", new[] { "101" } } });
+
+            Login("lee", "lee1234");
+            var unread = new Dictionary<string, object>();
+            new MessageUnReadCountRequest().SetMessageUnReadCount(new Dictionary<string, string>(), unread);
+
+            Assert.Equal("1", ((MessageUnReadCountResult)unread["msgUnreadCnt"]).count);
+            // The box's rows hold view types that do not load here (no WPF): its answer is read raw.
+            var box = m_server.Call("P245", new { timeStamp = "0", reqType = "1", reqSubType = "N", searchType = "1", searchKind = "0", searchWord = "", pageSize = "30" }, UserInfo.loginInfo.token);
+            Assert.Equal("meeting at 3", (string)box["result"]["messageList"][0]["content"]);
+        }
+    }
+}
