@@ -802,7 +802,7 @@ namespace CysaRex.Win_PostBox.Control
                                 await reqFile.FileRequest(body, UserInfo.loginInfo.domainUrl + Service.RequestService.ProfileImageRequest.thumbnailImagePath, sendMsgInfo.senderEmpSeq);
                                 await reqFile.FileRequest(body, UserInfo.loginInfo.domainUrl + Service.RequestService.ProfileImageRequest.originalImagePath, sendMsgInfo.senderEmpSeq);
 
-                                UserInfo.LoadProfileImage(new EmpInfo() { empSeq = UserInfo.loginInfo.empSeq, profileImagePath = UserInfo.loginInfo.profileImagePath });
+                                UserInfo.LoadProfileImage(new EmpInfo() { EmpSeq = UserInfo.loginInfo.empSeq, profileImagePath = UserInfo.loginInfo.profileImagePath });
                             }
                         }
                         else
