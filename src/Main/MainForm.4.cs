@@ -14,6 +14,7 @@ using NLog;
 using System.Data.SQLite;
 using CysaRex.DB;
 using CysaRex.Service;
+using CysaRex.Properties;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Runtime.InteropServices;
