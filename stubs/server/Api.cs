@@ -101,7 +101,7 @@ public partial class Api
                 }
                 object result = handler(me, body);
                 if (pid == "P076")
-                    ctx.Response.AppendCookie(new Cookie("SESSION", ((dynamic)result).token));
+                    ctx.Response.AppendCookie(new Cookie("SESSION", ((dynamic)result).token) { Path = "/" });
                 answer = new { resultCode = "0", resultMessage = "", resultMsg = "", tId, result };
             }
             catch (Exception e)

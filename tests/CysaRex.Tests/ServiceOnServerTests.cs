@@ -44,8 +44,10 @@ namespace CysaRex.Tests
             Directory.CreateDirectory(Dir);
             File.WriteAllText(Path.Combine(Dir, "baseinfo.xml"),
                 "<baseinfo><protocolcheck>" + Server.BaseUrl + "protocolcheck</protocolcheck><groupid>local</groupid></baseinfo>");
-            // Program.Main sets the program's folder, where baseinfo.xml lies.
+            // Program.Main sets the program's folder, where baseinfo.xml lies; the user's local
+            // data (the databases among them) goes below this folder too (Mono reads XDG_DATA_HOME).
             typeof(Program).GetProperty("Dir").SetValue(null, Dir);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Dir);
         }
 
         public void Dispose()
@@ -63,7 +65,8 @@ namespace CysaRex.Tests
         public ServiceOnServerTests(ClientOnServer client)
         {
             m_server = client.Server;
-            DataBase.Dir = client.Dir;
+            DataBase.Dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Constant.SQLITE_PATH);
+            Directory.CreateDirectory(DataBase.Dir);
         }
 
         private static void Login(string id, string pw)
@@ -137,14 +140,7 @@ namespace CysaRex.Tests
         public void DownloadsTheOrgChartAndReadsItsPeople()
         {
             Login("kim", "kim1234");
-            var ret = new Dictionary<string, object>();
-            MainCountRequest.SetMainCount(new Dictionary<string, string>(), ret, false);
-
-            using (var web = new WebClient())
-            {
-                web.Headers.Add(HttpRequestHeader.Cookie, UserInfo.SeesionCookie.ToString());
-                web.DownloadFile(((MainCountResult)ret["mainCntResult"]).orgChartURL, Path.Combine(DataBase.Dir, DataBase.ORG_DB_FILE));
-            }
+            MainCountRequest.SetMainCount(new Dictionary<string, string>(), new Dictionary<string, object>(), true);
 
             var lee = DB.Org.Emp.OrgEmpList().Single(e => e.EmpSeq == "101");
             Assert.Equal("Lee Jiwon", lee.EmpName);
