@@ -169,6 +169,26 @@ namespace CysaRex.Tests
         }
 
         [Fact]
+        public void AnUploadedFileDownloadsAgain()
+        {
+            Login("kim", "kim1234");
+            string file = Path.Combine(DataBase.Dir, "notes.txt");
+            File.WriteAllText(file, "file body");
+            var upload = new Dictionary<string, object>();
+            AttachFileUploadRequest.SetAttachFile(new Dictionary<string, string> { { "pathSeq", "800" }, { "empSeq", "100" }, { "fileId", "" }, { "roomId", "" }, { "contentType", "1" },
+                { AttachFileUploadRequest.UPLOAD_TYPE, AttachFileUploadRequest.UPLOAD_TYPE_CHAT }, { "attachFileUpload", file } }, upload);
+
+            var download = new Dictionary<string, string> { { "fileId", ((AttachFilUploadResult)upload["attachFileUploadResult"]).fileId }, { "fileSn", "0" }, { "pathSeq", "800" } };
+            new AttachFileDownloadRequest().GetAttachFile(download);
+            using (var context = new Service.Http.HttpContext { URL = download["getUrl"], LocalFilePath = file + ".down" })
+            {
+                Service.Http.HttpClient.DoFileDownload(context);
+            }
+
+            Assert.Equal("file body", File.ReadAllText(file + ".down"));
+        }
+
+        [Fact]
         public void APostSentReachesTheReceiversBox()
         {
             Login("kim", "kim1234");
