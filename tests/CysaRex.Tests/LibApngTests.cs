@@ -72,13 +72,13 @@ namespace CysaRex.Tests
             return file.ToArray();
         }
 
-        static APNG Read(byte[] bytes)
+        static LibAPNG.APNG Read(byte[] bytes)
         {
             var path = Path.GetTempFileName();
             try
             {
                 File.WriteAllBytes(path, bytes);
-                return new APNG(path);
+                return new LibAPNG.APNG(path);
             }
             finally
             {
