@@ -57,14 +57,21 @@ namespace CysaRex.Tests
         }
     }
 
+    /// <summary>One server stand-in for every class of this collection: the client caches the protocol check's address.</summary>
+    [CollectionDefinition("server")]
+    public class ServerCollection : ICollectionFixture<ClientOnServer> { }
+
     /// <summary>The client's own requests against the server stand-in (stubs/server).</summary>
-    public class ServiceOnServerTests : IClassFixture<ClientOnServer>
+    [Collection("server")]
+    public class ServiceOnServerTests
     {
         private readonly StubServer m_server;
 
         public ServiceOnServerTests(ClientOnServer client)
         {
             m_server = client.Server;
+            // Other tests point the program's folder elsewhere.
+            typeof(Program).GetProperty("Dir").SetValue(null, client.Dir);
             DataBase.Dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Constant.SQLITE_PATH);
             Directory.CreateDirectory(DataBase.Dir);
         }
@@ -72,6 +79,8 @@ namespace CysaRex.Tests
         private static void Login(string id, string pw)
         {
             var dic = new Dictionary<string, string> { { "loginId", id }, { "passwd", pw } };
+            // As at the program's start: nobody is logged in yet (other tests leave a login behind).
+            typeof(UserInfo).GetField("m_loginInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             GetProtocolCheckRequest.GetProtoclCheck(dic);
             LoginRequest.SetLogin(dic);
         }
