@@ -1,11 +1,14 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
+using System.Net;
 using System.Windows.Forms;
 using CysaRex.Control.ItemControl;
-using CysaRex.DB;
 using CysaRex.DB.Org;
+using CysaRex.Info;
+using CysaRex.Service.RequestService;
+using CysaRex.Service.RequestService.RequestParam;
 using CysaRex.Service.ResponseService;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace CysaRex.Tests
@@ -69,6 +72,40 @@ namespace CysaRex.Tests
                 Assert.True(sort.Compare(m2, g2) < 0);
             }
             finally { Emp.UseOrderText = saved; }
+        }
+
+        [Fact]
+        public void MyGroupMembersAndGroupsAreDeletedAsTheTreeSendsThem()
+        {
+            using (var server = new StubServer())
+            {
+                typeof(Program).GetProperty("Dir").SetValue(null, System.AppDomain.CurrentDomain.BaseDirectory);
+                using (var web = new WebClient())
+                    ProtocolInfo.Protocol = JsonConvert.DeserializeObject<GetProtocolResponse>(web.DownloadString(server.BaseUrl + "protocolcheck"))
+                        .result.protocolList.ToDictionary(p => p.protocolId, p => p);
+                UserInfo.loginInfo = JsonConvert.DeserializeObject<LoginResponse>(server.Call("P076", new { loginId = "kim", passwd = "kim1234" }).ToString()).result;
+
+                var rs = new Dictionary<string, object>();
+                MyGroupInsertRequest.SetMyGorupInsert(new Dictionary<string, string> { ["myGroupName"] = "A" }, rs);
+                string id = ((MyGroupInsertResult)rs["myGroupInsertResult"]).myGroupId;
+                MyGroupMemberInsertRequest.SetMyGorupMemberInsert(new Dictionary<string, string> { ["myGroupId"] = id },
+                    new Dictionary<string, object> { ["members"] = new[] { new Member { empSeq = "101", deptSeq = "11" }, new Member { empSeq = "102", deptSeq = "11" } } });
+
+                // As MyGroupControl.DelMembers: one entry per group with the members to drop.
+                MyGroupMemberDeleteRequest.SetMyGorupMemberDelete(new Dictionary<string, string>(), new Dictionary<string, object>
+                {
+                    ["delList"] = new List<DelMyGroup> { new DelMyGroup { myGroupId = id, members = new List<Member> { new Member { empSeq = "101", deptSeq = "11" } } } }
+                });
+                var group = server.Call("P092", new { }, UserInfo.loginInfo.token)["result"]["myGroupList"].Single();
+                Assert.Equal(new[] { "102" }, group["members"].Select(m => (string)m["empSeq"]));
+
+                // As MyGroupControl.DelGroup: the selected groups by id.
+                MyGroupDeleteRequest.SetMyGorupDelete(new Dictionary<string, string>(), new Dictionary<string, object>
+                {
+                    ["delList"] = new List<DelMyGroup> { new DelMyGroup { myGroupId = id } }
+                });
+                Assert.Empty(server.Call("P092", new { }, UserInfo.loginInfo.token)["result"]["myGroupList"]);
+            }
         }
     }
 }
