@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using CysaRex.DB;
+using CysaRex.Info;
+using CysaRex.Service.RequestService;
+using CysaRex.Service.ResponseService;
+using Xunit;
+
+namespace CysaRex.Tests
+{
+    public class LoginTests : IClassFixture<ClientOnServer>
+    {
+        private readonly ClientOnServer m_client;
+
+        public LoginTests(ClientOnServer client)
+        {
+            m_client = client;
+            // The org chart file goes under the user's local data folder: here the fixture's.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", client.Dir);
+            DataBase.Dir = Path.Combine(client.Dir, Constant.SQLITE_PATH);
+            Directory.CreateDirectory(DataBase.Dir);
+        }
+
+        /// <summary>
+        /// LoginForm's worker up to the main window: the protocol check (its address is read from
+        /// baseinfo.xml, which points at this fixture's server) and the login.
+        /// </summary>
+        internal static Dictionary<string, string> SignIn(ClientOnServer client, string loginId, string passwd)
+        {
+            FieldInfo cachedUrl = typeof(GetProtocolCheckRequest).GetField("protocolcheckUrl", BindingFlags.NonPublic | BindingFlags.Static);
+            var dic = new Dictionary<string, string> { ["loginId"] = loginId, ["passwd"] = passwd };
+            cachedUrl.SetValue(null, null);
+            typeof(Program).GetProperty("Dir").SetValue(null, client.Dir);
+            // The login window asks with no earlier login (another test's may be left).
+            typeof(UserInfo).GetField("m_loginInfo", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            GetProtocolCheckRequest.GetProtoclCheck(dic);
+            // Other fixtures' servers are on other ports: the address is read again next time.
+            cachedUrl.SetValue(null, null);
+            LoginRequest.SetLogin(dic);
+            return dic;
+        }
+
+        [Fact]
+        public void TheLoginsRequestsGiveTheMainWindowWhatItDraws()
+        {
+            Dictionary<string, string> dic = SignIn(m_client, "kim", "kim1234");
+            var returnObj = new Dictionary<string, object>();
+
+            // The rest of LoginForm's worker, in its order (the room lists' rows are views that do
+            // not load here); LoginForm and MainTab.DrawData read these keys.
+            MainCountRequest.SetMainCount(dic, returnObj, true);
+            MsgMenuVerRequest.SetMsgMenuVer(dic, returnObj);
+            MyGroupListRequest.SetMyGorupList(dic, returnObj);
+
+            Assert.IsType<MainCountResult>(returnObj["mainCntResult"]);
+            Assert.IsType<MsgMenuVerResult>(returnObj["msgLinkVerResult"]);
+            Assert.IsType<MyGroupListResult>(returnObj["myGroupListResult"]);
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using CysaRex.DB;
+using CysaRex.DB.Org;
+using CysaRex.Info;
+using CysaRex.Service.RequestService;
+using CysaRex.Service.ResponseService;
+using Xunit;
+
+namespace CysaRex.Tests
+{
+    public class MainWindowTests : IClassFixture<ClientOnServer>
+    {
+        private readonly ClientOnServer m_client;
+
+        public MainWindowTests(ClientOnServer client)
+        {
+            m_client = client;
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", client.Dir);
+            DataBase.Dir = Path.Combine(client.Dir, Constant.SQLITE_PATH);
+            Directory.CreateDirectory(DataBase.Dir);
+        }
+
+        private static MainCountResult MainCount(bool orgDown)
+        {
+            var reVal = new Dictionary<string, object>();
+            MainCountRequest.SetMainCount(new Dictionary<string, string>(), reVal, orgDown);
+            return (MainCountResult)reVal["mainCntResult"];
+        }
+
+        [Fact]
+        public void TheMainCountsBringANewOrgChartWhichIsSwappedInAndAskedForOnlyWhenItChanges()
+        {
+            LoginTests.SignIn(m_client, "kim", "kim1234");
+
+            MainCountResult first = MainCount(true);
+
+            Assert.False(string.IsNullOrEmpty(first.orgChartDt));
+            Assert.Equal(first.orgChartDt, LastOrgInfo.AppOrgInfo.ORG_UPDATE_DATE_TIME);
+            Assert.Contains(Comp.AllCompInfo(), c => c.CompSeq == "1000");
+            // The stored date goes with the next ask, as MainForm's count refresh sends it.
+            Assert.Equal(string.Empty, MainCount(false).orgChartDt);
+        }
+
+        [Fact]
+        public void MyStateChangeReachesThePeopleWhoLookMeUp()
+        {
+            LoginTests.SignIn(m_client, "kim", "kim1234");
+
+            // As Common.SendMyState sends the state picked in the info control's menu.
+            new ClientInfoUpdateRequest().SetClientInfoUpdate(new Dictionary<string, string> { ["type"] = "state", ["value"] = "3" }, new Dictionary<string, object>());
+
+            LoginTests.SignIn(m_client, "lee", "lee1234");
+            var list = m_client.Server.Call("P322", new { empSeqs = new[] { "100" } }, UserInfo.loginInfo.token);
+            Assert.Equal("3", (string)list["result"]["ClientInfoList"].Single(c => (string)c["EmpSeq"] == "100")["State"]);
+        }
+    }
+}
