@@ -23,18 +23,19 @@ namespace CysaRex.Main
     {
         #region Push
         /// <summary>
-        /// 001: the tray keeps the pending event; a talk or a post opens as the notice settings
-        /// say (Common.NoticeOpen), any other notice shows the notify window.
+        /// 001: the tray keeps the pending event; a talk or a post opens as the chat and post
+        /// alarm settings say (Common.NoticeOpen), any other notice alerts as the user's alert
+        /// list says; the alert counts follow either way (RefreshAlert).
         /// </summary>
         private void RecvNotice(PushModel.Notice notice)
         {
             RecvAlarm?.Invoke(notice.eventType);
             BeginInvoke(new Action(() =>
             {
-                if (notice.eventType == "TALK" || notice.eventType == "MESSAGE")
+                bool talkOrPost = notice.eventType == "TALK" || notice.eventType == "MESSAGE";
+                if (talkOrPost)
                     Common.NoticeOpen(notice, this);
-                else
-                    Common.RefNoticeNotifyForm(notice, this);
+                RefreshAlert(notice, talkOrPost);
             }));
         }
 
