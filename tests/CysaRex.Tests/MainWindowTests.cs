@@ -45,6 +45,24 @@ namespace CysaRex.Tests
         }
 
         [Fact]
+        public void TheMenuLinksAndALinksSignOnTokenAreAskedAsTheMenuAsksThem()
+        {
+            LoginTests.SignIn(m_client, "kim", "kim1234");
+
+            var menu = new Dictionary<string, object>();
+            MsgMenuListRequest.SetMsgMenuList(new Dictionary<string, string>(), menu);
+            // No links: MainForm.SetMenuList hides the link bar and the top buttons.
+            Assert.Empty(((MsgMenuListResult)menu["msgLinkListResult"]).linkList);
+
+            var token = new Dictionary<string, object>();
+            var param = new Dictionary<string, string> { ["langCode"] = UserInfo.loginInfo.nativeLangCode, ["linkType"] = "L", ["lSeq"] = "7" };
+            Assert.True(MsgLinkTokenRequest.SetMsgLinkToken(param, token));
+            var result = (MsgLinkTokenResult)token["msgLinkTokenResult"];
+            Assert.Equal("7", result.linkSeq);
+            Assert.False(string.IsNullOrEmpty(result.ssoToken));
+        }
+
+        [Fact]
         public void MyStateChangeReachesThePeopleWhoLookMeUp()
         {
             LoginTests.SignIn(m_client, "kim", "kim1234");
