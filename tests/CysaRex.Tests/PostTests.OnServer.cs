@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using CysaRex.Info;
 using CysaRex.Service.Http;
 using CysaRex.Service.RequestService;
@@ -14,11 +15,18 @@ using Xunit;
 namespace CysaRex.Tests
 {
     /// <summary>
+    /// The program's login is static: these tests run apart from the other tests that log in.
+    /// </summary>
+    [CollectionDefinition(nameof(PostsOnServerTests), DisableParallelization = true)]
+    public class PostsOnServerCollection { }
+
+    /// <summary>
     /// The post windows' requests, built as the windows build them, against the server stand-in.
     /// A box's rows and a post's detail hold view types that do not load here (no WPF): their
     /// answers are read raw.
     /// </summary>
-    public class PostsOnServerTests : IClassFixture<ClientOnServer>
+    [Collection(nameof(PostsOnServerTests))]
+    public class PostsOnServerTests : IClassFixture<ClientOnServer>, IDisposable
     {
         private readonly StubServer m_server;
 
@@ -26,6 +34,21 @@ namespace CysaRex.Tests
         {
             m_server = client.Server;
             DB.DataBase.Dir = client.Dir;
+            ForgetServer();
+        }
+
+        /// <summary>
+        /// The program reads its server from baseinfo.xml once; this class's server is another
+        /// one than the other login tests' server, so the address is read again before and after.
+        /// </summary>
+        private static void ForgetServer()
+        {
+            typeof(GetProtocolCheckRequest).GetField("protocolcheckUrl", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        public void Dispose()
+        {
+            ForgetServer();
         }
 
         private static void Login(string id, string pw)
