@@ -10,6 +10,9 @@ using Xunit;
 
 namespace CysaRex.Tests
 {
+    // CysaRex.APNG (the viewer) would hide the reader's class.
+    using APNG = LibAPNG.APNG;
+
     public class LibApngTests
     {
         static readonly byte[] Signature = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };

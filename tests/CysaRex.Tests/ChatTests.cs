@@ -1,0 +1,114 @@
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using CysaRex.DB.Org;
+using CysaRex.Info;
+using CysaRex.Service.RequestService;
+using CysaRex.Service.RequestService.RequestParam;
+using CysaRex.Service.ResponseService;
+using CysaRex.Win_Chat.Control;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace CysaRex.Tests
+{
+    /// <summary>One server stand-in for the chat tests, which share the client's static login.</summary>
+    [CollectionDefinition("chat on server", DisableParallelization = true)]
+    public class ChatOnServer : ICollectionFixture<ClientOnServer> { }
+
+    /// <summary>
+    /// The chat window's requests, built as ChattingRoom and MsgMain build them, against the server
+    /// stand-in. Chats and room files hold view types that do not load here (no WPF): answers that
+    /// carry them are read raw.
+    /// </summary>
+    [Collection("chat on server")]
+    public class ChatTests
+    {
+        private readonly StubServer m_server;
+
+        public ChatTests(ClientOnServer client)
+        {
+            m_server = client.Server;
+            DB.DataBase.Dir = client.Dir;
+        }
+
+        /// <summary>The protocol table of this server, then the login request, as the login window runs them.</summary>
+        private void Login(string id, string pw)
+        {
+            using (var web = new WebClient())
+                ProtocolInfo.Protocol = JsonConvert.DeserializeObject<GetProtocolResponse>(web.DownloadString(m_server.BaseUrl + "protocolcheck"))
+                    .result.protocolList.ToDictionary(p => p.protocolId, p => p);
+            LoginRequest.SetLogin(new Dictionary<string, string> { { "loginId", id }, { "passwd", pw } });
+        }
+
+        /// <summary>The room ChattingRoom.SendChat creates on a new room's first message.</summary>
+        private static string NewRoom(string roomType, params string[] others)
+        {
+            var param = new Dictionary<string, string> { { "roomType", roomType }, { "projectId", "" }, { "roomTitle", "" }, { "roomLeaderEmpSeq", UserInfo.loginInfo.empSeq } };
+            var obj = new Dictionary<string, object> { { "receiver", others.Append(UserInfo.loginInfo.empSeq).Select(e => new InsertRoomReceiver { empSeq = e }) } };
+            InsertRoomRequest.SetInsertRoom(param, obj);
+            return ((InsertRoomResult)obj["insertRoomResult"]).roomId;
+        }
+
+        private JToken Room(string roomId)
+        {
+            return m_server.Call("P080", new { roomId }, UserInfo.loginInfo.token)["result"];
+        }
+
+        [Fact]
+        public void MembersAreInvitedForcedOutAndHandOverTheRoomAsTheChatViewAsks()
+        {
+            Login("kim", "kim1234");
+            string roomId = NewRoom("2", "101", "102");
+
+            // MsgMain.AddUser, MsgMain.itemForceOut_Click, MsgMain.itemChangeRoomOwner_Click.
+            RoomInRequest.SetRoomIn(new Dictionary<string, string> { { "roomId", roomId }, { "empName", UserInfo.loginInfo.empName } },
+                new Dictionary<string, object> { { "receiver", new List<Receiver> { new Receiver { empSeq = "103", empName = "Choi Hana" } } } });
+            new RoomForceOutRequest().SetRoomForceOutRequest(new Dictionary<string, string> { { "roomId", roomId }, { "outToEmpSeq", "102" }, { "outToEmpName", "Park Sora" } });
+            new RoomOwnerChangeRequest().SetRoomOwnerChange(new Dictionary<string, string> { { "roomId", roomId }, { "roomLeaderEmpSeq", "101" }, { "roomLeaderEmpName", "Lee Jiwon" } });
+
+            JToken room = Room(roomId);
+            Assert.Equal(new[] { "100", "101", "103" }, room["receiver"].Select(r => (string)r["empSeq"]).OrderBy(e => e));
+            Assert.Equal("101", (string)room["roomLeaderEmpSeq"]);
+        }
+
+        [Fact]
+        public void TheTopNoticeShowsMentionsByNameAndATakenDownNoticeStaysListedOnly()
+        {
+            Login("kim", "kim1234");
+            string roomId = NewRoom("2", "101", "102");
+            new RoomNoticeAddRequest().SetRoomNoticeAdd(new Dictionary<string, string> { { "roomId", roomId }, { "note", "ask |>@empseq=\"101\",name=\"Lee Jiwon\"@<| first" } });
+
+            // MsgMain.RoomNoticeRequest (the notice bar), then RoomNoticeControl's list.
+            var top = new Dictionary<string, object>();
+            new RoomNoticeTopRequest().SetRoomNoticeTop(new Dictionary<string, string> { { "roomId", roomId } }, top);
+            var notice = (RoomNoticeInfo)top["result"];
+            Assert.Equal("ask Lee Jiwon first", notice.note);
+
+            new RoomNoticeDownRequest().SetRoomNoticeDown(new Dictionary<string, string> { { "noticeId", notice.noticeId } });
+            var list = new RoomNoticeListRequest().SetRoomNoticeList<RoomNoticeListResponse>(
+                new Dictionary<string, string> { { "roomId", roomId }, { "timeStamp", "0" }, { "pageSize", "20" } });
+            Assert.Equal("N", list.result.noticeList.Single().noticeYn);
+        }
+
+        [Fact]
+        public void TheNoticeBarNamesItsAuthorByNameAndDutyOrAsUnknown()
+        {
+            UserInfo.OrgEmpList = new ConcurrentBag<Emp> { new Emp { EmpSeq = "101", EmpName = "Lee Jiwon", Duty = "Manager" } };
+            try
+            {
+                var notice = new NoticeInfo { EmpSeq = "101" };
+                Assert.Equal("Lee Jiwon Manager", notice.NoticeEmpName);
+
+                notice.EmpSeq = "999";
+                Assert.Equal("Unknown User", notice.NoticeEmpName);
+            }
+            finally
+            {
+                UserInfo.OrgEmpList = null;
+            }
+        }
+    }
+}
