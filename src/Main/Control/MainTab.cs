@@ -142,7 +142,7 @@ namespace CysaRex.Main.Control
             if (dataDic.TryGetValue("searchRoomMarkListResult", out object mark) && mark is SearchRoomListResult markList && markList.roomList != null)
                 MarkCharRoomList.RefData(markList.roomList);
             if (dataDic.TryGetValue("myGroupListResult", out object grp) && grp is MyGroupListResult grpList && grpList.myGroupList != null)
-                MyGroup.SetGroup(grpList.myGroupList);
+                RefMyGroup(grpList.myGroupList);
             if (dataDic.TryGetValue("mainCntResult", out object cnt) && cnt is MainCountResult count)
                 RefreshTalkCount(count.normalCnt, count.projectCnt, count.talkMarkCnt);
             Org.UpdateOrg(null);
@@ -151,6 +151,7 @@ namespace CysaRex.Main.Control
         public void RefMyGroup(List<MyGroup> grpList)
         {
             MyGroup.SetGroup(grpList);
+            Org.SetMyGrpLiset(grpList);
         }
 
         public void RefreshTalkCount(int normalCnt, int projectCnt, int markCnt)
