@@ -3577,7 +3577,7 @@ namespace CysaRex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 받는 사람.
+        ///   Looks up a localized string similar to 수신자.
         /// </summary>
         internal static string RoomListCtrl_ComboItem_Recipient {
             get {
@@ -3586,7 +3586,7 @@ namespace CysaRex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 대화방 이름.
+        ///   Looks up a localized string similar to 대화방명.
         /// </summary>
         internal static string RoomListCtrl_ComboItem_RoomName {
             get {
@@ -3595,7 +3595,7 @@ namespace CysaRex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 보낸 사람.
+        ///   Looks up a localized string similar to 발신자.
         /// </summary>
         internal static string RoomListCtrl_ComboItem_Sender {
             get {
