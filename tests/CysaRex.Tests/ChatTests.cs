@@ -32,6 +32,9 @@ namespace CysaRex.Tests
         {
             m_server = client.Server;
             DB.DataBase.Dir = client.Dir;
+            // Other tests point the program's folder elsewhere and leave their login behind.
+            typeof(Program).GetProperty("Dir").SetValue(null, client.Dir);
+            typeof(UserInfo).GetField("m_loginInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         /// <summary>The protocol table of this server, then the login request, as the login window runs them.</summary>
