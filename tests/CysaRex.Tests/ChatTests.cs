@@ -1,29 +1,23 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using CysaRex.DB.Org;
 using CysaRex.Info;
 using CysaRex.Service.RequestService;
 using CysaRex.Service.RequestService.RequestParam;
 using CysaRex.Service.ResponseService;
 using CysaRex.Win_Chat.Control;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace CysaRex.Tests
 {
-    /// <summary>One server stand-in for the chat tests, which share the client's static login.</summary>
-    [CollectionDefinition("chat on server", DisableParallelization = true)]
-    public class ChatOnServer : ICollectionFixture<ClientOnServer> { }
-
     /// <summary>
     /// The chat window's requests, built as ChattingRoom and MsgMain build them, against the server
     /// stand-in. Chats and room files hold view types that do not load here (no WPF): answers that
     /// carry them are read raw.
     /// </summary>
-    [Collection("chat on server")]
+    [Collection("server")]
     public class ChatTests
     {
         private readonly StubServer m_server;
@@ -31,16 +25,15 @@ namespace CysaRex.Tests
         public ChatTests(ClientOnServer client)
         {
             m_server = client.Server;
+            typeof(Program).GetProperty("Dir").SetValue(null, client.Dir);
             DB.DataBase.Dir = client.Dir;
         }
 
-        /// <summary>The protocol table of this server, then the login request, as the login window runs them.</summary>
-        private void Login(string id, string pw)
+        private static void Login(string id, string pw)
         {
-            using (var web = new WebClient())
-                ProtocolInfo.Protocol = JsonConvert.DeserializeObject<GetProtocolResponse>(web.DownloadString(m_server.BaseUrl + "protocolcheck"))
-                    .result.protocolList.ToDictionary(p => p.protocolId, p => p);
-            LoginRequest.SetLogin(new Dictionary<string, string> { { "loginId", id }, { "passwd", pw } });
+            var dic = new Dictionary<string, string> { { "loginId", id }, { "passwd", pw } };
+            GetProtocolCheckRequest.GetProtoclCheck(dic);
+            LoginRequest.SetLogin(dic);
         }
 
         /// <summary>The room ChattingRoom.SendChat creates on a new room's first message.</summary>
