@@ -709,7 +709,10 @@ namespace CysaRex.Main
                     {
                         var refreshChat = message.ToRefreshChatRoom();
                         
-                        RecvChattingRoom(refreshChat);
+                        if (refreshChat.subType == "5")
+                            Common.GetChattingRoom(refreshChat.roomId)?.SetRoomNoticeEvent(message.ToRoomNoticeInfo());
+                        else
+                            RecvChattingRoom(refreshChat);
 
                         logger.Info(
                             $"{sMessage} - SubType : {refreshChat.subType}, RoomID : {refreshChat.roomId}, FromTime : {(refreshChat.subType == "4" ? refreshChat.fromTimeStamp : string.Empty)}, ToTime : {(refreshChat.subType == "4" ? refreshChat.toTimeStamp : string.Empty)}, chatId: {refreshChat.chatId}, empSeq: {refreshChat.empSeq}");

@@ -125,6 +125,7 @@ namespace CysaRex.Win_Chat
                 {
                     logger.Error(ERR);
                 }
+                SetChatRead();
 
                 // The list counts as scrolled to the bottom when the offset plus viewport equals
                 // either the extent or the actual height, or when the list is empty, or when it
@@ -199,6 +200,24 @@ namespace CysaRex.Win_Chat
 
         private void CheckSendComplete()
         {
+        }
+
+        /// <summary>
+        /// The chats now in the window are read: the server marks the room read (P342) and tells
+        /// the members (push 003 subType 4) and my lists and counts (002, 005).
+        /// </summary>
+        internal void SetChatRead()
+        {
+            if (string.IsNullOrEmpty(RoomId)) return;
+            try
+            {
+                new ChatReadRequest().SetChatRead(new Dictionary<string, string> { { "searchType", m_RoomType == RoomType.Project ? "B" : "A" }, { "allReadYn", "N" } },
+                    new Dictionary<string, object> { { "roomIds", new[] { RoomId } } });
+            }
+            catch (Exception ERR)
+            {
+                logger.Error(ERR);
+            }
         }
 
         private string GetCurrentTimestamp(List<Chat> chatList)

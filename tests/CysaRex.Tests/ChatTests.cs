@@ -1,6 +1,7 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using BizboxA.PushMqtt;
 using CysaRex.DB.Org;
 using CysaRex.Info;
 using CysaRex.Service.RequestService;
@@ -87,6 +88,58 @@ namespace CysaRex.Tests
             var list = new RoomNoticeListRequest().SetRoomNoticeList<RoomNoticeListResponse>(
                 new Dictionary<string, string> { { "roomId", roomId }, { "timeStamp", "0" }, { "pageSize", "20" } });
             Assert.Equal("N", list.result.noticeList.Single().noticeYn);
+        }
+
+        /// <summary>Lee in the room as MainForm.SetChatRoomInfo enters an open room, with the pushes he receives.</summary>
+        private List<PushData> LeeInRoom(string roomId, out PushReceiver lee, out string token)
+        {
+            JObject login = m_server.Call("P076", new { loginId = "lee", passwd = "lee1234" });
+            token = (string)login["result"]["token"];
+            lee = PushTests.Connect(login);
+            List<PushData> pushes = PushTests.Collect(lee);
+            lee.EnterRoom(roomId);
+            return pushes;
+        }
+
+        [Fact]
+        public void ReadingTheRoomClearsItsUnreadChatsAndTellsTheMembersWithTheRoomOpen()
+        {
+            Login("kim", "kim1234");
+            string roomId = NewRoom("1", "101");
+            List<PushData> pushes = LeeInRoom(roomId, out PushReceiver lee, out string token);
+            m_server.Call("P079", new { roomId, content = "hi", contentType = "0" }, token);
+            Assert.Equal("1", (string)m_server.Call("P169", new { roomId }, UserInfo.loginInfo.token)["result"]["roomInfo"]["unReadCount"]);
+
+            // ChattingRoom.SetChatRead, as the room's chats come into view.
+            new ChatReadRequest().SetChatRead(new Dictionary<string, string> { { "searchType", "A" }, { "allReadYn", "N" } },
+                new Dictionary<string, object> { { "roomIds", new[] { roomId } } });
+
+            Assert.Equal("0", (string)m_server.Call("P169", new { roomId }, UserInfo.loginInfo.token)["result"]["roomInfo"]["unReadCount"]);
+            PushData read;
+            while ((read = PushTests.Next(pushes, "003")).ToRefreshChatRoom().subType != "4") { }
+            Assert.Equal(roomId, read.ToRefreshChatRoom().roomId);
+            Assert.Equal(UserInfo.loginInfo.empSeq, read.ToRefreshChatRoom().empSeq);
+            lee.Disconnect();
+        }
+
+        [Fact]
+        public void ANewRoomNoticeReachesTheMembersWithTheRoomOpenAsNoticeData()
+        {
+            Login("kim", "kim1234");
+            string roomId = NewRoom("1", "101");
+            List<PushData> pushes = LeeInRoom(roomId, out PushReceiver lee, out _);
+
+            // MsgMain.itemNotice_Click; MainForm hands push 003 subType 5 to the room as ToRoomNoticeInfo.
+            new RoomNoticeAddRequest().SetRoomNoticeAdd(new Dictionary<string, string> { { "roomId", roomId }, { "note", "at ten" } });
+
+            PushData push = PushTests.Next(pushes, "003");
+            Assert.Equal("5", push.ToRefreshChatRoom().subType);
+            var notice = push.ToRoomNoticeInfo();
+            Assert.Equal(roomId, notice.roomId);
+            Assert.Equal("at ten", notice.note);
+            Assert.Equal("Y", notice.noticeYn);
+            Assert.False(string.IsNullOrEmpty(notice.noticeId));
+            lee.Disconnect();
         }
 
         [Fact]

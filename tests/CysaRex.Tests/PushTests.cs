@@ -11,7 +11,7 @@ namespace CysaRex.Tests
     public class PushTests
     {
         /// <summary>Connects the way MainForm.LoginComplete does, from the login answer.</summary>
-        private static PushReceiver Connect(JObject login)
+        internal static PushReceiver Connect(JObject login)
         {
             JToken result = login["result"];
             MqttInfo mqttInfo = result["mqttInfo"].ToObject<MqttInfo>();
@@ -32,7 +32,7 @@ namespace CysaRex.Tests
         }
 
         /// <summary>Takes the first push of the type out of those received, waiting for it.</summary>
-        private static PushData Next(List<PushData> pushes, string type)
+        internal static PushData Next(List<PushData> pushes, string type)
         {
             lock (pushes)
             {
@@ -44,7 +44,7 @@ namespace CysaRex.Tests
             }
         }
 
-        private static List<PushData> Collect(PushReceiver receiver)
+        internal static List<PushData> Collect(PushReceiver receiver)
         {
             var pushes = new List<PushData>();
             receiver.ReceivePush += (s, e) =>

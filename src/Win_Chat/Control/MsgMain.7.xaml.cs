@@ -481,6 +481,7 @@ namespace CysaRex.Win_Chat.Control
             }
 
             SaveLocalRoomNoticeInfo();
+            CheckTopNotice();
         }
 
         private void bdrFoldNotice_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

@@ -624,6 +624,9 @@ namespace CysaRex.Win_Chat.Control
                 BringChat(chatList, m_roomType, true);
             }
             else SetChat(chatList, m_roomType);
+            // The latest chats are in view (the room opened, or scrolled down to the newest).
+            if (timeStamp == "0" || contentType == "1")
+                m_parent.SetChatRead();
         }
 
         #endregion

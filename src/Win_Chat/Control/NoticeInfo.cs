@@ -240,7 +240,9 @@ namespace CysaRex.Win_Chat.Control
 
         /// <summary>
         /// Read marks: a member read the chats after fromTimeStamp (none: from the first) up to
-        /// toTimeStamp, so each of them that the member did not send has one unread member less.
+        /// toTimeStamp, so each of them that the member did not send has one unread member less,
+        /// once: a chat whose receiver entry already shows the member read it (as ChattingRoom
+        /// marks the user's own on arrival) stays as it is.
         /// </summary>
         public void RefUserRead(string toTimeStamp, string fromTimeStamp, string empSeq)
         {
@@ -248,6 +250,12 @@ namespace CysaRex.Win_Chat.Control
             long from = string.IsNullOrEmpty(fromTimeStamp) ? 0 : long.Parse(fromTimeStamp);
             foreach (var chat in this.Where(c => c.SortTimeStamp > from && c.SortTimeStamp <= to && c.sendEmpSeq != empSeq))
             {
+                Receiver reader = chat.receiver?.FirstOrDefault(r => r.empSeq == empSeq);
+                long read;
+                if (reader != null && long.TryParse(reader.readTimeStamp, out read) && read >= chat.SortTimeStamp)
+                    continue;
+                if (reader != null)
+                    reader.readTimeStamp = toTimeStamp;
                 int count;
                 if (int.TryParse(chat.unReadUserCount, out count) && count > 0)
                     chat.unReadUserCount = (count - 1).ToString();
