@@ -1,4 +1,11 @@
+using CysaRex.ButtonControl;
+using CysaRex.DB;
+using CysaRex.Info;
 using CysaRex.PopupWin;
+using CysaRex.Service;
+using CysaRex.Win_Add.Control;
+using CysaRex.Win_MsgBox;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -26,6 +33,61 @@ namespace CysaRex.Tests
                 Assert.Equal("2bb80d537b1da3e38bd30361aa855686bde0eacd7162fef6a25fe97bf527a25b", pw.PW);
                 Assert.Equal(pw.PW, PopupPw.SHA256Hash("secret"));
             }
+        }
+
+        [Fact]
+        public void MessageBoxOffersCancelOnlyWhenAskedAndReturnsTheButtonPressed()
+        {
+            bool cancelShown = true;
+            TestDisplay.WhenOpen<MsgBoxForm>(f => { cancelShown = f.btnCancel.Visible; f.btnOk.PerformClick(); });
+            Assert.Equal(DialogResult.OK, MsgBox.Show("", "sent", MsgBoxForm.MsgShow.Ok));
+            Assert.False(cancelShown);
+
+            TestDisplay.WhenOpen<MsgBoxForm>(f => { cancelShown = f.btnCancel.Visible; f.btnCancel.PerformClick(); });
+            Assert.Equal(DialogResult.Cancel, MsgBox.Show("", MessageBoxButtons.OKCancel, "recall?", MsgBoxForm.MessageBoxIcon.Error));
+            Assert.True(cancelShown);
+        }
+
+        [Fact]
+        public void CheckBoxFollowsTheThemeSettingButNotOnTheLoginWindow()
+        {
+            SettingInfo.AppSettingInfo = new SettingInfo { SELECT_THEME = "orange" };
+            using (var chk = new CCheckBox { Checked = true })
+            using (var login = new CCheckBox { Checked = true, IsLogin = true })
+            {
+                chk.ChangeTheme();
+                login.ChangeTheme();
+                Assert.Equal(Color.FromArgb(246, 138, 96).ToArgb(), ((Bitmap)chk.Image).GetPixel(2, 2).ToArgb());
+                Assert.Equal(0, ((Bitmap)login.Image).GetPixel(2, 2).A);
+
+                // A name that is no theme keeps the colour already chosen.
+                SettingInfo.AppSettingInfo.SELECT_THEME = "purple";
+                chk.ChangeTheme();
+                Assert.Equal(Color.FromArgb(246, 138, 96).ToArgb(), ((Bitmap)chk.Image).GetPixel(2, 2).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void PickerTakesEachMemberOnceAndTheUserOnlyForPosts()
+        {
+            UserInfo.loginInfo = new Service.ResponseService.LoginResult { empSeq = "1" };
+            var chat = new AddMemCollection(false);
+            chat.Add(new MemberInfo { InfoType = "u", InfoSeq = "1" });
+            chat.Add(new MemberInfo { InfoType = "u", InfoSeq = "2" });
+            chat.Add(new MemberInfo { InfoType = "u", InfoSeq = "2" });
+            chat.Add(new MemberInfo { InfoType = "d", InfoSeq = "10" });
+            Assert.Equal(new[] { "2" }, chat.Select(m => m.InfoSeq));
+
+            var post = new AddMemCollection(true);
+            post.Add(new MemberInfo { InfoType = "u", InfoSeq = "1" });
+            post.Add(new MemberInfo { InfoType = "d", InfoSeq = "10" });
+            post.Add(new MemberInfo { InfoType = "d", InfoSeq = "10" });
+            Assert.Equal(new[] { "1|u", "10|d" }, post.Select(m => m.InfoSeq + "|" + m.InfoType));
+
+            // A removed member can be picked again.
+            post.Remove(post[1]);
+            post.Add(new MemberInfo { InfoType = "d", InfoSeq = "10" });
+            Assert.Equal(2, post.Count);
         }
     }
 }
