@@ -375,10 +375,13 @@ public static class Multipart
         var files = new List<(string name, byte[] data)>();
         foreach (string part in latin.Split(boundary).Skip(1))
         {
-            int headerEnd = part.IndexOf("\r\n\r\n");
+            // The headers end at the first blank line: CRLF, or LF where the client's line end is
+            // the system's (Mono on Linux).
+            int crlf = part.IndexOf("\r\n\r\n"), lf = part.IndexOf("\n\n");
+            int headerEnd = crlf < 0 || (lf >= 0 && lf < crlf) ? lf : crlf;
             if (headerEnd < 0) continue;
             string headers = part.Substring(0, headerEnd);
-            string content = part.Substring(headerEnd + 4);
+            string content = part.Substring(headerEnd + (headerEnd == lf ? 2 : 4));
             if (content.EndsWith("\r\n")) content = content[..^2];
             string name = Attr(headers, "name");
             string file = Attr(headers, "filename");

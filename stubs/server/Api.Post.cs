@@ -17,16 +17,20 @@ public partial class Api
 
     private string Names(IEnumerable<string> emps) => string.Join(", ", emps.Select(e => s.Emp(e)?.Name));
 
+    /// <summary>A reservation's state as the post box reads it: -1 cancelled, 0 waiting, 1 sent.</summary>
+    private string ReserveCode(Post p) => string.IsNullOrEmpty(p.ReserveDate) ? "" : p.Canceled ? "-1" : Delivered(p) ? "1" : "0";
+
+    /// <summary>msgType "1" is a post the user sent, "2" one the user received.</summary>
     private object PostJson(Post p, Emp me)
     {
         bool sent = p.Sender == me.EmpSeq;
         return new
         {
-            msgId = p.Id, msgType = sent ? "2" : "1", content = p.Content, contentType = p.ContentType, sendEmpSeq = p.Sender,
+            msgId = p.Id, msgType = sent ? "1" : "2", content = p.Content, contentType = p.ContentType, sendEmpSeq = p.Sender,
             recvEmpSeq = p.Recv.ToArray(), secuYn = p.SecuYn, receiptYn = p.ReceiptYn,
             readYn = sent || p.ReadTs.ContainsKey(me.EmpSeq) ? "Y" : "N", fileYn = string.IsNullOrEmpty(p.FileId) ? "N" : "Y",
-            reserveYn = string.IsNullOrEmpty(p.ReserveDate) ? "N" : "Y", reserveState = p.ReserveState, reserveStateCode = p.ReserveState,
-            collectYn = p.Collected ? "Y" : "N", collectCallYn = "N", markYn = p.Marked.Contains(me.EmpSeq) ? "Y" : "N",
+            reserveYn = string.IsNullOrEmpty(p.ReserveDate) ? "N" : "Y", reserveState = ReserveCode(p), reserveStateCode = ReserveCode(p),
+            collectYn = p.Collected ? "Y" : "N", collectCallYn = sent && !p.Collected ? "Y" : "N", markYn = p.Marked.Contains(me.EmpSeq) ? "Y" : "N",
             timeStamp = p.Ts.ToString(), createDate = Date(p.Ts)
         };
     }
@@ -41,7 +45,6 @@ public partial class Api
             SecuYn = S(b, "secuYn") ?? "N", ReceiptYn = S(b, "receiptYn") ?? "N", ReserveDate = S(b, "reserveDate") ?? "",
             FileId = S(b, "fileId") ?? "", Ts = s.Now()
         };
-        if (p.ReserveDate != "") p.ReserveState = "1";
         s.Posts.Add(p);
         if (Delivered(p))
         {
@@ -52,14 +55,14 @@ public partial class Api
         return new { msgId = p.Id };
     }
 
-    /// <summary>P245: searchType 1 received, 2 sent, 3 unread, 4 marked, 5 reserved, 0 all.</summary>
+    /// <summary>P245: searchType 2 received, 1 sent, 3 unread, 4 marked, 5 reserved, 0 all (the post box's tabs).</summary>
     private object PostList(Emp me, JsonNode b)
     {
         string word = S(b, "searchWord") ?? "", from = S(b, "searchEmpSeq");
         Func<Post, bool> box = S(b, "searchType") switch
         {
-            "1" => p => p.Recv.Contains(me.EmpSeq) && p.Sender != me.EmpSeq,
-            "2" => p => p.Sender == me.EmpSeq && string.IsNullOrEmpty(p.ReserveDate),
+            "2" => p => p.Recv.Contains(me.EmpSeq) && p.Sender != me.EmpSeq,
+            "1" => p => p.Sender == me.EmpSeq && string.IsNullOrEmpty(p.ReserveDate),
             "3" => p => p.Recv.Contains(me.EmpSeq) && !p.ReadTs.ContainsKey(me.EmpSeq),
             "4" => p => p.Marked.Contains(me.EmpSeq),
             "5" => p => p.Sender == me.EmpSeq && !string.IsNullOrEmpty(p.ReserveDate),
@@ -88,13 +91,13 @@ public partial class Api
         List<FileRec> files = s.FileGroup(p.FileId ?? "");
         return new
         {
-            msgId = p.Id, msgType = p.Sender == me.EmpSeq ? "2" : "1", content = p.Content, contentType = p.ContentType,
+            msgId = p.Id, msgType = p.Sender == me.EmpSeq ? "1" : "2", content = p.Content, contentType = p.ContentType,
             sendEmpSeq = p.Sender, recvEmpSeq = p.Recv.ToArray(), RecvEmpNm = Names(p.Recv), secuYn = p.SecuYn, receiptYn = p.ReceiptYn,
             recvEmpSeqList = p.Recv.Select(e => new { empSeq = e, readDate = p.ReadTs.TryGetValue(e, out long r) ? Date(r) : "" }).ToList(),
             fileYn = files.Count == 0 ? "N" : "Y",
             file = files.Select(f => new { fileId = f.Id, fileSn = f.Sn.ToString(), originalFileName = f.Name, fileExtsn = Path.GetExtension(f.Name).TrimStart('.'), fileSize = f.Size.ToString() }).ToList(),
-            markYn = p.Marked.Contains(me.EmpSeq) ? "Y" : "N", encryptionYn = "N", collectYn = p.Collected ? "Y" : "N", collectCallYn = "N",
-            reserveState = p.ReserveState, createDate = Date(p.Ts), timeStamp = p.Ts.ToString()
+            markYn = p.Marked.Contains(me.EmpSeq) ? "Y" : "N", encryptionYn = "N", collectYn = p.Collected ? "Y" : "N", collectCallYn = p.Sender == me.EmpSeq && !p.Collected ? "Y" : "N",
+            reserveState = ReserveCode(p), createDate = Date(p.Ts), timeStamp = p.Ts.ToString()
         };
     }
 
@@ -120,7 +123,6 @@ public partial class Api
             Post p = MySentPost(me, id);
             if (Delivered(p)) throw new ApiError("UC0409", "The post has already been sent.");
             p.Canceled = true;
-            p.ReserveState = "3";
         }
         return new { };
     }
@@ -133,7 +135,6 @@ public partial class Api
         if (status == "3") p.Canceled = true;
         else if (status == "2") p.ReserveDate = DateTime.Now.ToString("yyyyMMddHHmmss");
         else p.ReserveDate = S(b, "reserveDate") ?? p.ReserveDate;
-        p.ReserveState = status ?? p.ReserveState;
         if (Delivered(p))
             Notify(p.Recv, "006", new { msgId = p.Id, empSeq = me.EmpSeq, timeStamp = p.Ts.ToString() });
         return new { };

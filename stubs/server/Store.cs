@@ -36,7 +36,7 @@ public class RoomNotice { public string Id, RoomId, EmpSeq, Note, NoticeYn = "Y"
 
 public class Post
 {
-    public string Id, Sender, Content, ContentType, SecuYn, ReceiptYn, ReserveDate, FileId, ReserveState = "";
+    public string Id, Sender, Content, ContentType, SecuYn, ReceiptYn, ReserveDate, FileId;
     public long Ts;
     public List<string> Recv = new();
     public Dictionary<string, long> ReadTs = new();

@@ -18,7 +18,8 @@ namespace CysaRex.Tests
     /// A box's rows and a post's detail hold view types that do not load here (no WPF): their
     /// answers are read raw.
     /// </summary>
-    public class PostsOnServerTests : IClassFixture<ClientOnServer>
+    [Collection("Server")]
+    public class PostsOnServerTests
     {
         private readonly StubServer m_server;
 

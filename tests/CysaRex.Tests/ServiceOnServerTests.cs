@@ -33,9 +33,17 @@ namespace CysaRex.Tests
         }
     }
 
+    /// <summary>
+    /// The test classes that run the client against the server stand-in share one: the client
+    /// keeps the protocol check's address once read.
+    /// </summary>
+    [CollectionDefinition("Server")]
+    public class ServerCollection : ICollectionFixture<ClientOnServer> { }
+
     /// <summary>The server stand-in, with the program's baseinfo.xml pointing at it.</summary>
     public sealed class ClientOnServer : IDisposable
     {
+        private readonly string m_dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
         public readonly StubServer Server = new StubServer();
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "svctest_" + Guid.NewGuid().ToString("N"));
 
@@ -52,13 +60,15 @@ namespace CysaRex.Tests
 
         public void Dispose()
         {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", m_dataHome);
             Server.Dispose();
             Directory.Delete(Dir, true);
         }
     }
 
     /// <summary>The client's own requests against the server stand-in (stubs/server).</summary>
-    public class ServiceOnServerTests : IClassFixture<ClientOnServer>
+    [Collection("Server")]
+    public class ServiceOnServerTests
     {
         private readonly StubServer m_server;
 
@@ -201,7 +211,7 @@ namespace CysaRex.Tests
 
             Assert.Equal("1", ((MessageUnReadCountResult)unread["msgUnreadCnt"]).count);
             // The box's rows hold view types that do not load here (no WPF): its answer is read raw.
-            var box = m_server.Call("P245", new { timeStamp = "0", reqType = "1", reqSubType = "N", searchType = "1", searchKind = "0", searchWord = "", pageSize = "30" }, UserInfo.loginInfo.token);
+            var box = m_server.Call("P245", new { timeStamp = "0", reqType = "1", reqSubType = "N", searchType = "2", searchKind = "0", searchWord = "", pageSize = "30" }, UserInfo.loginInfo.token);
             Assert.Equal("meeting at 3", (string)box["result"]["messageList"][0]["content"]);
         }
     }

@@ -160,7 +160,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                client.Dispose();
+                client?.Dispose();
             }
         }
         public override void SetRepository(CommonResponse serviceObject, Dictionary<string, string> paramDictionary = null, Dictionary<string, object> objDictionary = null)
