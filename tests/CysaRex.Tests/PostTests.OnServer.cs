@@ -34,6 +34,9 @@ namespace CysaRex.Tests
         {
             m_server = client.Server;
             DB.DataBase.Dir = client.Dir;
+            // Other tests point the program's folder elsewhere and leave their login behind.
+            typeof(Program).GetProperty("Dir").SetValue(null, client.Dir);
+            typeof(UserInfo).GetField("m_loginInfo", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             ForgetServer();
         }
 
