@@ -85,6 +85,12 @@ namespace CysaRex.DB
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             SQLiteConnection conn = new SQLiteConnection(ConnString(path));
             conn.Open();
+            if (Path.GetFileName(path) == SETTING_DB_FILE)
+            {
+                // The menu links that the main window writes and MenuLinkInfo and MenuControl read.
+                Execute(conn, "create table if not exists [LINK_LIST_INFO] ([link_seq] TEXT, [link_position] TEXT, [link_kind] TEXT, [link_nm] TEXT, [msg_target] TEXT, [target_url] TEXT, " +
+                    "[link_param] TEXT, [encrypt_seq] TEXT, [comp_domain] TEXT, [icon_path] TEXT, [icon_ver] TEXT, [map_key] TEXT, [sub_cnt] INTEGER)");
+            }
             return conn;
         }
 

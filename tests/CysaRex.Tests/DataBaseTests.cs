@@ -54,6 +54,17 @@ namespace CysaRex.Tests
             Assert.Equal(420, LastWinInfo.AppWinInfo.MAIN_WIDTH);
         }
 
+        [Fact]
+        public void MenuLinksReadFromAFreshLocalDatabaseAsTheLoginDoes()
+        {
+            LastUserInfo.AppUserInfo = null;
+            Assert.Null(LastUserInfo.AppUserInfo.LAST_LOGIN_ID);
+
+            // LoginForm's background login reads the links the main window stored (none yet).
+            Info.MenuLinkInfo.LinksInfo();
+            Assert.Empty(Info.MenuLinkInfo.GetMsgMenuList());
+        }
+
         private static SearchHistoryInfo History(string value, long date, string hash)
         {
             return new SearchHistoryInfo
