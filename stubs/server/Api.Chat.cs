@@ -18,16 +18,23 @@ public partial class Api
         return room;
     }
 
+    /// <summary>The room list a room stands in, as pushes name it (notice data, 004): "B" the
+    /// project rooms, "A" the others. The client opens a chat notice's room only for these two.</summary>
+    private static string ListType(Room r) => r.ProjectId != "" ? "B" : "A";
+
     private IEnumerable<ChatMsg> RoomChats(Room r, Emp me) => s.Chats.Where(c => c.RoomId == r.Id && !c.Deleted
         && !c.HiddenFor.Contains(me.EmpSeq) && c.Ts > r.ClearedTs.GetValueOrDefault(me.EmpSeq));
 
     private IEnumerable<ChatMsg> UnreadChats(Room r, Emp me) =>
         RoomChats(r, me).Where(c => c.Sender != me.EmpSeq && c.Ts > r.ReadTs.GetValueOrDefault(me.EmpSeq));
 
-    private object Receiver(Room r, string empSeq)
+    /// <summary>A member; for a chat (P082) the read time is "0" while the member has not read up
+    /// to it, so the client counts the chat's unread members from these.</summary>
+    private object Receiver(Room r, string empSeq, ChatMsg chat = null)
     {
         Emp e = s.Emp(empSeq);
         long read = r.ReadTs.GetValueOrDefault(empSeq);
+        if (chat != null && read < chat.Ts) read = 0;
         return new
         {
             empSeq, empName = e?.Name, positionName = e == null ? "" : s.PositionName(e), readTimeStamp = read.ToString(),
@@ -59,11 +66,11 @@ public partial class Api
         sendEmpName = c.SenderName, content = c.Deleted ? "" : c.Content, contentType = c.Deleted ? "7" : c.ContentType,
         emoticonId = c.EmoticonId ?? "", link = c.Link, talkSecuYn = c.TalkSecuYn ?? "N", fileDelYn = "N",
         unReadUserCount = r.Members.Count(m => m != c.Sender && r.ReadTs.GetValueOrDefault(m) < c.Ts).ToString(),
-        receiver = r.Members.Select(m => Receiver(r, m)).ToList(),
+        receiver = r.Members.Select(m => Receiver(r, m, c)).ToList(),
         file = c.File == null || c.Deleted ? null : new
         {
-            fileId = c.File.Id, fileSn = c.File.Sn.ToString(), pathSeq = "800", originalFileName = c.File.Name,
-            fileExtsn = Path.GetExtension(c.File.Name).TrimStart('.'), fileSize = c.File.Size.ToString(), fileDelYn = "N"
+            fileId = c.File.Id, fileSn = c.File.Sn.ToString(), pathSeq = "800", originalFileName = BaseName(c.File.Name),
+            fileExtsn = Extension(c.File.Name), fileSize = c.File.Size.ToString(), fileDelYn = "N"
         }
     };
 
@@ -79,7 +86,7 @@ public partial class Api
         room.ReadTs[me.EmpSeq] = chat.Ts;
 
         Notify(room.Members, "003", new { subType = "1", roomId = room.Id, chatId = chat.Id, empSeq = me.EmpSeq, fromTimeStamp = chat.Ts.ToString(), toTimeStamp = chat.Ts.ToString() });
-        var data = new JsonObject { ["roomId"] = room.Id, ["roomType"] = room.Type, ["chatId"] = chat.Id };
+        var data = new JsonObject { ["roomId"] = room.Id, ["roomType"] = ListType(room), ["chatId"] = chat.Id };
         string title = room.Title == "" ? me.Name : room.Title;
         foreach (string m in room.Members.Where(m => m != me.EmpSeq))
             SendNotice(new[] { m }, "TALK", mentions?.Contains(m) == true ? "TK002" : "TK001", me, title, chat.Content, data,
@@ -100,7 +107,7 @@ public partial class Api
         long now = s.Now();
         foreach (string m in members) room.ReadTs[m] = now;
         s.Rooms.Add(room);
-        Notify(members, "004", new { subType = "1", roomId = room.Id, roomType = room.Type, empSeq = me.EmpSeq });
+        Notify(members, "004", new { subType = "1", roomId = room.Id, roomType = ListType(room), empSeq = me.EmpSeq });
         return new { roomId = room.Id, roomAlarmYn = "Y", timeStamp = now.ToString() };
     }
 
@@ -233,12 +240,26 @@ public partial class Api
         return new { };
     }
 
+    /// <summary>P081: searchKind (FindItem) 1 the chats' content, 2 the chats a person sent, 3 the
+    /// chats a person received, 4 file names; a person is given in searchEmpSeq (a list), or for a
+    /// person who has left by name in searchWord. searchType "A" the rooms, "B" the project rooms,
+    /// else all.</summary>
     private object SearchChat(Emp me, JsonNode b)
     {
-        string word = S(b, "searchWord") ?? "", roomId = S(b, "roomId"), sender = S(b, "searchEmpSeq");
-        var hits = s.Rooms.Where(r => r.Members.Contains(me.EmpSeq) && (string.IsNullOrEmpty(roomId) || r.Id == roomId))
+        string word = S(b, "searchWord") ?? "", roomId = S(b, "roomId"), kind = S(b, "searchKind"), type = S(b, "searchType");
+        var emps = Ids(b["searchEmpSeq"], "empSeq");
+        bool Person(string empSeq) => emps.Count > 0 ? emps.Contains(empSeq) : s.Emp(empSeq)?.Name.Contains(word, StringComparison.OrdinalIgnoreCase) == true;
+        Func<ChatMsg, Room, bool> match = kind switch
+        {
+            "2" => (c, r) => Person(c.Sender),
+            "3" => (c, r) => r.Members.Any(m => m != c.Sender && Person(m)),
+            "4" => (c, r) => c.File != null && c.File.Name.Contains(word, StringComparison.OrdinalIgnoreCase),
+            _ => (c, r) => c.Content.Contains(word, StringComparison.OrdinalIgnoreCase),
+        };
+        var hits = s.Rooms.Where(r => r.Members.Contains(me.EmpSeq) && (string.IsNullOrEmpty(roomId) || r.Id == roomId)
+                && (type == "A" ? ListType(r) == "A" : type != "B" || ListType(r) == "B"))
             .SelectMany(r => RoomChats(r, me).Select(c => (c, r)))
-            .Where(x => x.c.Content.Contains(word, StringComparison.OrdinalIgnoreCase) && (string.IsNullOrEmpty(sender) || x.c.Sender == sender));
+            .Where(x => match(x.c, x.r));
         var (page, more) = Page(hits, x => x.c.Ts, b);
         return new
         {
@@ -262,7 +283,7 @@ public partial class Api
             room.Members.Add(e);
             room.ReadTs[e] = now;
         }
-        Notify(room.Members, "004", new { subType = "1", roomId = room.Id, roomType = room.Type, empSeq = me.EmpSeq });
+        Notify(room.Members, "004", new { subType = "1", roomId = room.Id, roomType = ListType(room), empSeq = me.EmpSeq });
         return new { };
     }
 
@@ -272,7 +293,7 @@ public partial class Api
         room.Members.Remove(empSeq);
         if (room.Members.Count == 0) s.Rooms.Remove(room);
         else if (room.Leader == empSeq) room.Leader = room.Members[0];
-        Notify(before, "004", new { subType = "2", roomId = room.Id, roomType = room.Type, empSeq });
+        Notify(before, "004", new { subType = "2", roomId = room.Id, roomType = ListType(room), empSeq });
     }
 
     private object RoomOut(Emp me, JsonNode b)
@@ -299,7 +320,7 @@ public partial class Api
 
     private object RoomChanged(Room room, Emp me)
     {
-        Notify(room.Members, "004", new { subType = "4", roomId = room.Id, roomType = room.Type, empSeq = me.EmpSeq });
+        Notify(room.Members, "004", new { subType = "4", roomId = room.Id, roomType = ListType(room), empSeq = me.EmpSeq });
         return new { };
     }
 
@@ -347,9 +368,9 @@ public partial class Api
         {
             fileList = page.Select(c => new
             {
-                timeStamp = c.Ts.ToString(), chatId = c.Id, fileId = c.File.Id, fileSn = c.File.Sn.ToString(), originalFileName = c.File.Name,
-                fileExtsn = Path.GetExtension(c.File.Name).TrimStart('.'), fileSize = c.File.Size.ToString(), fileDelYn = "N",
-                uploadDate = Date(c.Ts)
+                // The client shows the upload date from timeStamp.
+                timeStamp = c.Ts.ToString(), chatId = c.Id, fileId = c.File.Id, fileSn = c.File.Sn.ToString(), originalFileName = BaseName(c.File.Name),
+                fileExtsn = Extension(c.File.Name), fileSize = c.File.Size.ToString(), fileDelYn = "N"
             }).ToList(),
             moreYn = more
         };

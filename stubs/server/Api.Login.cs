@@ -44,6 +44,11 @@ public partial class Api
         emailAddr = e.Email, emailDomain = (string)s.Company["emailDomain"], logoData = new List<object>()
     };
 
+    /// <summary>The server version the login answers: the client turns on its newest paths by
+    /// it (room owner and room notices from 5197, the link token above 3168, the new alert list
+    /// from 404, the post box's reserved tab from 298); voice talk stays off below 999999.</summary>
+    private const int SetupVersionSeq = 5197;
+
     private object Login(Emp _, JsonNode b)
     {
         Emp me = s.Emps.FirstOrDefault(e => e.LoginId == S(b, "loginId"));
@@ -67,7 +72,7 @@ public partial class Api
             compSeq = s.CompSeq, compName = (string)s.Company["compName"], bizSeq = (string)s.Company["bizSeq"], bizName = (string)s.Company["bizName"],
             deptSeq = me.DeptSeq, deptName = s.Dept(me.DeptSeq)?.Name, empSeq = me.EmpSeq, empName = me.Name,
             dutyCode = me.DutyCode, dutyName = s.DutyName(me), positionCode = me.PositionCode, positionName = s.PositionName(me),
-            email = me.Email + "@" + (string)s.Company["emailDomain"], goToWorkYn = "N", setupVersionSeq = 0, nativeLangCode = OrgDb.LangCode,
+            email = me.Email + "@" + (string)s.Company["emailDomain"], goToWorkYn = "N", setupVersionSeq = SetupVersionSeq, nativeLangCode = OrgDb.LangCode,
             password_yn = "Y", eaType = "", token, emailDomain = (string)s.Company["emailDomain"], useTwoFactorAuthenticationYn = "N",
             companyList = new[] { Company(me) },
             mqttInfo = new { ip = "127.0.0.1", port = m_mqttPort.ToString(), id = me.LoginId, password = token, authYn = "Y", sslYn = "N", encryptionYn = "N" },
@@ -162,19 +167,24 @@ public partial class Api
 
     private object AlertCount(Emp me, JsonNode b) => new { alertCnt = MyAlerts(me, b).Count(a => a.ReadYn == "N") };
 
-    /// <summary>P188: the alert list in its first form (data as text).</summary>
+    /// <summary>P188: the alert list in its first form (data as text), paged by pageNum (from 1)
+    /// over the alerts as they stood at syncTime: the first page's answer gives the syncTime that
+    /// the next pages send back, so alerts that come meanwhile do not shift them. The client
+    /// derives the title and the sort keys from eventSubType, alertSeq and createDate.</summary>
     private object AlertList(Emp me, JsonNode b)
     {
-        var (page, more) = Page(MyAlerts(me, b).Where(a => S(b, "newYn") != "Y" || a.ReadYn == "N"), a => a.Ts, b);
+        long sync = L(b, "syncTime") > 0 ? L(b, "syncTime") : s.Now();
+        int size = I(b, "pageSize", 50), num = I(b, "pageNum", 1);
+        var all = MyAlerts(me, b).Where(a => a.Ts <= sync && (S(b, "newYn") != "Y" || a.ReadYn == "N")).OrderByDescending(a => a.Ts).ToList();
         return new
         {
-            alertList = page.Select(a => new
+            alertList = all.Skip((num - 1) * size).Take(size).Select(a => new
             {
-                alertSeq = a.Seq, sortAlertSeq = long.Parse(a.Seq), eventType = a.EventType, eventSubType = a.SubType, title = a.Title,
+                alertSeq = a.Seq, eventType = a.EventType, eventSubType = a.SubType,
                 data = a.Data.ToJsonString(), alertContents = a.Contents, readYn = a.ReadYn, readDate = a.ReadDate,
-                createDate = Date(a.Ts), sortTimeStamp = a.Ts, seq = S(a.Data, "seq") ?? "", subSeq = ""
+                createDate = Date(a.Ts), seq = S(a.Data, "seq") ?? "", subSeq = ""
             }).ToList(),
-            syncTime = s.Now().ToString(), moreYn = more
+            syncTime = sync.ToString(), moreYn = all.Count > num * size ? "Y" : "N"
         };
     }
 

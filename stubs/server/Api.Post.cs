@@ -1,6 +1,7 @@
 // Stand-in for the messenger server (stubs/): posts (notes sent to people) with their boxes,
-// reservation, withdrawal and read receipts. Pushes: 006 a post arrived, 008 a post was
-// withdrawn, 005 counts changed, 001 a notice of the new post.
+// reservation, withdrawal and read receipts. Pushes: 001 a notice of the new post to its
+// receivers, 006 to the sender of a post sent with a read receipt (receiptYn "Y") when a receiver
+// reads it, 008 a post was withdrawn, 005 counts changed.
 using System.Globalization;
 using System.Text.Json.Nodes;
 
@@ -46,14 +47,12 @@ public partial class Api
             FileId = S(b, "fileId") ?? "", Ts = s.Now()
         };
         s.Posts.Add(p);
-        if (Delivered(p))
-        {
-            Notify(recv, "006", new { msgId = p.Id, empSeq = me.EmpSeq, timeStamp = p.Ts.ToString() });
-            SendNotice(recv, "MESSAGE", "MS001", me, me.Name, p.SecuYn == "Y" ? "" : p.Content,
-                new JsonObject { ["msgId"] = p.Id, ["msgType"] = "1", ["secuYn"] = p.SecuYn });
-        }
+        if (Delivered(p)) PostArrived(p, me);
         return new { msgId = p.Id };
     }
+
+    private void PostArrived(Post p, Emp sender) => SendNotice(p.Recv, "MESSAGE", "MS001", sender, sender.Name, p.SecuYn == "Y" ? "" : p.Content,
+        new JsonObject { ["msgId"] = p.Id, ["msgType"] = "1", ["secuYn"] = p.SecuYn });
 
     /// <summary>P245: searchType 2 received, 1 sent, 3 unread, 4 marked, 5 reserved, 0 all (the post box's tabs).</summary>
     private object PostList(Emp me, JsonNode b)
@@ -95,7 +94,7 @@ public partial class Api
             sendEmpSeq = p.Sender, recvEmpSeq = p.Recv.ToArray(), RecvEmpNm = Names(p.Recv), secuYn = p.SecuYn, receiptYn = p.ReceiptYn,
             recvEmpSeqList = p.Recv.Select(e => new { empSeq = e, readDate = p.ReadTs.TryGetValue(e, out long r) ? Date(r) : "" }).ToList(),
             fileYn = files.Count == 0 ? "N" : "Y",
-            file = files.Select(f => new { fileId = f.Id, fileSn = f.Sn.ToString(), originalFileName = f.Name, fileExtsn = Path.GetExtension(f.Name).TrimStart('.'), fileSize = f.Size.ToString() }).ToList(),
+            file = files.Select(f => new { fileId = f.Id, fileSn = f.Sn.ToString(), originalFileName = BaseName(f.Name), fileExtsn = Extension(f.Name), fileSize = f.Size.ToString() }).ToList(),
             markYn = p.Marked.Contains(me.EmpSeq) ? "Y" : "N", encryptionYn = "N", collectYn = p.Collected ? "Y" : "N", collectCallYn = p.Sender == me.EmpSeq && !p.Collected ? "Y" : "N",
             reserveState = ReserveCode(p), createDate = Date(p.Ts), timeStamp = p.Ts.ToString()
         };
@@ -135,8 +134,7 @@ public partial class Api
         if (status == "3") p.Canceled = true;
         else if (status == "2") p.ReserveDate = DateTime.Now.ToString("yyyyMMddHHmmss");
         else p.ReserveDate = S(b, "reserveDate") ?? p.ReserveDate;
-        if (Delivered(p))
-            Notify(p.Recv, "006", new { msgId = p.Id, empSeq = me.EmpSeq, timeStamp = p.Ts.ToString() });
+        if (Delivered(p)) PostArrived(p, me);
         return new { };
     }
 
@@ -150,8 +148,10 @@ public partial class Api
 
     private void MarkRead(Post p, Emp me)
     {
-        if (p.Recv.Contains(me.EmpSeq) && !p.ReadTs.ContainsKey(me.EmpSeq))
-            p.ReadTs[me.EmpSeq] = s.Now();
+        if (!p.Recv.Contains(me.EmpSeq) || p.ReadTs.ContainsKey(me.EmpSeq)) return;
+        long now = p.ReadTs[me.EmpSeq] = s.Now();
+        if (p.ReceiptYn == "Y" && p.Sender != me.EmpSeq)
+            Notify(new[] { p.Sender }, "006", new { msgId = p.Id, empSeq = me.EmpSeq, timeStamp = now.ToString() });
     }
 
     /// <summary>P249: the posts named (all received ones when allReadYn is "Y") are read.</summary>

@@ -183,7 +183,14 @@ public partial class Api
         return ids;
     }
 
-    private static string Date(long ts) => DateTimeOffset.FromUnixTimeMilliseconds(ts).LocalDateTime.ToString("yyyy-MM-dd HH:mm:ss");
+    /// <summary>A file's name as the client reads it: originalFileName without the extension, which
+    /// comes apart as fileExtsn (the client joins them with ".").</summary>
+    private static string BaseName(string name) => Path.GetExtension(name) == "" ? name : Path.GetFileNameWithoutExtension(name);
+
+    private static string Extension(string name) => Path.GetExtension(name).TrimStart('.');
+
+    /// <summary>A date as the client's response classes parse it (yyyyMMddHHmmss, local time).</summary>
+    private static string Date(long ts) => DateTimeOffset.FromUnixTimeMilliseconds(ts).LocalDateTime.ToString("yyyyMMddHHmmss");
 
     /// <summary>A page of items ordered newest first: older than timeStamp when it is given.</summary>
     private static (List<T> page, string moreYn) Page<T>(IEnumerable<T> items, Func<T, long> ts, JsonNode body, int def = 30)

@@ -79,6 +79,32 @@ namespace CysaRex.Tests
             }
         }
 
+        /// <summary>AlertControl's pages of the first alert list (P188): the client parses each
+        /// createDate, and asks for the next page with the syncTime the first one gave.</summary>
+        [Fact]
+        public void TheFirstAlertListPagesByNumberFromItsSyncTime()
+        {
+            using (var server = new StubServer())
+            {
+                string kim = Token(server, "kim", "kim1234");
+                server.Call("P247", new { recvEmpSeq = new[] { "101" }, content = "first" }, kim);
+                server.Call("P247", new { recvEmpSeq = new[] { "101" }, content = "second" }, kim);
+                LogIn(server, "lee", "lee1234");
+
+                AlertListResult Page(string syncTime, string pageNum)
+                {
+                    var objDic = new Dictionary<string, object>();
+                    AlertListRequest.SetAlertList(new Dictionary<string, string> { ["syncTime"] = syncTime, ["pageNum"] = pageNum, ["pageSize"] = "1" }, objDic);
+                    return (AlertListResult)objDic["alertListResult"];
+                }
+                AlertListResult one = Page("", "1");
+                server.Call("P247", new { recvEmpSeq = new[] { "101" }, content = "third" }, kim);
+                AlertListResult two = Page(one.syncTime, "2");
+
+                Assert.Equal(new[] { "second", "Y", "first", "N" }, new[] { one.alertList.Single().alertContents, one.moreYn, two.alertList.Single().alertContents, two.moreYn });
+            }
+        }
+
         [Fact]
         public void ChatSearchFindsTheWordInTheUsersRooms()
         {
@@ -98,6 +124,16 @@ namespace CysaRex.Tests
                 }, objDic);
                 var chats = ((SearchChatListResult)objDic["searchChatListResult"]).chatList;
                 Assert.Equal(roomId, Assert.Single(chats).roomId);
+
+                // As FindControl asks for the chats one person sent: the person's number in searchEmpSeq.
+                server.Call("P079", new { roomId, content = "fine", contentType = "0" }, UserInfo.loginInfo.token);
+                objDic = new Dictionary<string, object> { ["searchEmpSeq"] = new[] { "100" } };
+                SearchChatListRequest.SetSearchChatList(new Dictionary<string, string>
+                {
+                    ["timeStamp"] = "0", ["searchKind"] = "2", ["searchType"] = "A", ["searchWord"] = "100", ["pageSize"] = "20"
+                }, objDic);
+                chats = ((SearchChatListResult)objDic["searchChatListResult"]).chatList;
+                Assert.Equal(new[] { "100", "100" }, chats.Select(c => c.sendEmpSeq));
             }
         }
 

@@ -109,12 +109,17 @@ namespace CysaRex.Tests
             List<PushData> pushes = LeeInRoom(roomId, out PushReceiver lee, out string token);
             m_server.Call("P079", new { roomId, content = "hi", contentType = "0" }, token);
             Assert.Equal("1", (string)m_server.Call("P169", new { roomId }, UserInfo.loginInfo.token)["result"]["roomInfo"]["unReadCount"]);
+            // The chat list's members who have not read the chat, as ChattingRoom counts them ("0").
+            int Unread() => m_server.Call("P082", new { roomId, reqType = "2", reqSubType = "N", timeStamp = "0", pageSize = "30" }, UserInfo.loginInfo.token)
+                ["result"]["chatList"].Single()["receiver"].Count(r => (string)r["readTimeStamp"] == "0");
+            Assert.Equal(1, Unread());
 
             // ChattingRoom.SetChatRead, as the room's chats come into view.
             new ChatReadRequest().SetChatRead(new Dictionary<string, string> { { "searchType", "A" }, { "allReadYn", "N" } },
                 new Dictionary<string, object> { { "roomIds", new[] { roomId } } });
 
             Assert.Equal("0", (string)m_server.Call("P169", new { roomId }, UserInfo.loginInfo.token)["result"]["roomInfo"]["unReadCount"]);
+            Assert.Equal(0, Unread());
             PushData read;
             while ((read = PushTests.Next(pushes, "003")).ToRefreshChatRoom().subType != "4") { }
             Assert.Equal(roomId, read.ToRefreshChatRoom().roomId);

@@ -97,6 +97,8 @@ namespace CysaRex.Tests
             Assert.Equal(new[] { "2", "N" }, new[] { (string)row["msgType"], (string)row["readYn"] });
             // The detail, as PostBoxControl.ReqMessageDetail asks for it, reads the post.
             JToken file = m_server.Call("P246", new { msgId, msgType = "2", searchType = "1", passWord = "" }, UserInfo.loginInfo.token)["result"]["file"][0];
+            // The post window saves it under originalFileName + "." + fileExtsn.
+            Assert.Equal(Path.GetFileName(local), (string)file["originalFileName"] + "." + (string)file["fileExtsn"]);
             Assert.Equal("Y", (string)Row(MsgTypeInfo.Recv, msgId)["readYn"]);
             // FileUpDownControl.SetFileDownload's request and save.
             var down = new Dictionary<string, string> { { "chatId", "" }, { "pathSeq", "810" }, { "imgSizeType", "" }, { "fileId", (string)file["fileId"] }, { "fileSn", (string)file["fileSn"] } };

@@ -81,9 +81,31 @@ namespace CysaRex.Tests
                 Assert.Equal("TALK", notice.eventType);
                 Assert.Equal("100", notice.sender.empSeq);
                 Assert.Equal(roomId, notice.data["roomId"]);
+                // Common.NoticeOpen opens the room of a notice only from list "A" or "B".
+                Assert.Equal("A", notice.data["roomType"]);
                 Assert.Equal("hello", notice.content[notice.receiver["101"].lang]);
                 receiver.Disconnect();
                 Assert.False(receiver.IsConnected());
+            }
+        }
+
+        [Fact]
+        public void APostSentWithAReceiptIsConfirmedToItsSenderWhenRead()
+        {
+            using (var server = new StubServer())
+            {
+                JObject login = server.Call("P076", new { loginId = "kim", passwd = "kim1234" });
+                PushReceiver kim = Connect(login);
+                List<PushData> pushes = Collect(kim);
+                string lee = (string)server.Call("P076", new { loginId = "lee", passwd = "lee1234" })["result"]["token"];
+                string msgId = (string)server.Call("P247", new { recvEmpSeq = new[] { "101" }, content = "read me", receiptYn = "Y" }, (string)login["result"]["token"])["result"]["msgId"];
+
+                server.Call("P246", new { msgId, msgType = "2", passWord = "" }, lee);
+
+                // MainForm shows it as "(reader) has read the post" (NotifyForm).
+                var read = Next(pushes, "006").ToCheckPostReceive();
+                Assert.Equal(new[] { msgId, "101" }, new[] { read.msgId, read.empSeq });
+                kim.Disconnect();
             }
         }
 
