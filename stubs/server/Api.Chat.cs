@@ -82,6 +82,10 @@ public partial class Api
             EmoticonId = emoticonId, Link = link?.DeepClone(), TalkSecuYn = secuYn, File = file, Ts = s.Now()
         };
         if (file != null) file.ChatId = chat.Id;
+        // Sending reads the room up to the new chat: the members with the room open are told, as by P342.
+        long from = room.ReadTs.GetValueOrDefault(me.EmpSeq);
+        if (RoomChats(room, me).Any(c => c.Sender != me.EmpSeq && c.Ts > from))
+            NotifyRoom(room, "003", new { subType = "4", roomId = room.Id, empSeq = me.EmpSeq, fromTimeStamp = from.ToString(), toTimeStamp = chat.Ts.ToString() });
         s.Chats.Add(chat);
         room.ReadTs[me.EmpSeq] = chat.Ts;
 

@@ -54,14 +54,15 @@ public partial class Api
     private void PostArrived(Post p, Emp sender) => SendNotice(p.Recv, "MESSAGE", "MS001", sender, sender.Name, p.SecuYn == "Y" ? "" : p.Content,
         new JsonObject { ["msgId"] = p.Id, ["msgType"] = "1", ["secuYn"] = p.SecuYn });
 
-    /// <summary>P245: searchType 2 received, 1 sent, 3 unread, 4 marked, 5 reserved, 0 all (the post box's tabs).</summary>
+    /// <summary>P245: searchType 2 received, 1 sent (a reserved post once it has gone out, as the box
+    /// shows reserveYn there), 3 unread, 4 marked, 5 reserved, 0 all (the post box's tabs).</summary>
     private object PostList(Emp me, JsonNode b)
     {
         string word = S(b, "searchWord") ?? "", from = S(b, "searchEmpSeq");
         Func<Post, bool> box = S(b, "searchType") switch
         {
             "2" => p => p.Recv.Contains(me.EmpSeq) && p.Sender != me.EmpSeq,
-            "1" => p => p.Sender == me.EmpSeq && string.IsNullOrEmpty(p.ReserveDate),
+            "1" => p => p.Sender == me.EmpSeq && (string.IsNullOrEmpty(p.ReserveDate) || Delivered(p)),
             "3" => p => p.Recv.Contains(me.EmpSeq) && !p.ReadTs.ContainsKey(me.EmpSeq),
             "4" => p => p.Marked.Contains(me.EmpSeq),
             "5" => p => p.Sender == me.EmpSeq && !string.IsNullOrEmpty(p.ReserveDate),
