@@ -246,11 +246,11 @@ public partial class Api
 
     /// <summary>P081: searchKind (FindItem) 1 the chats' content, 2 the chats a person sent, 3 the
     /// chats a person received, 4 file names; a person is given in searchEmpSeq (a list), or for a
-    /// person who has left by name in searchWord. searchType "A" the rooms, "B" the project rooms,
-    /// else all.</summary>
+    /// person who has left by name in searchWord. searchType picks the rooms as the room lists
+    /// do (the find window searches the list it stands in).</summary>
     private object SearchChat(Emp me, JsonNode b)
     {
-        string word = S(b, "searchWord") ?? "", roomId = S(b, "roomId"), kind = S(b, "searchKind"), type = S(b, "searchType");
+        string word = S(b, "searchWord") ?? "", roomId = S(b, "roomId"), kind = S(b, "searchKind");
         var emps = Ids(b["searchEmpSeq"], "empSeq");
         bool Person(string empSeq) => emps.Count > 0 ? emps.Contains(empSeq) : s.Emp(empSeq)?.Name.Contains(word, StringComparison.OrdinalIgnoreCase) == true;
         Func<ChatMsg, Room, bool> match = kind switch
@@ -260,8 +260,7 @@ public partial class Api
             "4" => (c, r) => c.File != null && c.File.Name.Contains(word, StringComparison.OrdinalIgnoreCase),
             _ => (c, r) => c.Content.Contains(word, StringComparison.OrdinalIgnoreCase),
         };
-        var hits = s.Rooms.Where(r => r.Members.Contains(me.EmpSeq) && (string.IsNullOrEmpty(roomId) || r.Id == roomId)
-                && (type == "A" ? ListType(r) == "A" : type != "B" || ListType(r) == "B"))
+        var hits = s.Rooms.Where(r => r.Members.Contains(me.EmpSeq) && (string.IsNullOrEmpty(roomId) || r.Id == roomId) && InList(r, me, b))
             .SelectMany(r => RoomChats(r, me).Select(c => (c, r)))
             .Where(x => match(x.c, x.r));
         var (page, more) = Page(hits, x => x.c.Ts, b);
