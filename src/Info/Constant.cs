@@ -12,7 +12,7 @@ namespace CysaRex.Info
         public const string YES = "Y";
         public const string NO = "N";
 
-        public const string DIR_BIZBOXA_ID = "BizboxA_Messenger";
+        public const string DIR_BIZBOXA_ID = "CysaRex_Messenger";
         public const string DIR_RENLEDEX_ID = DIR_BIZBOXA_ID;
 
         private static readonly string S = Path.DirectorySeparatorChar.ToString();
