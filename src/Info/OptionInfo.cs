@@ -81,10 +81,11 @@ namespace CysaRex.Info
         public static bool UseModifyReservMsg { get; set; }
         public static bool UseProfilePersonalInfo { get; set; }
         /// <summary>
-        /// Setting the size also refreshes MsgFontSizeTooltip; only 18, 20, 22 and 24 get a fixed
+        /// Setting the size also sets the saved settings' MSG_FONT_SIZE (the pickers then store
+        /// ENVIRONMENT_SETTING) and refreshes MsgFontSizeTooltip; only 18, 20, 22 and 24 get a fixed
         /// percentage, any other value gets the custom tooltip resource.
         /// </summary>
-        public static int MsgFontSize { get { return m_msgFontSize; } set { m_msgFontSize = value;
+        public static int MsgFontSize { get { return m_msgFontSize; } set { m_msgFontSize = AppSettingInfo.MSG_FONT_SIZE = value;
             switch (value)
             {
                 case 18:

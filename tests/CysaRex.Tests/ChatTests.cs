@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using BizboxA.PushMqtt;
 using CysaRex.DB.Org;
@@ -88,6 +89,98 @@ namespace CysaRex.Tests
             var list = new RoomNoticeListRequest().SetRoomNoticeList<RoomNoticeListResponse>(
                 new Dictionary<string, string> { { "roomId", roomId }, { "timeStamp", "0" }, { "pageSize", "20" } });
             Assert.Equal("N", list.result.noticeList.Single().noticeYn);
+        }
+
+        /// <summary>A file sent into the room as ChattingRoom.FileBgWorker_DoWork sends it.</summary>
+        private static void SendFile(string roomId, string name, string body)
+        {
+            string file = Path.Combine(DB.DataBase.Dir, name);
+            File.WriteAllText(file, body);
+            AttachFileUploadRequest.SetAttachFile(new Dictionary<string, string> { { "pathSeq", "800" }, { "empSeq", UserInfo.loginInfo.empSeq }, { "fileId", "" }, { "roomId", roomId },
+                { "token", UserInfo.loginInfo.token }, { "contentType", "1" }, { "attachFileUpload", file }, { "UPLOAD_TYPE", "CHAT" } }, new Dictionary<string, object>());
+        }
+
+        /// <summary>A request built and posted by the client's own request class, its answer read raw.</summary>
+        private static JToken Post(BaseRequest request, Dictionary<string, string> param)
+        {
+            request.AddBaseParam(param);
+            using (var context = request.MakeHttpContext(param))
+            {
+                Service.Http.HttpClient.DoPost(context);
+                return JObject.Parse(context.Response)["result"];
+            }
+        }
+
+        /// <summary>One page of the room's files as FileListView.SearchFileList asks for it ("" is the all-types button).</summary>
+        private static JArray RoomFiles(string roomId, long lastTimeStamp, string word = "")
+        {
+            return (JArray)Post(new RoomFileListRequest(), new Dictionary<string, string>
+                { { "roomId", roomId }, { "fileType", "" }, { "timeStamp", lastTimeStamp.ToString() }, { "searchWord", word }, { "pageSize", "20" } })["fileList"];
+        }
+
+        [Fact]
+        public void TheRoomsFilesAreListedNewestFirstPagedBelowTheOldestShownFoundByNameAndDownloaded()
+        {
+            Login("kim", "kim1234");
+            string roomId = NewRoom("2", "101", "102");
+            SendFile(roomId, "plan.txt", "plan body");
+            SendFile(roomId, "photo.png", "png body");
+
+            JArray files = RoomFiles(roomId, 0);
+            Assert.Equal(new[] { "png", "txt" }, files.Select(f => (string)f["fileExtsn"]));
+            // With only the newest shown, the next page starts below its time and holds the rest.
+            Assert.Equal("txt", (string)RoomFiles(roomId, (long)files[0]["timeStamp"]).Single()["fileExtsn"]);
+            Assert.Equal("txt", (string)RoomFiles(roomId, 0, "plan").Single()["fileExtsn"]);
+
+            // The download menu: FileUpDownForm asks for the file's address, then fetches it.
+            var download = new Dictionary<string, string> { { "chatId", "" }, { "pathSeq", "800" }, { "imgSizeType", "" }, { "fileId", (string)files[1]["fileId"] }, { "fileSn", (string)files[1]["fileSn"] } };
+            new AttachFileDownloadRequest().GetAttachFile(download);
+            string local = Path.Combine(DB.DataBase.Dir, "plan.down");
+            using (var context = new Service.Http.HttpContext { URL = download["getUrl"], LocalFilePath = local })
+            {
+                Service.Http.HttpClient.DoFileDownload(context);
+            }
+            Assert.Equal("plan body", File.ReadAllText(local));
+        }
+
+        [Fact]
+        public void ARoomFileForwardedToTheRoomPickedInTheForwardDialogIsListedThere()
+        {
+            Login("kim", "kim1234");
+            string from = NewRoom("2", "101", "102");
+            string to = NewRoom("1", "103");
+            SendFile(from, "plan.txt", "plan body");
+            JToken file = RoomFiles(from, 0).Single();
+
+            // FileListView.itemFwdRoom_Click: FwdRoomListForm hands back the room, FwdAttachFile saves the file into it.
+            var res = new Dictionary<string, object> { { "fileList", new[] { new FileSaveInfo { fileId = (string)file["fileId"], fileSn = (string)file["fileSn"],
+                originalFileName = (string)file["originalFileName"], fileExtsn = (string)file["fileExtsn"], fileSize = (string)file["fileSize"], chatId = (string)file["chatId"] } } } };
+            AttachFileSaveRequest.SetAttachFile(new Dictionary<string, string> { { "fromPathSeq", "800" }, { "toPathSeq", "800" }, { "roomId", to }, { "contentType", "1" } }, res);
+
+            string copyId = ((AttachFileSaveResult)res["attachFileSaveResult"]).fileId;
+            JToken copy = RoomFiles(to, 0).Single();
+            Assert.Equal(copyId, (string)copy["fileId"]);
+            Assert.Equal(new[] { "txt", "9" }, new[] { (string)copy["fileExtsn"], (string)copy["fileSize"] });
+        }
+
+        [Fact]
+        public void ProjectRoomSearchFindsOnlyProjectRoomsByTitleAndPagesBelowTheLastShown()
+        {
+            Login("kim", "kim1234");
+            // Project rooms come from the groupware's projects, not from the client.
+            string Project(string projectId, string title) => (string)m_server.Call("P078", new { roomType = "3", projectId, roomTitle = title, receiver = new[] { new { empSeq = "101" } } },
+                UserInfo.loginInfo.token)["result"]["roomId"];
+            string older = Project("PJ1", "Budget 2027");
+            m_server.Call("P078", new { roomType = "2", projectId = "", roomTitle = "Budget chat", receiver = new[] { new { empSeq = "101" } } }, UserInfo.loginInfo.token);
+            Project("PJ2", "Hiring");
+            string newer = Project("PJ3", "Budget draft");
+
+            // FindControl asks for the first page; SearchProjectRoomControl for the next, below the last room shown less one.
+            JToken Search(string timeStamp) => Post(new SearchProjectRoomListRequest(), new Dictionary<string, string> { { "timeStamp", timeStamp }, { "searchWord", "budget" }, { "pageSize", "20" } });
+            JToken first = Search("0");
+            Assert.Equal(new[] { newer, older }, first["roomList"].Select(r => (string)r["roomId"]));
+            Assert.Equal("N", (string)first["moreYn"]);
+            Assert.Equal(older, (string)Search(((long)first["roomList"][0]["timeStamp"] - 1).ToString())["roomList"].Single()["roomId"]);
         }
 
         /// <summary>Lee in the room as MainForm.SetChatRoomInfo enters an open room, with the pushes he receives.</summary>

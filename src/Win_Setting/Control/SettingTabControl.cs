@@ -200,9 +200,6 @@ namespace CysaRex.Win_Setting.Control
 
             AppSettingInfo.ALARM_CHAT_DELETE_NOTIFY = m_Alarm.cRadioDelete.Checked;
 
-            // The font size picker sets OptionInfo.MsgFontSize; the start reads it back from here.
-            AppSettingInfo.MSG_FONT_SIZE = OptionInfo.MsgFontSize;
-
             // Runs last so the registry matches the MSG_AUTO_START value saved above.
             SetAutoStart();
         }
