@@ -94,9 +94,9 @@ namespace CysaRex.ButtonControl
         {
             imgArrow.Image = m_imgDef;
 
-            // Shows the first entry when the control is created, so SelectItem is null until then
-            // or when the list is empty.
-            if (this.ComboItems.Count > 0)
+            // Shows the first entry when the control is created, unless one was chosen before;
+            // SelectItem stays null when the list is empty.
+            if (this.ComboItems.Count > 0 && SelectItem == null)
             {
                 labelNm.Text = SelectItem = this.ComboItems[0];
             }

@@ -68,6 +68,25 @@ namespace CysaRex.Tests
         }
 
         [Fact]
+        public void ComboKeepsTheChoiceMadeBeforeItIsShown()
+        {
+            // As the settings controls fill their combos from the saved setting before showing.
+            // Its arrow images load from the program folder by a Windows path, which GDI+ on Mono cannot open.
+            typeof(Program).GetProperty("Dir").SetValue(null, null);
+            using (var form = new Form())
+            {
+                var combo = new ComboControl();
+                combo.ComboItems.Add("A");
+                combo.ComboItems.Add("B");
+                combo.ComboItems.Add("C");
+                combo.SetIndex(2);
+                form.Controls.Add(combo);
+                form.Show();
+                Assert.Equal("C", combo.SelectItem);
+            }
+        }
+
+        [Fact]
         public void PickerTakesEachMemberOnceAndTheUserOnlyForPosts()
         {
             UserInfo.loginInfo = new Service.ResponseService.LoginResult { empSeq = "1" };
