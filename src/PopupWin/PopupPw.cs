@@ -28,8 +28,8 @@ namespace CysaRex.PopupWin
             ClientSize = new Size(300, 100);
 
             m_txtPw = new TextBox { Location = new Point(15, 18), Width = 270, UseSystemPasswordChar = true };
-            var btnOk = new Button { Text = "OK", Size = new Size(80, 28), Location = new Point(114, 60), DialogResult = DialogResult.OK, FlatStyle = FlatStyle.Flat };
-            var btnCancel = new Button { Text = "Cancel", Size = new Size(80, 28), Location = new Point(205, 60), DialogResult = DialogResult.Cancel, FlatStyle = FlatStyle.Flat };
+            var btnOk = new Button { Text = Properties.Resources.TextTabCtrl_OK, Size = new Size(80, 28), Location = new Point(114, 60), DialogResult = DialogResult.OK, FlatStyle = FlatStyle.Flat };
+            var btnCancel = new Button { Text = Properties.Resources.TextTabCtrl_Cancel, Size = new Size(80, 28), Location = new Point(205, 60), DialogResult = DialogResult.Cancel, FlatStyle = FlatStyle.Flat };
             Controls.AddRange(new System.Windows.Forms.Control[] { m_txtPw, btnOk, btnCancel });
             AcceptButton = btnOk;
             CancelButton = btnCancel;

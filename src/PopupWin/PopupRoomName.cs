@@ -21,7 +21,7 @@ namespace CysaRex.PopupWin
 
         public PopupRoomName()
         {
-            Text = "Room name";
+            Text = Properties.Resources.ChatRoomForm_MenuItem_ChgRoomName;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
             ShowInTaskbar = false;
@@ -30,8 +30,8 @@ namespace CysaRex.PopupWin
             ClientSize = new Size(300, 100);
 
             m_txtName = new TextBox { Location = new Point(15, 18), Width = 270 };
-            m_btnOk = new Button { Text = "OK", Size = new Size(80, 28), Location = new Point(114, 60), DialogResult = DialogResult.OK, FlatStyle = FlatStyle.Flat };
-            var btnCancel = new Button { Text = "Cancel", Size = new Size(80, 28), Location = new Point(205, 60), DialogResult = DialogResult.Cancel, FlatStyle = FlatStyle.Flat };
+            m_btnOk = new Button { Text = Properties.Resources.TextTabCtrl_OK, Size = new Size(80, 28), Location = new Point(114, 60), DialogResult = DialogResult.OK, FlatStyle = FlatStyle.Flat };
+            var btnCancel = new Button { Text = Properties.Resources.TextTabCtrl_Cancel, Size = new Size(80, 28), Location = new Point(205, 60), DialogResult = DialogResult.Cancel, FlatStyle = FlatStyle.Flat };
             m_txtName.TextChanged += (s, e) => m_btnOk.Enabled = RoomTitle.Length > 0;
             Controls.AddRange(new System.Windows.Forms.Control[] { m_txtName, m_btnOk, btnCancel });
             AcceptButton = m_btnOk;

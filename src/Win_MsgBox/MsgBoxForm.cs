@@ -77,8 +77,8 @@ namespace CysaRex.Win_MsgBox
             picIcon = new PictureBox { Size = new Size(32, 32), Location = new Point(20, 54), SizeMode = PictureBoxSizeMode.Zoom, Visible = false };
             labelText = new Label { AutoSize = true, Location = new Point(20, 54), ForeColor = Color.FromArgb(51, 51, 51) };
 
-            btnOk = new Button { Text = "OK", Size = new Size(80, 28), FlatStyle = FlatStyle.Flat, ForeColor = Color.White, DialogResult = DialogResult.OK };
-            btnCancel = new Button { Text = "Cancel", Size = new Size(80, 28), FlatStyle = FlatStyle.Flat, BackColor = Color.White, DialogResult = DialogResult.Cancel };
+            btnOk = new Button { Text = Properties.Resources.TextTabCtrl_OK, Size = new Size(80, 28), FlatStyle = FlatStyle.Flat, ForeColor = Color.White, DialogResult = DialogResult.OK };
+            btnCancel = new Button { Text = Properties.Resources.TextTabCtrl_Cancel, Size = new Size(80, 28), FlatStyle = FlatStyle.Flat, BackColor = Color.White, DialogResult = DialogResult.Cancel };
             btnOk.BackColor = btnOk.FlatAppearance.BorderColor = panelTitle.BackColor;
             panelButtons = new Panel { Dock = DockStyle.Bottom, Height = 50 };
             panelButtons.Controls.Add(btnOk);
