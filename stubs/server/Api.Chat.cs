@@ -135,10 +135,10 @@ public partial class Api
 
     private object RoomInfo(Emp me, JsonNode b) => new { roomInfo = RoomJson(MyRoom(me, S(b, "roomId")), me) };
 
-    private object Rooms(Emp me, JsonNode b, Func<Room, bool> filter)
+    private object Rooms(Emp me, JsonNode b, Func<Room, bool> filter, bool inclusive = false)
     {
         var mine = s.Rooms.Where(r => r.Members.Contains(me.EmpSeq) && filter(r)).ToList();
-        var (page, more) = Page(mine, r => RoomChats(r, me).Select(c => c.Ts).DefaultIfEmpty(r.ReadTs.Values.DefaultIfEmpty(0).Min()).Max(), b);
+        var (page, more) = Page(mine, r => RoomChats(r, me).Select(c => c.Ts).DefaultIfEmpty(r.ReadTs.Values.DefaultIfEmpty(0).Min()).Max(), b, inclusive: inclusive);
         return new { roomList = page.Select(r => RoomJson(r, me)).ToList(), moreYn = more, searchWord = S(b, "searchWord") ?? "" };
     }
 
@@ -153,7 +153,8 @@ public partial class Api
 
     private object RoomListByName(Emp me, JsonNode b) => Rooms(me, b, r => Matches(r, S(b, "searchWord")) && InList(r, me, b));
 
-    private object ProjectRoomList(Emp me, JsonNode b) => Rooms(me, b, r => r.ProjectId != "" && Matches(r, S(b, "searchWord")));
+    // The project room search asks for its next page with the last room's time less one.
+    private object ProjectRoomList(Emp me, JsonNode b) => Rooms(me, b, r => r.ProjectId != "" && Matches(r, S(b, "searchWord")), inclusive: true);
 
     private object ChatSend(Emp me, JsonNode b)
     {
@@ -263,7 +264,8 @@ public partial class Api
         var hits = s.Rooms.Where(r => r.Members.Contains(me.EmpSeq) && (string.IsNullOrEmpty(roomId) || r.Id == roomId) && InList(r, me, b))
             .SelectMany(r => RoomChats(r, me).Select(c => (c, r)))
             .Where(x => match(x.c, x.r));
-        var (page, more) = Page(hits, x => x.c.Ts, b);
+        // The chat search asks for its next page with the last chat's time less one.
+        var (page, more) = Page(hits, x => x.c.Ts, b, inclusive: true);
         return new
         {
             chatList = page.Select(x => new
@@ -361,11 +363,23 @@ public partial class Api
         return new { };
     }
 
+    /// <summary>The room file window's filter: "I" images, "D" documents, "M" media, "O" other.</summary>
+    private static string FileKind(string name)
+    {
+        string ext = Extension(name).ToLowerInvariant();
+        if (new[] { "bmp", "gif", "jpeg", "jpg", "png", "tif" }.Contains(ext)) return "I";
+        if (new[] { "doc", "docx", "hwp", "pdf", "ppt", "pptx", "rtf", "txt", "xls", "xlsx", "htm", "html" }.Contains(ext)) return "D";
+        if (new[] { "asf", "avi", "flv", "mov", "mp3", "mp4", "mpeg", "mpg", "wav", "wma", "wmv" }.Contains(ext)) return "M";
+        return "O";
+    }
+
     private object RoomFiles(Emp me, JsonNode b)
     {
         Room room = MyRoom(me, S(b, "roomId"));
         string word = S(b, "searchWord") ?? "";
-        var files = RoomChats(room, me).Where(c => c.File != null && c.File.Name.Contains(word, StringComparison.OrdinalIgnoreCase));
+        string type = S(b, "fileType") ?? "";
+        var files = RoomChats(room, me).Where(c => c.File != null && c.File.Name.Contains(word, StringComparison.OrdinalIgnoreCase)
+            && (type == "" || FileKind(c.File.Name) == type));
         var (page, more) = Page(files, c => c.Ts, b);
         return new
         {

@@ -193,11 +193,11 @@ public partial class Api
     private static string Date(long ts) => DateTimeOffset.FromUnixTimeMilliseconds(ts).LocalDateTime.ToString("yyyyMMddHHmmss");
 
     /// <summary>A page of items ordered newest first: older than timeStamp when it is given.</summary>
-    private static (List<T> page, string moreYn) Page<T>(IEnumerable<T> items, Func<T, long> ts, JsonNode body, int def = 30)
+    private static (List<T> page, string moreYn) Page<T>(IEnumerable<T> items, Func<T, long> ts, JsonNode body, int def = 30, bool inclusive = false)
     {
         long from = L(body, "timeStamp");
         int size = I(body, "pageSize", def);
-        var older = items.Where(i => from <= 0 || ts(i) < from).OrderByDescending(ts).ToList();
+        var older = items.Where(i => from <= 0 || ts(i) < from || (inclusive && ts(i) == from)).OrderByDescending(ts).ToList();
         return (older.Take(size).ToList(), older.Count > size ? "Y" : "N");
     }
 }

@@ -112,10 +112,10 @@ namespace CysaRex.Tests
         }
 
         /// <summary>One page of the room's files as FileListView.SearchFileList asks for it ("" is the all-types button).</summary>
-        private static JArray RoomFiles(string roomId, long lastTimeStamp, string word = "")
+        private static JArray RoomFiles(string roomId, long lastTimeStamp, string word = "", string fileType = "")
         {
             return (JArray)Post(new RoomFileListRequest(), new Dictionary<string, string>
-                { { "roomId", roomId }, { "fileType", "" }, { "timeStamp", lastTimeStamp.ToString() }, { "searchWord", word }, { "pageSize", "20" } })["fileList"];
+                { { "roomId", roomId }, { "fileType", fileType }, { "timeStamp", lastTimeStamp.ToString() }, { "searchWord", word }, { "pageSize", "20" } })["fileList"];
         }
 
         [Fact]
@@ -131,6 +131,9 @@ namespace CysaRex.Tests
             // With only the newest shown, the next page starts below its time and holds the rest.
             Assert.Equal("txt", (string)RoomFiles(roomId, (long)files[0]["timeStamp"]).Single()["fileExtsn"]);
             Assert.Equal("txt", (string)RoomFiles(roomId, 0, "plan").Single()["fileExtsn"]);
+            // FileListView's filter buttons: images, documents.
+            Assert.Equal("png", (string)RoomFiles(roomId, 0, fileType: "I").Single()["fileExtsn"]);
+            Assert.Equal("txt", (string)RoomFiles(roomId, 0, fileType: "D").Single()["fileExtsn"]);
 
             // The download menu: FileUpDownForm asks for the file's address, then fetches it.
             var download = new Dictionary<string, string> { { "chatId", "" }, { "pathSeq", "800" }, { "imgSizeType", "" }, { "fileId", (string)files[1]["fileId"] }, { "fileSn", (string)files[1]["fileSn"] } };
