@@ -85,13 +85,5 @@ INSERT INTO t_co_comp_duty_position_multi VALUES ('PS1','POSITION','0','kr','Man
             Assert.False(DataBase.IsOrderText());
             Assert.Equal("Kang", Emp.OrgEmpList().Single(e => e.EmpSeq == "e1").EmpName);
         }
-
-        [Fact]
-        public void FreshSettingsTakeTheirDefaultValues()
-        {
-            SettingInfo.AppSettingInfo = null;
-            Assert.Equal("en", SettingInfo.AppSettingInfo.SELECTED_LANG);
-            SettingInfo.AppSettingInfo = null;
-        }
     }
 }

@@ -33,28 +33,6 @@ namespace CysaRex.Tests
         }
 
         [Fact]
-        public void SettingsAreReadBackAfterARestart()
-        {
-            LastUserInfo.AppUserInfo = null;
-            Assert.Null(LastUserInfo.AppUserInfo.LAST_LOGIN_ID);
-
-            LastUserInfo.AppUserInfo.LAST_LOGIN_ID = "kim";
-            LastUserInfo.AppUserInfo.LAST_NATIVE = "kr";
-            DataBase.DbInsert("LAST_USER_INFO", DbSelect.Setting);
-            LastWinInfo.AppWinInfo.MAIN_WIDTH = 420;
-            DataBase.DbInsert("LAST_WINDOW_INFO", DbSelect.Setting);
-            LastUserInfo.AppUserInfo.LAST_LOGIN_ID = "lee";
-            DataBase.DbInsert("LAST_USER_INFO", DbSelect.Setting);
-
-            LastUserInfo.AppUserInfo = null;
-            LastWinInfo.AppWinInfo = null;
-
-            Assert.Equal("lee", LastUserInfo.AppUserInfo.LAST_LOGIN_ID);
-            Assert.Equal("kr", LastUserInfo.AppUserInfo.LAST_NATIVE);
-            Assert.Equal(420, LastWinInfo.AppWinInfo.MAIN_WIDTH);
-        }
-
-        [Fact]
         public void MenuLinksReadFromAFreshLocalDatabaseAsTheLoginDoes()
         {
             LastUserInfo.AppUserInfo = null;

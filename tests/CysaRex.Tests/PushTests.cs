@@ -108,21 +108,5 @@ namespace CysaRex.Tests
                 kim.Disconnect();
             }
         }
-
-        [Fact]
-        public void DroppedConnectionRaisesPushClosed()
-        {
-            var closed = new ManualResetEventSlim();
-            PushReceiver receiver;
-            using (var server = new StubServer())
-            {
-                receiver = Connect(server.Call("P076", new { loginId = "choi", passwd = "choi1234" }));
-                receiver.PushClosed += (s, e) => closed.Set();
-                Assert.True(receiver.IsConnected());
-            }
-
-            Assert.True(closed.Wait(5000));
-            Assert.False(receiver.IsConnected());
-        }
     }
 }

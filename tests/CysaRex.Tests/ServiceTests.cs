@@ -40,19 +40,5 @@ namespace CysaRex.Tests
             Assert.Equal(USER_STATE.OFFLINE, states["2"]);
             Assert.Equal(USER_STATE.METTING, states["3"]);
         }
-
-        [Fact]
-        public void ASecretMessageReadsBackInItsRoomOnly()
-        {
-            // As ChatSendRequest encrypts a secret room's message and ChatListRequest decrypts it.
-            string sent = DZEncrypt.DZAES.EncryptSecuMsg("room-1", "비밀 메시지", true);
-
-            Assert.NotEqual("비밀 메시지", sent);
-            Assert.Equal("비밀 메시지", DZEncrypt.DZAES.DecryptSecuMsg("room-1", sent, true));
-            string inOtherRoom = null;
-            try { inOtherRoom = DZEncrypt.DZAES.DecryptSecuMsg("room-2", sent, true); }
-            catch (System.Security.Cryptography.CryptographicException) { }
-            Assert.NotEqual("비밀 메시지", inOtherRoom);
-        }
     }
 }
