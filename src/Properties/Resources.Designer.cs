@@ -819,7 +819,7 @@ namespace CysaRex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 대화방 이름 변경.
+        ///   Looks up a localized string similar to 방이름 변경.
         /// </summary>
         internal static string ChatRoomForm_MenuItem_ChgRoomName {
             get {
@@ -837,7 +837,7 @@ namespace CysaRex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 대화상대 초대.
+        ///   Looks up a localized string similar to 초대하기.
         /// </summary>
         internal static string ChatRoomForm_MenuItem_Invite {
             get {
@@ -846,7 +846,7 @@ namespace CysaRex.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 업무보고.
+        ///   Looks up a localized string similar to 업무 관리.
         /// </summary>
         internal static string ChatRoomForm_MenuItem_JobReport {
             get {

@@ -138,6 +138,26 @@ namespace CysaRex.Tests
         }
 
         [Fact]
+        public void ASecretChatFoundBySearchReadsAsPlainText()
+        {
+            using (var server = new StubServer())
+            {
+                LogIn(server, "kim", "kim1234");
+                string roomId = (string)server.Call("P078", new { roomType = "5", projectId = "", roomTitle = "", receiver = new[] { new { empSeq = "101" } } }, UserInfo.loginInfo.token)["result"]["roomId"];
+                // As MsgMain sends in a secret room: the server keeps the text encrypted.
+                new ChatSendRequest(true).SetChatSend(new Dictionary<string, string> { ["roomId"] = roomId, ["empName"] = "Kim", ["content"] = "psst", ["contentType"] = "0" }, new Dictionary<string, object>());
+
+                // As FindControl asks for the chats one person sent.
+                var objDic = new Dictionary<string, object> { ["searchEmpSeq"] = new[] { "100" } };
+                SearchChatListRequest.SetSearchChatList(new Dictionary<string, string>
+                {
+                    ["timeStamp"] = "0", ["searchKind"] = "2", ["searchType"] = "A", ["searchWord"] = "100", ["pageSize"] = "20"
+                }, objDic);
+                Assert.Equal("psst", Assert.Single(((SearchChatListResult)objDic["searchChatListResult"]).chatList).content);
+            }
+        }
+
+        [Fact]
         public void MyGroupIsCreatedWithItsMembersAndRenamed()
         {
             using (var server = new StubServer())

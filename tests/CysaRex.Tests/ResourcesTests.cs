@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Resources;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using CysaRex.Properties;
 using Xunit;
@@ -30,6 +33,19 @@ namespace CysaRex.Tests
 
             var org = new ResourceManager("CysaRex.Control.ItemControl.OrgControl", typeof(Resources).Assembly);
             Assert.Empty((List<TreeNode>)org.GetObject("treeOrg.SelectedNodes"));
+        }
+
+        private static string Here([CallerFilePath] string path = "") => path;
+
+        [Fact]
+        public void EachChatMenuTextReachesACaseOfTheMenuDispatch()
+        {
+            // ChattingRoom holds WPF types and does not load here: its menu and dispatch are read from its source.
+            string source = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Here()), "..", "..", "src", "Win_Chat", "ChattingRoom.3.cs"));
+            int menu = source.IndexOf("void btnMenu_Click"), dispatch = source.IndexOf("void Popup_PopupClick"), end = source.IndexOf("void SetMark(");
+            string cases = source.Substring(dispatch, end - dispatch);
+            foreach (Match name in Regex.Matches(source.Substring(menu, dispatch - menu), @"Resources\.(\w+)"))
+                Assert.Contains("case \"" + Resources.ResourceManager.GetString(name.Groups[1].Value) + "\":", cases);
         }
     }
 }

@@ -188,6 +188,7 @@ namespace CysaRex.Service.RequestService
             if (chatListResponse == null) return;
 
             ConvertData(chatListResponse.result);
+            chatListResponse.result.DecryptContent();
             chatListResponse.result.searchWord = paramDictionary["searchWord"];
             objDictionary["searchChatListResult"] = chatListResponse.result;
         }

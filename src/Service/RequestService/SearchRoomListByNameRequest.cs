@@ -209,6 +209,7 @@ namespace CysaRex.Service.RequestService
                 return;
             }
             SearchRoomListResult result = getResponse.result;
+            result.DecryptLastChat();
             string searchType = paramDictionary["searchType"];
             // The key follows the same rule as instance selection: "A" goes to the chat result,
             // "B" to the project result, and anything else to the bookmark result. objDictionary

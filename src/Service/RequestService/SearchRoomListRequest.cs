@@ -185,6 +185,7 @@ namespace CysaRex.Service.RequestService
             string key = type == "A" ? "searchRoomChatListResult" : type == "B" ? "searchRoomProjectListResult" : "searchRoomMarkListResult";
             
             objDictionary[key] = result;
+            result.DecryptLastChat();
             setProfileImg(result);
         }
 
