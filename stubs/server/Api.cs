@@ -192,12 +192,14 @@ public partial class Api
     /// <summary>A date as the client's response classes parse it (yyyyMMddHHmmss, local time).</summary>
     private static string Date(long ts) => DateTimeOffset.FromUnixTimeMilliseconds(ts).LocalDateTime.ToString("yyyyMMddHHmmss");
 
-    /// <summary>A page of items ordered newest first: older than timeStamp when it is given.</summary>
+    /// <summary>A page of items ordered newest first: older than timeStamp when it is given, or newer
+    /// for reqType "1" (the newer ones than those shown).</summary>
     private static (List<T> page, string moreYn) Page<T>(IEnumerable<T> items, Func<T, long> ts, JsonNode body, int def = 30, bool inclusive = false)
     {
         long from = L(body, "timeStamp");
         int size = I(body, "pageSize", def);
-        var older = items.Where(i => from <= 0 || ts(i) < from || (inclusive && ts(i) == from)).OrderByDescending(ts).ToList();
+        bool newer = S(body, "reqType") == "1";
+        var older = items.Where(i => from <= 0 || (newer ? ts(i) > from : ts(i) < from) || (inclusive && ts(i) == from)).OrderByDescending(ts).ToList();
         return (older.Take(size).ToList(), older.Count > size ? "Y" : "N");
     }
 }

@@ -41,7 +41,7 @@ public class Post
     public List<string> Recv = new();
     public Dictionary<string, long> ReadTs = new();
     public HashSet<string> DeletedBy = new(), Marked = new();
-    public bool Collected, Canceled;
+    public bool Collected, Canceled, Arrived;
 }
 
 public class MyGroup { public string Id, Owner, Name; public List<string> Members = new(); }

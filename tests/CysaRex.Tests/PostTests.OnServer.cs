@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using BizboxA.PushMqtt;
 using CysaRex.Info;
 using CysaRex.Service.Http;
 using CysaRex.Service.RequestService;
@@ -61,22 +62,35 @@ namespace CysaRex.Tests
             LoginRequest.SetLogin(dic);
         }
 
-        /// <summary>PostWriteControl.SetSendMsg's request.</summary>
-        private static string Send(string content, string fileId, string reserveDate)
+        /// <summary>PostWriteControl.SetSendMsg's request (an edit of a reserved post adds its msgId).</summary>
+        private static string Send(string content, string fileId, string reserveDate, string msgId = null)
         {
             var paramDic = new Dictionary<string, string> { { "linkMsgId", "" }, { "content", content }, { "secuYn", "N" }, { "receiptYn", "Y" },
                 { "reserveDate", reserveDate }, { "contentType", fileId == "" ? "0" : "1" }, { "fileId", fileId } };
+            if (msgId != null) paramDic["msgId"] = msgId;
             var objDic = new Dictionary<string, object> { { "recvEmpSeq", new[] { "101" }.Distinct() } };
             SendMessageRequest.SetSendMessage(paramDic, objDic);
             return ((SendMessageResult)objDic["SendMessageResult"]).msgId;
         }
 
-        /// <summary>The rows MsgListInfo loads for a box.</summary>
-        private JToken Row(MsgTypeInfo box, string msgId)
+        /// <summary>The rows MsgListInfo loads for a box: reqType "1" those newer than timeStamp; a search sends its kind and word or person.</summary>
+        private JToken Rows(MsgTypeInfo box, string reqType = "2", string timeStamp = "0", string searchKind = "", string searchWord = "", params string[] searchEmpSeq)
         {
-            var answer = m_server.Call("P245", new { reqType = "2", reqSubType = "N", searchType = ((int)box).ToString(), searchKind = "", searchWord = "",
-                pageSize = "30", timeStamp = "0", searchEmpSeq = new string[0] }, UserInfo.loginInfo.token);
-            return answer["result"]["messageList"].FirstOrDefault(m => (string)m["msgId"] == msgId);
+            return m_server.Call("P245", new { reqType, reqSubType = "N", searchType = ((int)box).ToString(), searchKind, searchWord,
+                pageSize = "30", timeStamp, searchEmpSeq }, UserInfo.loginInfo.token)["result"]["messageList"];
+        }
+
+        private JToken Row(MsgTypeInfo box, string msgId) => Rows(box).FirstOrDefault(m => (string)m["msgId"] == msgId);
+
+        private static string[] Ids(JToken rows) => rows.Select(m => (string)m["msgId"]).ToArray();
+
+        /// <summary>FileUpDownControl.SetFileUpload's request; the file id.</summary>
+        private static string Upload(string local)
+        {
+            var upload = new Dictionary<string, object> { { "FILE_STATE", new FileUpDnState() }, { "attachFileUpload", new[] { local } } };
+            AttachFileUploadRequest.SetAttachFile(new Dictionary<string, string> { { "pathSeq", "810" }, { "empSeq", UserInfo.loginInfo.empSeq }, { "fileId", "" },
+                { "roomId", "" }, { "token", UserInfo.loginInfo.token }, { "contentType", "1" }, { "UPLOAD_TYPE", "POST" } }, upload);
+            return ((AttachFilUploadResult)upload["attachFileUploadResult"]).fileId;
         }
 
         [Fact]
@@ -86,11 +100,7 @@ namespace CysaRex.Tests
             byte[] bytes = Enumerable.Range(0, 70000).Select(i => (byte)(i * 7)).ToArray();
             File.WriteAllBytes(local, bytes);
             Login("kim", "kim1234");
-            // FileUpDownControl.SetFileUpload's request.
-            var upload = new Dictionary<string, object> { { "FILE_STATE", new FileUpDnState() }, { "attachFileUpload", new[] { local } } };
-            AttachFileUploadRequest.SetAttachFile(new Dictionary<string, string> { { "pathSeq", "810" }, { "empSeq", UserInfo.loginInfo.empSeq }, { "fileId", "" },
-                { "roomId", "" }, { "token", UserInfo.loginInfo.token }, { "contentType", "1" }, { "UPLOAD_TYPE", "POST" } }, upload);
-            string msgId = Send("minutes attached", ((AttachFilUploadResult)upload["attachFileUploadResult"]).fileId, "");
+            string msgId = Send("minutes attached", Upload(local), "");
 
             Login("lee", "lee1234");
             JToken row = Row(MsgTypeInfo.Recv, msgId);
@@ -99,6 +109,8 @@ namespace CysaRex.Tests
             JToken file = m_server.Call("P246", new { msgId, msgType = "2", searchType = "1", passWord = "" }, UserInfo.loginInfo.token)["result"]["file"][0];
             // The post window saves it under originalFileName + "." + fileExtsn.
             Assert.Equal(Path.GetFileName(local), (string)file["originalFileName"] + "." + (string)file["fileExtsn"]);
+            // Its Open and Download buttons take the files that are not deleted.
+            Assert.Equal("N", (string)file["fileDelYn"]);
             Assert.Equal("Y", (string)Row(MsgTypeInfo.Recv, msgId)["readYn"]);
             // FileUpDownControl.SetFileDownload's request and save.
             var down = new Dictionary<string, string> { { "chatId", "" }, { "pathSeq", "810" }, { "imgSizeType", "" }, { "fileId", (string)file["fileId"] }, { "fileSn", (string)file["fileSn"] } };
@@ -134,6 +146,8 @@ namespace CysaRex.Tests
             Assert.Equal("Y", (string)Row(MsgTypeInfo.Send, msgId)["collectYn"]);
 
             Login("lee", "lee1234");
+            // A receiver who opens it still is told it was withdrawn.
+            Assert.Equal("Y", (string)m_server.Call("P246", new { msgId, msgType = "2", searchType = "2", passWord = "" }, UserInfo.loginInfo.token)["result"]["collectYn"]);
             // PostBoxControl.DeletePostList sends received posts ("2") as recvMsgIds.
             new MessageDeleteRequest().SetMessageDelete(new Dictionary<string, string>(),
                 new Dictionary<string, object> { { "sendMsgIds", new string[0] }, { "recvMsgIds", new[] { msgId } } });
@@ -153,6 +167,58 @@ namespace CysaRex.Tests
 
             Login("lee", "lee1234");
             Assert.Null(Row(MsgTypeInfo.Recv, msgId));
+        }
+
+        [Fact]
+        public void AnEditedReservedPostStaysOnePostAndReachesItsReceiverWhenItsTimeComes()
+        {
+            Login("kim", "kim1234");
+            string tomorrow = DateTime.Now.AddDays(1).ToString("yyyyMMddHHmm") + "00";
+            string msgId = Send("tomorrow", "", tomorrow);
+            // The box shows and sorts a reserved post by its date (MessageInfo.ReservSortDate).
+            Assert.Equal(tomorrow, (string)Row(MsgTypeInfo.Reserv, msgId)["createDate"]);
+            // PostBoxControl holds it before the edit window opens; the window closed unsent sets it waiting again.
+            new ReserveMessageStatusRequest().SetReservedMsgCancel(new Dictionary<string, string> { { "msgId", msgId }, { "status", "-1" } });
+            Assert.Equal("-1", (string)Row(MsgTypeInfo.Reserv, msgId)["reserveStateCode"]);
+            new ReserveMessageStatusRequest().SetReservedMsgCancel(new Dictionary<string, string> { { "msgId", msgId }, { "status", "0" } });
+            Assert.Equal(new[] { "0", tomorrow }, new[] { (string)Row(MsgTypeInfo.Reserv, msgId)["reserveStateCode"], (string)Row(MsgTypeInfo.Reserv, msgId)["createDate"] });
+
+            PushReceiver lee = PushTests.Connect(m_server.Call("P076", new { loginId = "lee", passwd = "lee1234" }));
+            List<PushData> pushes = PushTests.Collect(lee);
+            new ReserveMessageStatusRequest().SetReservedMsgCancel(new Dictionary<string, string> { { "msgId", msgId }, { "status", "-1" } });
+            Assert.Equal(msgId, Send("in a moment", "", DateTime.Now.AddSeconds(2).ToString("yyyyMMddHHmmss"), msgId));
+            Assert.Equal("in a moment", (string)Rows(MsgTypeInfo.Reserv).Single(m => (string)m["msgId"] == msgId)["content"]);
+            var notice = PushTests.Next(pushes, "001").ToNotice();
+            Assert.Equal(new[] { "MESSAGE", msgId }, new[] { notice.eventType, (string)notice.data["msgId"] });
+            lee.Disconnect();
+        }
+
+        [Fact]
+        public void ARevisitedBoxGetsOnlyThePostsNewerThanItsNewest()
+        {
+            Login("kim", "kim1234");
+            Send("first", "", "");
+            // MsgListInfo.SetMsg(bRecent) asks from the newest row shown.
+            string newest = Rows(MsgTypeInfo.Send).Max(m => long.Parse((string)m["timeStamp"])).ToString();
+            string msgId = Send("second", "", "");
+            Assert.Equal(new[] { msgId }, Ids(Rows(MsgTypeInfo.Send, "1", newest)));
+        }
+
+        [Fact]
+        public void PostsAreFoundBySenderReceiverAndFileName()
+        {
+            string local = Path.Combine(Path.GetTempPath(), "found_" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(local, "agenda");
+            Login("kim", "kim1234");
+            string msgId = Send("see the file", Upload(local), "");
+            File.Delete(local);
+            // PostFindControl's kinds: 3 receiver and 1 sender by person, 4 file name.
+            Assert.Contains(msgId, Ids(Rows(MsgTypeInfo.Send, searchKind: "3", searchWord: "101", searchEmpSeq: "101")));
+            Assert.DoesNotContain(msgId, Ids(Rows(MsgTypeInfo.Send, searchKind: "3", searchWord: "102", searchEmpSeq: "102")));
+
+            Login("lee", "lee1234");
+            Assert.Contains(msgId, Ids(Rows(MsgTypeInfo.Recv, searchKind: "1", searchWord: "100", searchEmpSeq: "100")));
+            Assert.Equal(new[] { msgId }, Ids(Rows(MsgTypeInfo.Recv, searchKind: "4", searchWord: Path.GetFileNameWithoutExtension(local))));
         }
     }
 }
