@@ -75,8 +75,9 @@ namespace CysaRex.Main
 
         /// <summary>
         /// 004: a new room or an invitation (subType 1) adds or refreshes the room; a member who
-        /// left (2) leaves the open room, or when it is me the room leaves the lists and closes;
-        /// anything else (title, owner) refreshes the room's entries.
+        /// left or was forced out (2) goes to OutRoom; my alarm (5) is set in the lists and the open
+        /// room; a new owner (3, empSeq) or title (4) reaches the open room, and the room's entries
+        /// are refreshed.
         /// </summary>
         private void RecvRefChatRoomList(PushModel.RefreshChatRoomList refreshRoomList)
         {
@@ -87,29 +88,26 @@ namespace CysaRex.Main
             }
             if (refreshRoomList.subType == "2")
             {
-                Invoke(new Action(() =>
+                BeginInvoke(new Action(() => OutRoom(refreshRoomList)));
+                return;
+            }
+            if (refreshRoomList.subType == "5")
+            {
+                BeginInvoke(new Action(() =>
                 {
-                    ChattingRoom chatRoom = Common.GetChattingRoom(refreshRoomList.roomId);
-                    if (refreshRoomList.empSeq != UserInfo.loginInfo.empSeq)
-                    {
-                        chatRoom?.ForceExitMember(refreshRoomList.empSeq);
-                        RefRoomLists(refreshRoomList.roomId);
-                        return;
-                    }
                     foreach (RoomListControl list in RoomLists())
-                    {
-                        Room room = list.RoomList.roomCollection.FirstOrDefault(r => r.roomId == refreshRoomList.roomId);
-                        if (room != null)
-                            list.RoomList.RemoveRoom(room);
-                    }
-                    if (chatRoom != null)
-                    {
-                        chatRoom.ForceOut();
-                        chatRoom.Close();
-                    }
+                        list.RoomList.RefreshRoomAlarm(refreshRoomList.roomId, refreshRoomList.roomAlarmYn);
+                    Common.GetChattingRoom(refreshRoomList.roomId)?.SetRecvAlarm(refreshRoomList.roomAlarmYn);
                 }));
                 return;
             }
+            BeginInvoke(new Action(() =>
+            {
+                if (refreshRoomList.subType == "3")
+                    Common.GetChattingRoom(refreshRoomList.roomId)?.ChangeRoomOwner(refreshRoomList.empSeq);
+                else if (refreshRoomList.subType == "4")
+                    Common.GetChattingRoom(refreshRoomList.roomId)?.SetTitle(refreshRoomList.roomTitle);
+            }));
             RefRoomLists(refreshRoomList.roomId);
         }
 

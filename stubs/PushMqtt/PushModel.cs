@@ -50,13 +50,15 @@ namespace BizboxA.PushMqtt.PushModel
         public string toTimeStamp { get; set; }
     }
 
-    /// <summary>004: the room list changed (new room, invite, leave).</summary>
+    /// <summary>004: the room list changed (new room, invite, leave, owner, title, my alarm).</summary>
     public class RefreshChatRoomList
     {
         public string subType { get; set; }
         public string roomId { get; set; }
         public string roomType { get; set; }
         public string empSeq { get; set; }
+        public string roomTitle { get; set; }
+        public string roomAlarmYn { get; set; }
     }
 
     /// <summary>005: the unread counts changed.</summary>

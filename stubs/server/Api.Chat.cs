@@ -1,8 +1,8 @@
 // Stand-in for the messenger server (stubs/): rooms, chats, read state and room notices.
 // Pushes to each member: 003 a room's chats changed (subType 1 new, 2 withdrawn), 004 the room
-// list changed (1 new room or invite, 2 someone left, 4 title or owner), 001 a notice of a new
-// chat; to me: 002 my chats read (1) or deleted (2), 005 counts changed, 007 several rooms changed
-// (1 cleared, 2 marked). To the room's topic, which the client subscribes to while the room is
+// list changed (1 new room or invite, 2 someone left, 3 new owner, 4 title), 001 a notice of a new
+// chat; to me: 002 my chats read (1) or deleted (2), 004 subType 5 my room alarm, 005 counts
+// changed, 007 several rooms changed (1 cleared, 2 marked). To the room's topic, which the client subscribes to while the room is
 // open (PushReceiver.EnterRoom): 003 subType 4 someone read up to a time, 5 the room notice changed.
 using System.Text.Json.Nodes;
 
@@ -21,6 +21,19 @@ public partial class Api
     /// <summary>The room list a room stands in, as pushes name it (notice data, 004): "B" the
     /// project rooms, "A" the others. The client opens a chat notice's room only for these two.</summary>
     private static string ListType(Room r) => r.ProjectId != "" ? "B" : "A";
+
+    /// <summary>Push 004 to each of the people: roomType is the list the receiver has the room in
+    /// (MainForm.OutRoom): "RM" marked, "PP" a marked project room, "B" a project room, else "RP"
+    /// one-to-one or "RG"; with the room's title and the receiver's alarm.</summary>
+    private void NotifyRoomList(IEnumerable<string> emps, Room r, string subType, string empSeq)
+    {
+        foreach (string m in emps)
+            Notify(new[] { m }, "004", new
+            {
+                subType, roomId = r.Id, empSeq, roomTitle = r.Title, roomAlarmYn = r.AlarmOff.Contains(m) ? "N" : "Y",
+                roomType = r.Marked.Contains(m) ? (r.ProjectId != "" ? "PP" : "RM") : r.ProjectId != "" ? "B" : r.Type is "1" or "5" ? "RP" : "RG"
+            });
+    }
 
     private IEnumerable<ChatMsg> RoomChats(Room r, Emp me) => s.Chats.Where(c => c.RoomId == r.Id && !c.Deleted
         && !c.HiddenFor.Contains(me.EmpSeq) && c.Ts > r.ClearedTs.GetValueOrDefault(me.EmpSeq));
@@ -111,7 +124,7 @@ public partial class Api
         long now = s.Now();
         foreach (string m in members) room.ReadTs[m] = now;
         s.Rooms.Add(room);
-        Notify(members, "004", new { subType = "1", roomId = room.Id, roomType = ListType(room), empSeq = me.EmpSeq });
+        NotifyRoomList(members, room, "1", me.EmpSeq);
         return new { roomId = room.Id, roomAlarmYn = "Y", timeStamp = now.ToString() };
     }
 
@@ -288,7 +301,7 @@ public partial class Api
             room.Members.Add(e);
             room.ReadTs[e] = now;
         }
-        Notify(room.Members, "004", new { subType = "1", roomId = room.Id, roomType = ListType(room), empSeq = me.EmpSeq });
+        NotifyRoomList(room.Members, room, "1", me.EmpSeq);
         return new { };
     }
 
@@ -298,7 +311,7 @@ public partial class Api
         room.Members.Remove(empSeq);
         if (room.Members.Count == 0) s.Rooms.Remove(room);
         else if (room.Leader == empSeq) room.Leader = room.Members[0];
-        Notify(before, "004", new { subType = "2", roomId = room.Id, roomType = ListType(room), empSeq });
+        NotifyRoomList(before, room, "2", empSeq);
     }
 
     private object RoomOut(Emp me, JsonNode b)
@@ -323,26 +336,22 @@ public partial class Api
         return new { };
     }
 
-    private object RoomChanged(Room room, Emp me)
-    {
-        Notify(room.Members, "004", new { subType = "4", roomId = room.Id, roomType = ListType(room), empSeq = me.EmpSeq });
-        return new { };
-    }
-
     private object RoomOwnerChange(Emp me, JsonNode b)
     {
         Room room = LeaderRoom(me, b);
         string who = S(b, "roomLeaderEmpSeq");
         if (!room.Members.Contains(who)) throw new ApiError("UC0404", "The person is not in the room.");
         room.Leader = who;
-        return RoomChanged(room, me);
+        NotifyRoomList(room.Members, room, "3", who);
+        return new { };
     }
 
     private object RoomTitle(Emp me, JsonNode b)
     {
         Room room = MyRoom(me, S(b, "roomId"));
         room.Title = S(b, "roomTitle") ?? "";
-        return RoomChanged(room, me);
+        NotifyRoomList(room.Members, room, "4", me.EmpSeq);
+        return new { };
     }
 
     private object RoomAlarm(Emp me, JsonNode b)
@@ -350,6 +359,7 @@ public partial class Api
         Room room = MyRoom(me, S(b, "roomId"));
         if (S(b, "roomAlarmYn") == "N") room.AlarmOff.Add(me.EmpSeq);
         else room.AlarmOff.Remove(me.EmpSeq);
+        NotifyRoomList(new[] { me.EmpSeq }, room, "5", me.EmpSeq);
         return new { };
     }
 

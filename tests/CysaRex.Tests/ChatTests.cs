@@ -244,6 +244,25 @@ namespace CysaRex.Tests
         }
 
         [Fact]
+        public void AForcedOutMemberAndANewOwnerReachTheOtherMembersAsOutRoomAndTheOwnerChangeRead()
+        {
+            Login("kim", "kim1234");
+            string roomId = NewRoom("2", "101", "102");
+            List<PushData> pushes = LeeInRoom(roomId, out PushReceiver lee, out _);
+
+            // MsgMain.itemForceOut_Click; MainForm hands push 004 subType 2 to OutRoom, which finds the room in Lee's normal list ("RG").
+            new RoomForceOutRequest().SetRoomForceOutRequest(new Dictionary<string, string> { { "roomId", roomId }, { "outToEmpSeq", "102" }, { "outToEmpName", "Park Sora" } });
+            var left = PushTests.Next(pushes, "004").ToRefreshChatRoomList();
+            Assert.Equal(new[] { "2", roomId, "RG", "102" }, new[] { left.subType, left.roomId, left.roomType, left.empSeq });
+
+            // MsgMain.itemChangeRoomOwner_Click; subType 3 names the new owner for ChattingRoom.ChangeRoomOwner.
+            new RoomOwnerChangeRequest().SetRoomOwnerChange(new Dictionary<string, string> { { "roomId", roomId }, { "roomLeaderEmpSeq", "101" }, { "roomLeaderEmpName", "Lee Jiwon" } });
+            var owner = PushTests.Next(pushes, "004").ToRefreshChatRoomList();
+            Assert.Equal(new[] { "3", "101" }, new[] { owner.subType, owner.empSeq });
+            lee.Disconnect();
+        }
+
+        [Fact]
         public void TheNoticeBarNamesItsAuthorByNameAndDutyOrAsUnknown()
         {
             UserInfo.OrgEmpList = new ConcurrentBag<Emp> { new Emp { EmpSeq = "101", EmpName = "Lee Jiwon", Duty = "Manager" } };

@@ -368,6 +368,7 @@ namespace CysaRex.Win_Chat.Control
 
                 RoomOwnerChangeRequest req = new RoomOwnerChangeRequest();
                 req.SetRoomOwnerChange(ReqData);
+                m_parent.ChangeRoomOwner(checkedRecv.empSeq);
             }
             catch (Exception ex)
             {

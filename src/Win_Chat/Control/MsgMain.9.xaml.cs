@@ -120,6 +120,7 @@ namespace CysaRex.Win_Chat.Control
                     RoomOwnerChangeRequest roomOwnerChangeRequest = new RoomOwnerChangeRequest();
                     roomOwnerChangeRequest.SetRoomOwnerChange(dictionary);
                 });
+                m_parent.ChangeRoomOwner(rcv.empSeq);
             }
             catch (Exception tool)
             {
