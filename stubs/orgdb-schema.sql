@@ -25,4 +25,5 @@ CREATE TABLE t_co_emp_comp (emp_seq TEXT, comp_seq TEXT, work_status TEXT);
 -- dp_type 'DUTY' or 'POSITION'; comp_seq '0' holds the defaults for every company
 CREATE TABLE t_co_comp_duty_position (dp_seq TEXT, dp_type TEXT, comp_seq TEXT, order_num INTEGER);
 CREATE TABLE t_co_comp_duty_position_multi (dp_seq TEXT, dp_type TEXT, comp_seq TEXT, lang_code TEXT, dp_name TEXT);
+-- people who have left: work_status as in t_co_emp_comp; path_name the department path, shown as it is
 CREATE TABLE t_co_emp_resign (emp_seq TEXT, emp_name TEXT, work_status TEXT, path_name TEXT, join_day TEXT, resign_day TEXT, lang_code TEXT);

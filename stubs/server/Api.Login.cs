@@ -1,5 +1,5 @@
 // Stand-in for the messenger server (stubs/): login, main counts, people's states, alerts, my
-// groups, files and the protocol table of handlers.
+// groups, files, menu links, the web pages the client opens and the protocol table of handlers.
 using System.Net;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -15,9 +15,8 @@ public partial class Api
         ["P189"] = AlertRead, ["P357"] = AlertRead, ["P360"] = AlertReadAll,
         ["P092"] = MyGroupList, ["P093"] = MyGroupInsert, ["P094"] = MyGroupUpdate, ["P095"] = MyGroupDelete,
         ["P096"] = MyGroupMemberInsert, ["P097"] = MyGroupMemberDelete,
-        ["P085"] = AttachFileSave, ["P207"] = (me, b) => new { linkVersion = 0 },
-        ["P294"] = (me, b) => new { url = "", noticeList = new List<object>() },
-        ["P426"] = (me, b) => new { viewAuthYn = "N", cardRegYn = "N", filePath = "" },
+        ["P085"] = AttachFileSave, ["P207"] = (me, b) => new { linkVersion = (int)s.Company["linkVersion"] },
+        ["P294"] = (me, b) => new { url = "", noticeList = new List<object>() }, ["P426"] = PersonnelCard,
         ["P078"] = InsertRoom, ["P190"] = RoomCheck, ["P080"] = RoomDetail, ["P169"] = RoomInfo,
         ["P077"] = RoomList, ["P326"] = RoomListByName, ["P083"] = ProjectRoomList,
         ["P079"] = ChatSend, ["P082"] = ChatList, ["P342"] = ChatRead, ["P086"] = ChatReadUsers,
@@ -29,12 +28,12 @@ public partial class Api
         ["P247"] = PostSend, ["P245"] = PostList, ["P246"] = PostDetail, ["P248"] = PostDelete,
         ["P319"] = PostCancel, ["P402"] = PostReserve, ["P511"] = PostCollect, ["P249"] = PostRead, ["P250"] = PostMark,
         ["P251"] = PostUnreadCount, ["P252"] = PostReceivers,
-        // The people who stand in for the user: this server keeps none.
-        ["P253"] = (me, b) => new { agentList = new List<object>() },
-        // Menu links to other company systems: this server has none. A link's sign-in token is a
-        // plain stand-in (sign-in services are not rebuilt).
-        ["P206"] = (me, b) => new { linkList = new List<object>() },
-        ["P208"] = (me, b) => new { linkSeq = S(b, "lSeq") ?? "", ssoToken = Guid.NewGuid().ToString("N") },
+        // The people who stand in for the user.
+        ["P253"] = (me, b) => new { agentList = me.Agents.Select(s.Emp).Where(e => e != null).Select(e => new
+            { empSeq = e.EmpSeq, empName = e.Name, deptSeq = e.DeptSeq, deptName = s.Dept(e.DeptSeq)?.Name, positionName = s.PositionName(e) }).ToList() },
+        // Menu links to other company systems, and a link's sign-on token for the web pages below
+        // (sign-in services are not rebuilt).
+        ["P206"] = MenuLinks, ["P208"] = (me, b) => new { linkSeq = S(b, "lSeq") ?? "", ssoToken = LinkToken(me, b) },
     };
 
     private object Company(Emp e) => new
@@ -68,15 +67,17 @@ public partial class Api
         {
             LocalLoginTime = 0, currentTime = s.Now().ToString(),
             alertDic = new Dictionary<string, string>(), funcDic = new Dictionary<string, string> { ["MESSAGE"] = "Y", ["TALK"] = "Y" },
-            compDomain = m_base.TrimEnd('/'), bdRollingYn = "N", groupSeq = s.GroupSeq, loginId = me.LoginId,
+            compDomain = m_base.TrimEnd('/'), bdRollingYn = (string)s.Company["bdRollingYn"] ?? "N", groupSeq = s.GroupSeq, loginId = me.LoginId,
             compSeq = s.CompSeq, compName = (string)s.Company["compName"], bizSeq = (string)s.Company["bizSeq"], bizName = (string)s.Company["bizName"],
             deptSeq = me.DeptSeq, deptName = s.Dept(me.DeptSeq)?.Name, empSeq = me.EmpSeq, empName = me.Name,
             dutyCode = me.DutyCode, dutyName = s.DutyName(me), positionCode = me.PositionCode, positionName = s.PositionName(me),
             email = me.Email + "@" + (string)s.Company["emailDomain"], goToWorkYn = "N", setupVersionSeq = SetupVersionSeq, nativeLangCode = OrgDb.LangCode,
-            password_yn = "Y", eaType = "", token, emailDomain = (string)s.Company["emailDomain"], useTwoFactorAuthenticationYn = "N",
+            password_yn = "Y", eaType = "", token, emailDomain = (string)s.Company["emailDomain"], useTwoFactorAuthenticationYn = me.QrMap != null ? "Y" : "N",
+            optionList = s.Company["options"],
             companyList = new[] { Company(me) },
             mqttInfo = new { ip = "127.0.0.1", port = m_mqttPort.ToString(), id = me.LoginId, password = token, authYn = "Y", sslYn = "N", encryptionYn = "N" },
-            passwdStatusCode = "P", groupInfo = new Dictionary<string, string>(), qrMap = new Dictionary<string, string>()
+            passwdStatusCode = me.PasswdStatusCode, passwdStatus = me.PasswdMessage == null ? null : new { message = me.PasswdMessage },
+            groupInfo = new Dictionary<string, string>(), qrMap = me.QrMap ?? new JsonObject()
         };
     }
 
@@ -141,17 +142,19 @@ public partial class Api
 
     private void SendNotice(IEnumerable<string> emps, string eventType, string subType, Emp sender, string title, string content, JsonObject data, bool mention = false, bool alertYn = true)
     {
+        // A post's notice carries the address of its page (MsgLogOn.do shows it).
+        string url = S(data, "msgId") is string msgId ? "post/" + msgId : "";
         foreach (string empSeq in emps.Distinct())
         {
             if (eventType != "TALK" || mention)
                 s.Alerts.Add(new Alert
                 {
                     Seq = s.NextId(""), EmpSeq = empSeq, Sender = sender.EmpSeq, EventType = eventType, SubType = subType, Title = title, Contents = content,
-                    Ts = s.Now(), Data = data.DeepClone().AsObject(), MentionYn = mention ? "Y" : "N"
+                    Ts = s.Now(), Data = data.DeepClone().AsObject(), MentionYn = mention ? "Y" : "N", Url = url
                 });
             Notify(new[] { empSeq }, "001", new
             {
-                eventType, eventSubType = subType, notiType = "", url = "", webActionType = "",
+                eventType, eventSubType = subType, notiType = "", url, webActionType = "",
                 sender = new { empSeq = sender.EmpSeq },
                 receiver = new Dictionary<string, object> { [empSeq] = new { lang = OrgDb.LangCode } },
                 title = new Dictionary<string, string> { [OrgDb.LangCode] = title },
@@ -182,7 +185,7 @@ public partial class Api
             {
                 alertSeq = a.Seq, eventType = a.EventType, eventSubType = a.SubType,
                 data = a.Data.ToJsonString(), alertContents = a.Contents, readYn = a.ReadYn, readDate = a.ReadDate,
-                createDate = Date(a.Ts), seq = S(a.Data, "seq") ?? "", subSeq = ""
+                createDate = Date(a.Ts), seq = S(a.Data, "seq") ?? "", subSeq = "", urlPath = a.Url
             }).ToList(),
             syncTime = sync.ToString(), moreYn = all.Count > num * size ? "Y" : "N"
         };
@@ -198,7 +201,7 @@ public partial class Api
             {
                 alertId = a.Seq, eventType = a.EventType, eventSubType = a.SubType, webActionType = "", seq = S(a.Data, "seq") ?? "", subSeq = "",
                 message = new { alertTitle = a.Title, alertContent = a.Contents }, data = a.Data, readDate = a.ReadDate,
-                createDate = Date(a.Ts), createTime = a.Ts, senderSeq = a.Sender, mentionYn = a.MentionYn, url = ""
+                createDate = Date(a.Ts), createTime = a.Ts, senderSeq = a.Sender, mentionYn = a.MentionYn, url = a.Url
             }).ToList(),
             timeStamp = page.Count > 0 ? page[^1].Ts.ToString() : "0", moreYn = more
         };
@@ -284,6 +287,118 @@ public partial class Api
             foreach (string e in Ids(item["members"], "empSeq")) g.Members.Remove(e);
         }
         return GroupChanged(me, new { });
+    }
+
+    // ---- menu links, personnel cards and the web pages the client opens ----
+
+    /// <summary>P206: the company's menu links, named in the asked language (linkNm holds every
+    /// language); a sublink takes its parent's target and position.</summary>
+    private object MenuLinks(Emp me, JsonNode b)
+    {
+        object Link(JsonNode l, JsonNode parent) => new
+        {
+            linkSeq = S(l, "linkSeq"), linkPosition = S(parent ?? l, "linkPosition"), linkKind = S(l, "linkKind"),
+            linkNm = l["linkNm"], linkNativeNm = S(l["linkNm"], S(b, "langCode") ?? OrgDb.LangCode), msgTarget = S(parent ?? l, "msgTarget"),
+            targetUrl = S(l, "targetUrl"), linkParam = S(l, "linkParam") ?? "", encryptSeq = "", compDomain = m_base.TrimEnd('/'),
+            iconPath = S(l, "iconPath") ?? "", iconVer = "", mapKey = S(l, "mapKey") ?? "",
+            subCnt = l["subLinkList"]?.AsArray().Count ?? 0, subLinkList = l["subLinkList"]?.AsArray().Select(x => Link(x, l)).ToList()
+        };
+        return new { linkList = s.Links.Select(l => Link(l, null)).ToList() };
+    }
+
+    /// <summary>A link token for the person (P208): the web pages take it as the sign-on and show
+    /// the item that the request names.</summary>
+    private string LinkToken(Emp me, JsonNode item)
+    {
+        string token = Guid.NewGuid().ToString("N");
+        s.LinkTokens[token] = (me.EmpSeq, item.DeepClone());
+        return token;
+    }
+
+    /// <summary>P426: a person's personnel card, opened as the page of a link token.</summary>
+    private object PersonnelCard(Emp me, JsonNode b)
+    {
+        Emp target = s.Emp(S(b, "targetEmpSeq")) ?? throw new ApiError("UC0404", "The person does not exist.");
+        string token = target.Card == null ? null : LinkToken(me, new JsonObject { ["linkType"] = "A", ["urlPath"] = "card/" + target.EmpSeq });
+        return new
+        {
+            viewAuthYn = "Y", cardRegYn = target.Card == null ? "N" : "Y",
+            filePath = token == null ? "" : $"{m_base}gw/MsgLogOn.do?linkType=A&ssoToken={token}&groupSeq={s.GroupSeq}"
+        };
+    }
+
+    /// <summary>POST MsgBoardList.do (outside the protocol table; the body's header names the
+    /// group and the login id): the board items the main window rolls, each naming its page.</summary>
+    private void BoardList(HttpListenerContext ctx)
+    {
+        JsonNode header = JsonNode.Parse(new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd())["header"];
+        bool known;
+        lock (s.Lock) known = S(header, "groupSeq") == s.GroupSeq && s.Emps.Any(e => e.LoginId == S(header, "loginId"));
+        Write(ctx, known ? new
+        {
+            resultCode = "SUCCESS", resultMessage = "", result = s.Board.Select(i => (object)new
+            {
+                artTitle = S(i, "title"), eventType = "BOARD", eventSubType = "BO001", seq = S(i, "seq"), subSeq = "",
+                linkType = "A", urlPath = "board/" + S(i, "seq"), lSeq = ""
+            }).ToList()
+        } : new { resultCode = "UC0002", resultMessage = "The login has expired. Please log in again.", result = (List<object>)null });
+    }
+
+    /// <summary>The pages the client opens in a browser, as plain HTML: MsgLogOn.do takes a link
+    /// token (P208) and shows what its request named, a menu link by lSeq (an attendance link
+    /// answers with the person and the time, as ComeLeaveRequest reads it) or an item by urlPath
+    /// (post/{msgId}, board/{seq}, card/{empSeq}); P477 and P664 show the chat room of a video
+    /// talk (?room=) or a shared screen (/r/{rtcRoomId}).</summary>
+    private void WebPage(HttpListenerContext ctx, string path)
+    {
+        var q = ctx.Request.QueryString;
+        (int status, string title, string text) page;
+        object json = null;
+        lock (s.Lock)
+        {
+            if (path.StartsWith("/page/"))
+            {
+                string rtc = path.StartsWith("/page/P664/r/") ? Uri.UnescapeDataString(path.Substring(13)) : null;
+                ChatMsg chat = s.Chats.FirstOrDefault(c => !c.Deleted && (rtc != null ? S(c.Link?["data"], "rtcRoomId") == rtc
+                    : path.StartsWith("/page/P477") && q["room"] != null && S(c.Link?["data"], "videoTalkRoomId") == q["room"]));
+                Room room = chat == null ? null : s.Room(chat.RoomId);
+                page = room == null ? (404, "Not found", "The talk does not exist.")
+                    : (200, rtc != null ? "Shared screen" : "Video talk", $"{(room.Title == "" ? Names(room.Members) : room.Title)}: started by {chat.SenderName}" + (q["name"] != null ? $", {q["name"]} joins." : "."));
+            }
+            else if (!s.LinkTokens.TryGetValue(q["ssoToken"] ?? "", out var t) || q["groupSeq"] != s.GroupSeq)
+                page = (403, "Sign-on failed", "The link token is not valid.");
+            else
+            {
+                Emp me = s.Emp(t.EmpSeq);
+                string[] item = (S(t.Item, "urlPath") ?? "").Split('/');
+                JsonNode link = S(t.Item, "linkType") != "L" ? null
+                    : s.Links.Concat(s.Links.SelectMany(l => l["subLinkList"]?.AsArray() ?? new JsonArray())).FirstOrDefault(l => S(l, "linkSeq") == S(t.Item, "lSeq"));
+                Post post = item[0] == "post" ? VisiblePosts(me).FirstOrDefault(p => p.Id == item[^1]) : null;
+                JsonNode board = item[0] == "board" ? s.Board.FirstOrDefault(i => S(i, "seq") == item[^1]) : null;
+                Emp card = item[0] == "card" ? s.Emps.FirstOrDefault(e => e.EmpSeq == item[^1] && e.Card != null) : null;
+                string name = S(link?["linkNm"], OrgDb.LangCode);
+                if (S(link, "linkKind") == "A")
+                    json = new { resultCode = "SUCCESS", resultMessage = $"{name}: {me.Name}, {DateTime.Now:HH:mm}", result = (object)null };
+                page = link != null ? (200, name, $"Signed on as {me.Name}.")
+                    : post != null ? (200, "Post from " + s.Emp(post.Sender)?.Name, post.SecuYn == "Y" ? "(secret post)" : post.Content)
+                    : board != null ? (200, S(board, "title"), S(board, "content"))
+                    : card != null ? (200, card.Name, $"{s.Dept(card.DeptSeq)?.Name}, {s.PositionName(card)}. {card.Card}")
+                    : (404, "Not found", "The item does not exist.");
+            }
+        }
+        if (json != null)
+        {
+            Write(ctx, json);
+            return;
+        }
+        string html = $"<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>{WebUtility.HtmlEncode(page.title)}</title></head>"
+            + $"<body><h1>{WebUtility.HtmlEncode(page.title)}</h1><p>{WebUtility.HtmlEncode(page.text)}</p></body></html>";
+        byte[] bytes = Encoding.UTF8.GetBytes(html);
+        ctx.Response.StatusCode = page.status;
+        ctx.Response.ContentType = "text/html; charset=utf-8";
+        ctx.Response.ContentLength64 = bytes.Length;
+        ctx.Response.OutputStream.Write(bytes);
+        ctx.Response.Close();
     }
 
     // ---- files ----

@@ -50,6 +50,10 @@ public partial class Api
                 Upload(ctx);
             else if (path == "/gw/msg/NMP_GetMainMsgCount.do")
                 MainMsgCount(ctx);
+            else if (path == "/gw/msg/MsgBoardList.do")
+                BoardList(ctx);
+            else if (path == "/gw/MsgLogOn.do" || path.StartsWith("/page/P477") || path.StartsWith("/page/P664"))
+                WebPage(ctx, path);
             else if (path.StartsWith("/api/") && ctx.Request.HttpMethod == "POST")
                 Protocol(ctx, path.Substring(5));
             else

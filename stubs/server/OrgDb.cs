@@ -1,6 +1,7 @@
 // Stand-in for the messenger server (stubs/): writes the org chart database file that the client
 // downloads (P062 orgChartURL), with the tables of stubs/orgdb-schema.sql (the columns that the
-// client's DB/Org queries read), from the server's own companies, departments and people.
+// client's DB/Org queries read), from the server's own companies, departments and people, and
+// the people who have left.
 using Microsoft.Data.Sqlite;
 
 namespace StubServer;
@@ -25,11 +26,16 @@ public static class OrgDb
         Insert(con, "t_co_biz", comp, biz, "Y", "Y", 1, 1);
         Insert(con, "t_co_biz_multi", biz, LangCode, (string)s.Company["bizName"]);
 
+        List<Dept> Chain(Dept d)
+        {
+            var chain = new List<Dept>();
+            for (Dept p = d; p != null; p = s.Dept(p.Parent)) chain.Insert(0, p);
+            return chain;
+        }
         for (int i = 0; i < s.Depts.Count; i++)
         {
             Dept d = s.Depts[i];
-            var chain = new List<Dept>();
-            for (Dept p = d; p != null; p = s.Dept(p.Parent)) chain.Insert(0, p);
+            var chain = Chain(d);
             Insert(con, "t_co_dept", d.CompSeq, biz, d.DeptSeq, d.Parent, "|" + string.Join("|", chain.Select(c => c.DeptSeq)) + "|", 1, 1, 1, "Y", "Y", "N", i + 1);
             Insert(con, "t_co_dept_multi", d.DeptSeq, LangCode, d.Name, string.Join("|", chain.Select(c => c.Name)));
         }
@@ -55,6 +61,9 @@ public static class OrgDb
             Insert(con, "t_co_emp_dept_multi", e.EmpSeq, e.DeptSeq, LangCode, "", "");
             Insert(con, "t_co_emp_comp", e.EmpSeq, comp, "000");
         }
+        foreach (var r in s.Resigned)
+            Insert(con, "t_co_emp_resign", (string)r["empSeq"], (string)r["name"], (string)r["workStatus"],
+                string.Join("-", Chain(s.Dept((string)r["deptSeq"])).Select(c => c.Name)), (string)r["joinDay"], (string)r["resignDay"], LangCode);
         tx.Commit();
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the messenger server (stubs/): the data it keeps in memory, seeded from
-// stubs/seed.json (companies, departments, people with login ids and passwords).
+// stubs/seed.json (companies with their options, menu links and board items, departments, people
+// with login ids and passwords, the people who have left).
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -9,6 +10,9 @@ public class Emp
 {
     public string EmpSeq, LoginId, Passwd, Name, DeptSeq, DutyCode, PositionCode, Email, Mobile;
     public string Connect = "N", State = "0", StateMsg = "";
+    public string PasswdStatusCode, PasswdMessage, Card;
+    public JsonObject QrMap;
+    public List<string> Agents = new();
 }
 
 public class Dept { public string DeptSeq, CompSeq, Parent, Name; }
@@ -48,7 +52,7 @@ public class MyGroup { public string Id, Owner, Name; public List<string> Member
 
 public class Alert
 {
-    public string Seq, EmpSeq, Sender, EventType, SubType, Title, Contents, ReadYn = "N", ReadDate = "", MentionYn = "N";
+    public string Seq, EmpSeq, Sender, EventType, SubType, Title, Contents, ReadYn = "N", ReadDate = "", MentionYn = "N", Url = "";
     public long Ts;
     public JsonObject Data;
 }
@@ -61,10 +65,13 @@ public class Store
     public readonly object Lock = new();
     public string GroupSeq;
     public JsonObject Company;
+    public JsonArray Links, Board, Resigned;
     public List<Dept> Depts = new();
     public List<Emp> Emps = new();
     public List<Code> Duties = new(), Positions = new();
     public Dictionary<string, string> Tokens = new();
+    /// <summary>The link tokens given out (P208): whose, and the request that names the item.</summary>
+    public Dictionary<string, (string EmpSeq, JsonNode Item)> LinkTokens = new();
     public List<Room> Rooms = new();
     public List<ChatMsg> Chats = new();
     public List<RoomNotice> Notices = new();
@@ -79,7 +86,11 @@ public class Store
     public static Store Load(string path)
     {
         var seed = JsonNode.Parse(File.ReadAllText(path), documentOptions: new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip });
-        var s = new Store { GroupSeq = (string)seed["groupSeq"], Company = seed["companies"][0].AsObject() };
+        var s = new Store
+        {
+            GroupSeq = (string)seed["groupSeq"], Company = seed["companies"][0].AsObject(),
+            Links = seed["links"].AsArray(), Board = seed["board"].AsArray(), Resigned = seed["resigned"].AsArray()
+        };
         foreach (var d in seed["depts"].AsArray())
             s.Depts.Add(new Dept { DeptSeq = (string)d["deptSeq"], CompSeq = (string)d["compSeq"], Parent = (string)d["parent"], Name = (string)d["name"] });
         foreach (var d in seed["duties"].AsArray()) s.Duties.Add(new Code { Code_ = (string)d["code"], Name = (string)d["name"] });
@@ -89,7 +100,9 @@ public class Store
             {
                 EmpSeq = (string)p["empSeq"], LoginId = (string)p["loginId"], Passwd = (string)p["passwd"], Name = (string)p["name"],
                 DeptSeq = (string)p["deptSeq"], DutyCode = (string)p["dutyCode"], PositionCode = (string)p["positionCode"],
-                Email = (string)p["email"], Mobile = (string)p["mobile"]
+                Email = (string)p["email"], Mobile = (string)p["mobile"], PasswdStatusCode = (string)p["passwdStatusCode"] ?? "P",
+                PasswdMessage = (string)p["passwdMessage"], Card = (string)p["card"], QrMap = p["qrMap"]?.AsObject(),
+                Agents = p["agents"]?.AsArray().Select(a => (string)a).ToList() ?? new()
             });
         s.OrgChartDt = DateTime.Now.ToString("yyyyMMddHHmmss");
         return s;

@@ -53,6 +53,29 @@ namespace CysaRex.Tests
         }
 
         [Fact]
+        public void APostsAlertAndAVideoTalkOpenTheirPagesInTheBrowser()
+        {
+            using (var server = new StubServer())
+            {
+                string lee = Token(server, "lee", "lee1234");
+                server.Call("P247", new { recvEmpSeq = new[] { "100" }, content = "minutes of Monday" }, lee);
+                string roomId = (string)server.Call("P078", new { roomType = "1", projectId = "", roomTitle = "", receiver = new[] { new { empSeq = "100" } } }, lee)["result"]["roomId"];
+                server.Call("P079", new { roomId, content = "", contentType = "8", link = new { eventType = "", data = new { videoTalkRoomId = roomId + "_1" } } }, lee);
+                LogIn(server, "kim", "kim1234");
+
+                // AlertNewControl.OpenLink: the alert's page, signed on with a link token.
+                AlertNew alert = AlertPage("N").Single();
+                Assert.Contains("minutes of Monday", MainWindowTests.OpenLink(new Dictionary<string, string>
+                {
+                    ["linkType"] = "A", ["lSeq"] = alert.alertId, ["eventType"] = alert.eventType, ["eventSubType"] = alert.eventSubType, ["urlPath"] = alert.url
+                }));
+                // MsgMain's video talk opens P477's page for the room.
+                using (var web = new WebClient())
+                    Assert.Contains("Lee Jiwon", web.DownloadString(ProtocolInfo.GetProtocolUrl("P477") + "/?room=" + roomId + "_1&name=Kim&type=9"));
+            }
+        }
+
+        [Fact]
         public void AlertsAreListedNewestFirstAndReadOneByOneOrAllAtOnce()
         {
             using (var server = new StubServer())

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using CysaRex.DB;
 using CysaRex.Info;
+using CysaRex.Service;
 using CysaRex.Service.RequestService;
 using CysaRex.Service.ResponseService;
 using Xunit;
@@ -57,6 +60,27 @@ namespace CysaRex.Tests
             Assert.IsType<MainCountResult>(returnObj["mainCntResult"]);
             Assert.IsType<MsgMenuVerResult>(returnObj["msgLinkVerResult"]);
             Assert.IsType<MyGroupListResult>(returnObj["myGroupListResult"]);
+        }
+
+        [Fact]
+        public void TheCompanysOptionsAllowSavedLoginsAndEachPersonHasTheStepsTheServerAsks()
+        {
+            SettingInfo.AppSettingInfo.USE_MSG_PW_SAVE_YN = SettingInfo.AppSettingInfo.USE_MSG_AUTO_LOGIN_YN = false;
+            SignIn(m_client, "kim", "kim1234");
+            // LoginForm enables "save password" and "auto login" by these.
+            Assert.True(SettingInfo.AppSettingInfo.USE_MSG_PW_SAVE_YN && SettingInfo.AppSettingInfo.USE_MSG_AUTO_LOGIN_YN);
+            Assert.Equal("N", UserInfo.loginInfo.useTwoFactorAuthenticationYn);
+
+            // LoginForm's worker then shows the second step, AuthForm, with qrMap.
+            SignIn(m_client, "jung", "jung1234");
+            Assert.Equal("Y", UserInfo.loginInfo.useTwoFactorAuthenticationYn);
+            using (var auth = new Win_Auth2.AuthForm(UserInfo.loginInfo.qrMap))
+                Assert.Contains("device : Jung Yuna's phone", auth.Controls.OfType<Label>().Single().Text);
+
+            // A password to change stops the login; the worker opens the company's site.
+            var policy = Assert.Throws<DefaultServiceException>(() => SignIn(m_client, "kang", "kang1234"));
+            Assert.Equal("PASSWD_POLICY", policy.ResultCode);
+            Assert.Equal(m_client.Server.BaseUrl.TrimEnd('/'), policy.CompDomain);
         }
     }
 }
