@@ -51,15 +51,14 @@ namespace CysaRex
             m_lock = null;
         }
 
+        /// <summary>
+        /// Shows the tray's window (the login or main window, even when hidden to the tray) as the
+        /// tray icon's double click does.
+        /// </summary>
         private static void ShowWindow()
         {
-            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-            form?.BeginInvoke(new Action(() =>
-            {
-                if (form.WindowState == FormWindowState.Minimized)
-                    form.WindowState = FormWindowState.Normal;
-                form.Activate();
-            }));
+            TrayIcon tray = Info.FormsMgr.TrayWnd as TrayIcon;
+            tray?.BeginInvoke(new Action(tray.ShowChild));
         }
     }
 }

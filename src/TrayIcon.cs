@@ -66,7 +66,7 @@ namespace CysaRex
             login.Show(this);
         }
 
-        private void ShowChild()
+        internal void ShowChild()
         {
             Form form = OwnedForms.FirstOrDefault(f => f is MainForm || f is LoginForm);
             if (form == null)

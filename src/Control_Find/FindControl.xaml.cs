@@ -853,7 +853,7 @@ namespace CysaRex.Control_Find
                     nameItem = UserInfo.OrgEmpList.FirstOrDefault(u => u.EmpSeq == txt);
                 // The key is "2", the search type number, the name or text, and the EmpSeq when a
                 // person was found. Repeating the same search under the same type finds the same
-                // row and raises its SelCnt instead of adding another.
+                // row, raises its SelCnt and takes the new date instead of adding another.
                 string HashCode = Info.CommonUtils.MakeMd5Hash($"{2}{(int)SchType}{(nameItem != null ? nameItem.EmpName : txt)}{(nameItem != null ? nameItem.EmpSeq : "")}");
                 SearchHistoryInfo ish = null;
                 var shs = DataBase.GetSHistoryInfoByHashCode(Path.Combine(DataBase.Dir, "BizboxADbVer1_36.sqlite"), HashCode);
@@ -861,6 +861,7 @@ namespace CysaRex.Control_Find
                 {
                     ish = shs.FirstOrDefault();
                     ish.SelCnt += 1;
+                    ish.Date = NowTack;
                 }
 
                 if (ish == null)

@@ -164,18 +164,28 @@ namespace CysaRex.Info
         /// <summary>The folder of the local databases.</summary>
         public static string DefaultDbPath { get { return CysaRex.DB.DataBase.Dir; } }
 
+        private static bool m_macAsked;
+
         /// <summary>
         /// Which notice window a notice gets: this PC's notice alarm setting (Mac) against the
-        /// user's use of notes given by the server (User).
+        /// user's use of notes given by the server (User). MainForm.SetNotify asks twice: where
+        /// only one of the two is on, the first answer gives both (MacOFFUserON, MacONUserOFF) and
+        /// the second the user's side alone (UserON, UserOFF); both on is MacONUserON each time,
+        /// both off UserOFF, which shows nothing.
         /// </summary>
         public static CysaRex.Main.CheckStatus GetCheckStatus()
         {
             bool pc = AppSettingInfo.ALARM_ENABLE_POST;
-            if (!pc)
+            if (pc == UseMessage)
             {
-                return UseMessage ? CysaRex.Main.CheckStatus.MacOFFUserON : CysaRex.Main.CheckStatus.UserOFF;
+                return pc ? CysaRex.Main.CheckStatus.MacONUserON : CysaRex.Main.CheckStatus.UserOFF;
             }
-            return UseMessage ? CysaRex.Main.CheckStatus.MacONUserON : CysaRex.Main.CheckStatus.MacONUserOFF;
+            m_macAsked = !m_macAsked;
+            if (!m_macAsked)
+            {
+                return UseMessage ? CysaRex.Main.CheckStatus.UserON : CysaRex.Main.CheckStatus.UserOFF;
+            }
+            return UseMessage ? CysaRex.Main.CheckStatus.MacOFFUserON : CysaRex.Main.CheckStatus.MacONUserOFF;
         }
 
         /// <summary>A room's row in the room list is highlighted while its chat window is open.</summary>

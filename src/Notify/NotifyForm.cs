@@ -52,6 +52,13 @@ namespace CysaRex.Notify
         /// </summary>
         public long timeStamp { get; private set; }
 
+        /// <summary>
+        /// Raised with PropertyChanged for TopColor and Msg: the bindings of Mono's Windows Forms
+        /// follow only such events, so without them the panel and label there stay blank.
+        /// </summary>
+        public event EventHandler TopColorChanged;
+        public event EventHandler MsgChanged;
+
         public Color TopColor
         {
             get { return m_topColor; }
@@ -59,6 +66,7 @@ namespace CysaRex.Notify
             {
                 m_topColor = value;
                 OnPropertyChanged("TopColor");
+                TopColorChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -69,6 +77,7 @@ namespace CysaRex.Notify
             {
                 m_msg = value;
                 OnPropertyChanged("Msg");
+                MsgChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 

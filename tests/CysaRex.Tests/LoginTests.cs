@@ -45,7 +45,10 @@ namespace CysaRex.Tests
         [Fact]
         public void TheLoginsRequestsGiveTheMainWindowWhatItDraws()
         {
+            SettingInfo.AppSettingInfo.BASIC_PROFILE_ACTIVE = false;
             Dictionary<string, string> dic = SignIn(m_client, "kim", "kim1234");
+            // The org chart's "Chat" item (OrgControl.itemChat_Click) opens chats with it on.
+            Assert.True(SettingInfo.AppSettingInfo.BASIC_PROFILE_ACTIVE);
             var returnObj = new Dictionary<string, object>();
 
             // The rest of LoginForm's worker, in its order (the room lists' rows are views that do

@@ -31,7 +31,7 @@ namespace CysaRex.Tests
         }
 
         [Fact]
-        public void TheMainCountsBringANewOrgChartWhichIsSwappedInAndAskedForOnlyWhenItChanges()
+        public void TheMainCountsBringANewOrgChartWhichIsSwappedInKeepingMyGroupsAndAskedForOnlyWhenItChanges()
         {
             LoginTests.SignIn(m_client, "kim", "kim1234");
 
@@ -42,6 +42,16 @@ namespace CysaRex.Tests
             Assert.Contains(Comp.AllCompInfo(), c => c.CompSeq == "1000");
             // The stored date goes with the next ask, as MainForm's count refresh sends it.
             Assert.Equal(string.Empty, MainCount(false).orgChartDt);
+
+            // Favourites and personal groups live in the org file: a new file keeps them, once.
+            Fav.FavCreate(new List<Fav> { new Fav { EmpSeq = "100", FavEmpSeq = "101" } });
+            MyGrp.ImportMyGrp(new List<MyGrp> { new MyGrp { EmpSeq = "100", GrpSeq = "g1", GrpName = "lunch", OrderNum = "1" } });
+            MyGrpMap.ImportMyGrpMap(new List<MyGrpMap> { new MyGrpMap { GrpSeq = "g1", EmpSeq = "102", DeptSeq = "11" } });
+            LastOrgInfo.AppOrgInfo.ORG_UPDATE_DATE_TIME = string.Empty;
+            Assert.False(string.IsNullOrEmpty(MainCount(true).orgChartDt));
+            Assert.Equal("101", Fav.FavInfo("100").Single().FavEmpSeq);
+            Assert.Equal("lunch", MyGrp.AllMyGrpInfo("100").Single().GrpName);
+            Assert.Equal("102", MyGrpMap.AllMyGrpMapInfo(new List<string> { "g1" }).Single().EmpSeq);
         }
 
         [Fact]

@@ -1,7 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using BizboxA.PushMqtt;
+using BizboxA.PushMqtt.PushModel;
+using CysaRex.DB;
+using CysaRex.Info;
+using CysaRex.Main;
+using CysaRex.Notify;
+using CysaRex.Service;
 using CysaRex.Service.ResponseService;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -87,6 +96,53 @@ namespace CysaRex.Tests
                 receiver.Disconnect();
                 Assert.False(receiver.IsConnected());
             }
+        }
+
+        [Fact]
+        public void AChatsNoticeShowsInTheNotifyPopupWithItsTitleAndText()
+        {
+            TestDisplay.Ensure();
+            using (var server = new StubServer())
+            {
+                string kim = (string)server.Call("P076", new { loginId = "kim", passwd = "kim1234" })["result"]["token"];
+                JObject login = server.Call("P076", new { loginId = "lee", passwd = "lee1234" });
+                UserInfo.loginInfo = login["result"].ToObject<LoginResult>();
+                PushReceiver receiver = Connect(login);
+                List<PushData> pushes = Collect(receiver);
+                string roomId = (string)server.Call("P078", new { roomType = "2", projectId = "", roomTitle = "", receiver = new[] { new { empSeq = "101" } } }, kim)["result"]["roomId"];
+                server.Call("P079", new { roomId, content = "lunch at noon?", contentType = "0" }, kim);
+                // As MainForm's push handler takes 001 and Common shows the notice.
+                Notice notice = Next(pushes, "001").ToNotice();
+                receiver.Disconnect();
+                // The close button's images load from the program folder by their Windows paths.
+                typeof(Program).GetProperty("Dir").SetValue(null, AppDomain.CurrentDomain.BaseDirectory);
+                SettingInfo.AppSettingInfo = new SettingInfo { SELECT_THEME = "blue" };
+
+                Common.RefNoticeNotifyForm(notice, null);
+                using (NotifyForm shown = Application.OpenForms.OfType<NotifyForm>().Single())
+                {
+                    Application.DoEvents();
+                    Assert.True(shown.Visible);
+                    Assert.Equal("Kim Minsu\r\nlunch at noon?", shown.Controls.OfType<Label>().Single().Text);
+                    Assert.Equal(Color.FromArgb(223, 236, 247), shown.Controls.Find("panelTop", true).Single().BackColor);
+                    Assert.NotNull(shown.Controls.Find("imgBtnClose", true).Single().Controls.OfType<PictureBox>().Single().Image);
+                }
+            }
+        }
+
+        [Fact]
+        public void OtherNoticesGetTheirWindowAtSetNotifysSecondAsk()
+        {
+            // MainForm.SetNotify asks twice and shows a window when the second answer is the one
+            // its case waits for.
+            SettingInfo.AppSettingInfo = new SettingInfo { ALARM_ENABLE_POST = false };
+            OptionInfo.UseMessage = true;
+            Assert.Equal(new[] { CheckStatus.MacOFFUserON, CheckStatus.UserON }, new[] { OptionInfo.GetCheckStatus(), OptionInfo.GetCheckStatus() });
+            SettingInfo.AppSettingInfo.ALARM_ENABLE_POST = true;
+            OptionInfo.UseMessage = false;
+            Assert.Equal(new[] { CheckStatus.MacONUserOFF, CheckStatus.UserOFF }, new[] { OptionInfo.GetCheckStatus(), OptionInfo.GetCheckStatus() });
+            OptionInfo.UseMessage = true;
+            Assert.Equal(new[] { CheckStatus.MacONUserON, CheckStatus.MacONUserON }, new[] { OptionInfo.GetCheckStatus(), OptionInfo.GetCheckStatus() });
         }
 
         [Fact]

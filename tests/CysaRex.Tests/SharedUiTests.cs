@@ -71,8 +71,8 @@ namespace CysaRex.Tests
         public void ComboKeepsTheChoiceMadeBeforeItIsShown()
         {
             // As the settings controls fill their combos from the saved setting before showing.
-            // Its arrow images load from the program folder by a Windows path, which GDI+ on Mono cannot open.
-            typeof(Program).GetProperty("Dir").SetValue(null, null);
+            // Its arrow images load from the program folder by their Windows paths.
+            typeof(Program).GetProperty("Dir").SetValue(null, System.AppDomain.CurrentDomain.BaseDirectory);
             using (var form = new Form())
             {
                 var combo = new ComboControl();

@@ -374,16 +374,16 @@ namespace CysaRex.Control.ItemControl
                 List<Comp> compList = null;
                 List<Biz> bizList = null;
                 List<Dept> deptList = null;
-                // Favourites, personal groups and group members are read before the company,
-                // branch and department tables are cleared, then written back afterwards, so they
-                // survive the rebuild. Group members are only queried when at least one group
-                // exists.
+                // Favourites, personal groups and group members are read from the old file before
+                // a new one replaces it, then written into the new one, so they survive the
+                // rebuild. With no new file the lists stay empty and nothing is written again.
+                // Group members are only queried when at least one group exists.
+                List<Fav> tempFavList = new List<Fav>();
+                List<MyGrp> tempMyGrpList = new List<MyGrp>();
+                List<MyGrpMap> tempMyGrpMapList = new List<MyGrpMap>();
                 Action Invoke_UpdOrg_DB = () =>
                 {
                     List<Emp> tempEmpList = Emp.AllUserSearch(string.Empty);
-                    List<Fav> tempFavList = Fav.FavInfo(Info.UserInfo.loginInfo.empSeq);
-                    List<MyGrp> tempMyGrpList = MyGrp.AllMyGrpInfo(Info.UserInfo.loginInfo.empSeq);
-                    List<MyGrpMap> tempMyGrpMapList = tempMyGrpList.Count > 0 ? MyGrpMap.AllMyGrpMapInfo(tempMyGrpList.Select(g => g.GrpSeq).ToList()) : new List<MyGrpMap>();
 
                     // Departments are deleted before branches and branches before companies, child
                     // rows first; creation below runs in the reverse order, parents first.
@@ -461,6 +461,9 @@ namespace CysaRex.Control.ItemControl
                         // ends the loop.
                         if (fi.Exists && fi.Length > 0)
                         {
+                            tempFavList = Fav.FavInfo(Info.UserInfo.loginInfo.empSeq);
+                            tempMyGrpList = MyGrp.AllMyGrpInfo(Info.UserInfo.loginInfo.empSeq);
+                            tempMyGrpMapList = tempMyGrpList.Count > 0 ? MyGrpMap.AllMyGrpMapInfo(tempMyGrpList.Select(g => g.GrpSeq).ToList()) : new List<MyGrpMap>();
                             if (File.Exists(file))
                             {
                                 File.Move(file, bakFile);//기존 파일 백업

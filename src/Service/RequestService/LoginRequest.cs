@@ -216,6 +216,7 @@ namespace CysaRex.Service.RequestService
       // Defaults are restored first so that options missing from this login do not carry over from
       // an earlier one.
       OptionInfo.InitCommonOptions();
+      SettingInfo.AppSettingInfo.BASIC_PROFILE_ACTIVE = true;
       if (UserInfo.loginInfo.optionList == null)
       {
         OptionInfo.UseCommonOpt = false;

@@ -245,6 +245,11 @@ namespace CysaRex.Service.RequestService
                 // database is kept.
                 if (fileInfo.Exists && fileInfo.Length > 0)
                 {
+                    // Favourites and personal groups are kept only in this file: they are read from
+                    // the old one here and written into the new one once it reads.
+                    List<Fav> favList = Fav.FavInfo(UserInfo.loginInfo.empSeq);
+                    List<MyGrp> grpList = MyGrp.AllMyGrpInfo(UserInfo.loginInfo.empSeq);
+                    List<MyGrpMap> grpMapList = grpList.Count > 0 ? MyGrpMap.AllMyGrpMapInfo(grpList.Select(g => g.GrpSeq).ToList()) : new List<MyGrpMap>();
                     // The order is: old backup removed, live moved to the backup, then temp moved
                     // to live. This keeps at most one backup and gives the rollback path something
                     // to restore.
@@ -268,6 +273,9 @@ namespace CysaRex.Service.RequestService
                         // layer to reopen against the newly moved file. A bad file fails here and
                         // triggers the rollback.
                         Comp.AllCompInfo().Select(u => u.CompSeq).ToList();
+                        Fav.FavCreate(favList);
+                        MyGrp.ImportMyGrp(grpList);
+                        MyGrpMap.ImportMyGrpMap(grpMapList);
                         
                         // 조직도 데이터 리로드
                         if (UserInfo.OrgEmpList != null)

@@ -494,11 +494,10 @@ namespace CysaRex.Win_PostWrite.Control
                     if (chkReserve.IsChecked == true)
                     {
                         string tempTime = string.Format("{0}{1}{2}{3}{4}", txtYear.Text, txtMonth.Text, txtDay.Text, txtHour.Text, txtMinute.Text);
-                        // Both sides are compared as yyyyMMddHHmm numbers, so the difference of 3
-                        // means three minutes only inside the same hour; across an hour or day
-                        // boundary the subtraction jumps by more than the minute gap (10:59 to
-                        // 11:00 gives 41, not 1).
-                        if (long.Parse(tempTime) - long.Parse(DateTime.Now.ToString("yyyyMMddHHmm")) < 3)
+                        // The reserve time must be at least three minutes after the current
+                        // minute; both are read as times, so an hour or day boundary between them
+                        // counts as the minutes it is.
+                        if (DateTime.ParseExact(tempTime, "yyyyMMddHHmm", null) < DateTime.ParseExact(DateTime.Now.ToString("yyyyMMddHHmm"), "yyyyMMddHHmm", null).AddMinutes(3))
                         {
                             MsgBox.Show(string.Empty, CysaRex.Properties.Resources.PostWriteWin_TimeLimit, MsgBoxForm.MsgShow.Ok, m_parent);
                             InitReserveTime();
