@@ -178,6 +178,7 @@ namespace CysaRex.Info
             bool pc = AppSettingInfo.ALARM_ENABLE_POST;
             if (pc == UseMessage)
             {
+                m_macAsked = false;
                 return pc ? CysaRex.Main.CheckStatus.MacONUserON : CysaRex.Main.CheckStatus.UserOFF;
             }
             m_macAsked = !m_macAsked;
