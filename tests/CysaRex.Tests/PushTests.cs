@@ -143,6 +143,13 @@ namespace CysaRex.Tests
             Assert.Equal(new[] { CheckStatus.MacONUserOFF, CheckStatus.UserOFF }, new[] { OptionInfo.GetCheckStatus(), OptionInfo.GetCheckStatus() });
             OptionInfo.UseMessage = true;
             Assert.Equal(new[] { CheckStatus.MacONUserON, CheckStatus.MacONUserON }, new[] { OptionInfo.GetCheckStatus(), OptionInfo.GetCheckStatus() });
+            // The setting changed between the two asks: the next notice's pair starts afresh.
+            OptionInfo.UseMessage = false;
+            OptionInfo.GetCheckStatus();
+            OptionInfo.UseMessage = true;
+            OptionInfo.GetCheckStatus();
+            OptionInfo.UseMessage = false;
+            Assert.Equal(CheckStatus.MacONUserOFF, OptionInfo.GetCheckStatus());
         }
 
         [Fact]
