@@ -22,17 +22,27 @@ public partial class Api
     /// project rooms, "A" the others. The client opens a chat notice's room only for these two.</summary>
     private static string ListType(Room r) => r.ProjectId != "" ? "B" : "A";
 
-    /// <summary>Push 004 to each of the people: roomType is the list the receiver has the room in
-    /// (MainForm.OutRoom): "RM" marked, "PP" a marked project room, "B" a project room, else "RP"
-    /// one-to-one or "RG"; with the room's title and the receiver's alarm.</summary>
+    /// <summary>The lists the receiver has the room in, as P077 places it and pushes name them
+    /// (MainForm.OutRoom): "RP" one-to-one or "RG" the normal list (every room), "B" the project
+    /// list, "RM" (or "PP" for a project room) the marked list.</summary>
+    private static IEnumerable<string> RoomLists(Room r, string m)
+    {
+        yield return r.Type is "1" or "5" ? "RP" : "RG";
+        if (r.ProjectId != "") yield return "B";
+        if (r.Marked.Contains(m)) yield return r.ProjectId != "" ? "PP" : "RM";
+    }
+
+    /// <summary>Push 004 to each of the people, with the room's title and the receiver's alarm: a
+    /// new room or invite (1) and a member gone (2) once for each list the receiver has the room
+    /// in (roomType), the others once, naming the last of them.</summary>
     private void NotifyRoomList(IEnumerable<string> emps, Room r, string subType, string empSeq)
     {
         foreach (string m in emps)
-            Notify(new[] { m }, "004", new
-            {
-                subType, roomId = r.Id, empSeq, roomTitle = r.Title, roomAlarmYn = r.AlarmOff.Contains(m) ? "N" : "Y",
-                roomType = r.Marked.Contains(m) ? (r.ProjectId != "" ? "PP" : "RM") : r.ProjectId != "" ? "B" : r.Type is "1" or "5" ? "RP" : "RG"
-            });
+            foreach (string roomType in subType is "1" or "2" ? RoomLists(r, m) : RoomLists(r, m).TakeLast(1))
+                Notify(new[] { m }, "004", new
+                {
+                    subType, roomId = r.Id, empSeq, roomTitle = r.Title, roomAlarmYn = r.AlarmOff.Contains(m) ? "N" : "Y", roomType
+                });
     }
 
     private IEnumerable<ChatMsg> RoomChats(Room r, Emp me) => s.Chats.Where(c => c.RoomId == r.Id && !c.Deleted

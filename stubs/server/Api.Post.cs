@@ -61,9 +61,11 @@ public partial class Api
         return new { msgId = p.Id };
     }
 
+    /// <summary>A post goes out: its timeStamp becomes that time, so a revisited box (reqType "1") gets it.</summary>
     private void PostArrived(Post p, Emp sender)
     {
         p.Arrived = true;
+        p.Ts = s.Now();
         SendNotice(p.Recv, "MESSAGE", "MS001", sender, sender.Name, p.SecuYn == "Y" ? "" : p.Content,
             new JsonObject { ["msgId"] = p.Id, ["msgType"] = "1", ["secuYn"] = p.SecuYn });
     }
@@ -140,7 +142,7 @@ public partial class Api
             fileYn = files.Count == 0 ? "N" : "Y",
             file = files.Select(f => new { fileId = f.Id, fileSn = f.Sn.ToString(), originalFileName = BaseName(f.Name), fileExtsn = Extension(f.Name), fileSize = f.Size.ToString(), fileDelYn = "N" }).ToList(),
             markYn = p.Marked.Contains(me.EmpSeq) ? "Y" : "N", encryptionYn = "N", collectYn = p.Collected ? "Y" : "N", collectCallYn = p.Sender == me.EmpSeq && !p.Collected ? "Y" : "N",
-            reserveState = ReserveCode(p), createDate = CreateDate(p), timeStamp = p.Ts.ToString()
+            reserveYn = string.IsNullOrEmpty(p.ReserveDate) ? "N" : "Y", reserveState = ReserveCode(p), createDate = CreateDate(p), timeStamp = p.Ts.ToString()
         };
     }
 

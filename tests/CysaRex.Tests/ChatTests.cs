@@ -248,12 +248,17 @@ namespace CysaRex.Tests
         {
             Login("kim", "kim1234");
             string roomId = NewRoom("2", "101", "102");
-            List<PushData> pushes = LeeInRoom(roomId, out PushReceiver lee, out _);
+            List<PushData> pushes = LeeInRoom(roomId, out PushReceiver lee, out string token);
+            // Lee marks the room (Common.SetMarkRoom): it stands in her normal and marked lists.
+            m_server.Call("P331", new { roomIds = new[] { roomId }, markYn = "Y" }, token);
 
-            // MsgMain.itemForceOut_Click; MainForm hands push 004 subType 2 to OutRoom, which finds the room in Lee's normal list ("RG").
+            // MsgMain.itemForceOut_Click; MainForm hands push 004 subType 2 to OutRoom, once for each list of Lee's that holds the room.
             new RoomForceOutRequest().SetRoomForceOutRequest(new Dictionary<string, string> { { "roomId", roomId }, { "outToEmpSeq", "102" }, { "outToEmpName", "Park Sora" } });
-            var left = PushTests.Next(pushes, "004").ToRefreshChatRoomList();
-            Assert.Equal(new[] { "2", roomId, "RG", "102" }, new[] { left.subType, left.roomId, left.roomType, left.empSeq });
+            foreach (string list in new[] { "RG", "RM" })
+            {
+                var left = PushTests.Next(pushes, "004").ToRefreshChatRoomList();
+                Assert.Equal(new[] { "2", roomId, list, "102" }, new[] { left.subType, left.roomId, left.roomType, left.empSeq });
+            }
 
             // MsgMain.itemChangeRoomOwner_Click; subType 3 names the new owner for ChattingRoom.ChangeRoomOwner.
             new RoomOwnerChangeRequest().SetRoomOwnerChange(new Dictionary<string, string> { { "roomId", roomId }, { "roomLeaderEmpSeq", "101" }, { "roomLeaderEmpName", "Lee Jiwon" } });

@@ -69,9 +69,11 @@ namespace CysaRex.Tests
         public void TheCompanysOptionsAllowSavedLoginsAndEachPersonHasTheStepsTheServerAsks()
         {
             SettingInfo.AppSettingInfo.USE_MSG_PW_SAVE_YN = SettingInfo.AppSettingInfo.USE_MSG_AUTO_LOGIN_YN = false;
+            SettingInfo.AppSettingInfo.LINK_OPEN_NEW = null;
             SignIn(m_client, "kim", "kim1234");
-            // LoginForm enables "save password" and "auto login" by these.
+            // LoginForm enables "save password" and "auto login" by these; Common.SetLink opens links by LINK_OPEN_NEW.
             Assert.True(SettingInfo.AppSettingInfo.USE_MSG_PW_SAVE_YN && SettingInfo.AppSettingInfo.USE_MSG_AUTO_LOGIN_YN);
+            Assert.Equal("Y", SettingInfo.AppSettingInfo.LINK_OPEN_NEW);
             Assert.Equal("N", UserInfo.loginInfo.useTwoFactorAuthenticationYn);
 
             // LoginForm's worker then shows the second step, AuthForm, with qrMap.

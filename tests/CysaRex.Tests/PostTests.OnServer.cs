@@ -183,14 +183,23 @@ namespace CysaRex.Tests
             new ReserveMessageStatusRequest().SetReservedMsgCancel(new Dictionary<string, string> { { "msgId", msgId }, { "status", "0" } });
             Assert.Equal(new[] { "0", tomorrow }, new[] { (string)Row(MsgTypeInfo.Reserv, msgId)["reserveStateCode"], (string)Row(MsgTypeInfo.Reserv, msgId)["createDate"] });
 
+            // A post Lee's open box shows, newer than the reserved one was written.
+            Send("meanwhile", "", "");
+            string newest = Rows(MsgTypeInfo.Send).Max(m => long.Parse((string)m["timeStamp"])).ToString();
             PushReceiver lee = PushTests.Connect(m_server.Call("P076", new { loginId = "lee", passwd = "lee1234" }));
             List<PushData> pushes = PushTests.Collect(lee);
             new ReserveMessageStatusRequest().SetReservedMsgCancel(new Dictionary<string, string> { { "msgId", msgId }, { "status", "-1" } });
+            // The edit window opens it as reserved (Common.GetMsgDetailInfo(selMsg, "5")) and so sends the edit with its msgId.
+            Assert.Equal("Y", (string)m_server.Call("P246", new { msgId, msgType = "1", searchType = "5", passWord = "" }, UserInfo.loginInfo.token)["result"]["reserveYn"]);
             Assert.Equal(msgId, Send("in a moment", "", DateTime.Now.AddSeconds(2).ToString("yyyyMMddHHmmss"), msgId));
             Assert.Equal("in a moment", (string)Rows(MsgTypeInfo.Reserv).Single(m => (string)m["msgId"] == msgId)["content"]);
             var notice = PushTests.Next(pushes, "001").ToNotice();
             Assert.Equal(new[] { "MESSAGE", msgId }, new[] { notice.eventType, (string)notice.data["msgId"] });
             lee.Disconnect();
+
+            // Lee's box revisited after it went out gets it once.
+            Login("lee", "lee1234");
+            Assert.Equal(new[] { msgId }, Ids(Rows(MsgTypeInfo.Recv, "1", newest)));
         }
 
         [Fact]
