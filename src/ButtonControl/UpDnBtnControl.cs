@@ -71,7 +71,7 @@ namespace CysaRex.ButtonControl
                 return;
             }
 
-            if(this.txtSec.Text == iNum.ToString())
+            if(iNum > 0 && this.txtSec.Text == iNum.ToString())
             {
                 return;
             }
