@@ -433,7 +433,7 @@ namespace CysaRex.Control
                 Image teste = null;
                 try
                 {
-                    if (img != null) using (MemoryStream ms = new MemoryStream(img)) teste = Image.FromStream(ms);
+                    if (img != null) using (MemoryStream ms = new MemoryStream(img)) using (Image src = Image.FromStream(ms)) teste = new Bitmap(src);
                     else teste = Image.FromFile(Path.Combine(Program.Dir, @"Resources\Img\Main\img_mypic_off.png"));
                 }
                 catch (Exception)
