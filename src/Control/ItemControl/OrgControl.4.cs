@@ -45,9 +45,9 @@ namespace CysaRex.Control.ItemControl
                 // also selected, so the same person is not fetched twice. The query is lazy and
                 // runs again on each enumeration, such as Count() or AddRange.
                 IEnumerable<Emp> empList = treeOrg.SelectedNodes.Where(n => n.Tag is Emp
-                                                                    && !compList.Contains((n.Tag as Emp).CompSeq)
-                                                                    && !bizList.Contains((n.Tag as Emp).BizSeq)
-                                                                    && !deptList.Contains((n.Tag as Emp).DeptSeq))
+                                                                    && !compList.Contains("'" + (n.Tag as Emp).CompSeq + "'")
+                                                                    && !bizList.Contains("'" + (n.Tag as Emp).BizSeq + "'")
+                                                                    && !deptList.Contains("'" + (n.Tag as Emp).DeptSeq + "'"))
                                                                  .Select(n => n.Tag as Emp);
 
                 string compSeqList = string.Join(", ", compList);
