@@ -61,9 +61,8 @@ namespace CysaRex.Control.ItemControl
                 List<string> expandedNodeNames = m_expandedList.Select(n => n.Name).ToList();
                 m_expandedList.Clear();
                 // Prefers an Emp node among the selected nodes when the first one is an Emp,
-                // otherwise takes the first node. FirstOrDefault() is dereferenced, so an empty
-                // but non-null SelectedNodes list throws and the catch below logs it.
-                TreeNode selectedNode = treeOrg.SelectedNodes != null ? treeOrg.SelectedNodes.FirstOrDefault().Tag is Emp ? treeOrg.SelectedNodes.Where(n => n.Tag is Emp).FirstOrDefault() : treeOrg.SelectedNodes.FirstOrDefault() : null;
+                // otherwise takes the first node. An empty SelectedNodes list yields null.
+                TreeNode selectedNode = treeOrg.SelectedNodes != null ? treeOrg.SelectedNodes.FirstOrDefault()?.Tag is Emp ? treeOrg.SelectedNodes.Where(n => n.Tag is Emp).FirstOrDefault() : treeOrg.SelectedNodes.FirstOrDefault() : null;
                 TreeNode selectedUserNode = treeUserList.SelectedNodes != null ? treeUserList.SelectedNodes.FirstOrDefault() : null;
 
                 treeOrg.BeginUpdate();
