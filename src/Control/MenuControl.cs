@@ -129,8 +129,8 @@ namespace CysaRex.Control
         /// </summary>
         public void ClearMenuImg()
         {
-            // The buttons are disposed but left in flowPanel.Controls.
-            foreach (object item in flowPanel.Controls)
+            // Disposing a button also removes it from flowPanel.Controls, so a copy is walked.
+            foreach (object item in flowPanel.Controls.Cast<object>().ToList())
             {
                 if (item is ImgBdBtnControl)
                 {
@@ -335,14 +335,14 @@ namespace CysaRex.Control
             // buttons stay borderless against the themed bar.
             if (flowPanel.Controls.Count > 0)
             {
-                Parallel.ForEach(flowPanel.Controls.OfType<ImgBdBtnControl>(), new ParallelOptions() { MaxDegreeOfParallelism = 5 }, b =>
+                foreach (ImgBdBtnControl b in flowPanel.Controls.OfType<ImgBdBtnControl>())
                 {
                     b.NormalBd = this.BackColor;
                     b.NormalBg = this.BackColor;
                     b.OverBd = this.BackColor;
                     b.DownBd = this.BackColor;
                     b.SetColor(this.BackColor, this.BackColor);
-                });
+                }
             }
         }
 
