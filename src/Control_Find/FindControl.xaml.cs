@@ -283,9 +283,9 @@ namespace CysaRex.Control_Find
                     SetSearchChatList(txtInput.Text);
                 }
             }
-            else if (e.Key == Key.Return)
+            else if (e.Key == Key.Return && txtInput.Template != btnTemplate)
             {
-                // Without the popup no EmpSeq has been chosen, so a sender or receiver search
+                // Without the popup or the chip no EmpSeq has been chosen, so a sender or receiver search
                 // sends the typed name flagged as a resigned-user search.
                 if (SelectItem == FindItem.SendUser || SelectItem == FindItem.RecvUser)
                     SearchResignedUser(txtInput.Text);
@@ -448,10 +448,10 @@ namespace CysaRex.Control_Find
 
         private void BG_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Cancelled)
+            if (!bAuto)
             {
-                // Only a cancelled run releases the waiter in SetFindList and re-arms bAuto; a run
-                // that ends normally signals nothing.
+                // Any run that ends while a request waits in SetFindList releases the waiter and
+                // re-arms bAuto, whether or not it saw the cancellation.
                 bAuto = true;
                 AutoReset.Set();
             }
@@ -700,7 +700,7 @@ namespace CysaRex.Control_Find
         /// <summary>
         /// Queues the request on a pool thread because it may block. When the worker is busy and no
         /// request is waiting yet, it cancels the run, waits until BG_RunWorkerCompleted sees the
-        /// cancellation, then starts a fresh run. While one request is already waiting (bAuto is
+        /// run end, then starts a fresh run. While one request is already waiting (bAuto is
         /// false), further requests are dropped. The waiting one still gets the latest text,
         /// because SetBgRun reads the text box only when it starts.
         /// </summary>
@@ -709,8 +709,8 @@ namespace CysaRex.Control_Find
             ThreadPool.QueueUserWorkItem(new WaitCallback((o) => {
                 if (BG.IsBusy && bAuto)
                 {
-                    BG.CancelAsync();
                     bAuto = false;
+                    BG.CancelAsync();
                     // Blocks this pool thread, never the UI thread, until the cancelled run
                     // signals; SetBgRun then clears the list and starts again.
                     AutoReset.WaitOne();
@@ -731,10 +731,9 @@ namespace CysaRex.Control_Find
             {
                 UserCollection.Clear();
                 find = txtInput.Text.Trim();
+                if (!BG.IsBusy)
+                    BG.RunWorkerAsync(find);
             }));
-
-            if (!BG.IsBusy)
-                BG.RunWorkerAsync(find);
         }
 
         private void RefNameTextBox(string _empName, string _empSeq)
@@ -1281,6 +1280,8 @@ namespace CysaRex.Control_Find
                     SetSearchChatList(find.FindSeq, tupleValue.Item2.ToString());
                     return;
                 }
+                SetSearchChatList(txtInput.Text, tupleValue.Item2.ToString(), true);
+                return;
             }
             SetSearchChatList(txtInput.Text, tupleValue.Item2.ToString());
         }
