@@ -29,7 +29,7 @@ namespace CysaRex.Control_Find
         /// </summary>
         private void BG_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Cancelled)
+            if (e.Cancelled || !this.bAuto)
             {
                 this.bAuto = true;
                 this.AutoReset.Set();
@@ -331,10 +331,20 @@ namespace CysaRex.Control_Find
             // already pending (bAuto false) and the worker is busy, this request is dropped.
             ThreadPool.QueueUserWorkItem(o =>
             {
-                if (this.BG.IsBusy && this.bAuto)
+                // Only the check and the cancel are locked, so exactly one request waits and the
+                // others are not held behind it.
+                bool wait = false;
+                lock (this.findLock)
                 {
-                    this.BG.CancelAsync();
-                    this.bAuto = false;
+                    if (this.BG.IsBusy && this.bAuto)
+                    {
+                        this.bAuto = false;
+                        this.BG.CancelAsync();
+                        wait = true;
+                    }
+                }
+                if (wait)
+                {
                     this.AutoReset.WaitOne();
                     this.SetBgRun();
                 }
@@ -354,6 +364,7 @@ namespace CysaRex.Control_Find
         int front;
         int end = 30;
         bool bAuto = true;
+        private readonly object findLock = new object();
 
         private void SetBgRun()
         {
@@ -364,11 +375,12 @@ namespace CysaRex.Control_Find
                 // are not mixed with the new ones.
                 this.UserCollection.Clear();
                 find = this.txtInput.Text.Trim();
+                // Started on the UI thread, so two requests can't both start the worker.
+                if (!this.BG.IsBusy)
+                {
+                    this.BG.RunWorkerAsync(find);
+                }
             }));
-            if (!this.BG.IsBusy)
-            {
-                this.BG.RunWorkerAsync(find);
-            }
         }
 
         private string EmpNameQuery(string search)
@@ -576,7 +588,8 @@ namespace CysaRex.Control_Find
             {
                 // At the exact bottom the next 30 matches are appended. For example, front moves
                 // from 0 to 30 and items 30 to 59 are added.
-                if (e.ExtentHeight == e.VerticalOffset + e.ViewportHeight)
+                var type = GetSearchHistoryType();
+                if ((type == SearchHistoryInfo.SCHType.TMS || type == SearchHistoryInfo.SCHType.TMR) && this.txtInput.Text.Trim() != "" && e.ExtentHeight == e.VerticalOffset + e.ViewportHeight)
                 {
                     this.front += 30;
                     var data = this._searchList.Skip(this.front).ToList().Take(30);

@@ -88,8 +88,8 @@ namespace CysaRex.Control_Find
         }
 
         /// <summary>
-        /// Starts unsignalled and is only set by BG_RunWorkerCompleted after a cancelled run, which
-        /// releases the thread waiting in SetFindList.
+        /// Starts unsignalled and is only set by BG_RunWorkerCompleted when a run ends while a
+        /// request waits, which releases the thread waiting in SetFindList.
         /// </summary>
         private AutoResetEvent AutoReset
         {
