@@ -224,6 +224,7 @@ namespace CysaRex.Control_Find
                     case 0:
                     case 3:
                     case 4:
+                    case 2:
                         // In this branch, the chip's name is first copied into the box and then
                         // ReleaseBtnTemplate replaces it with find.FindText.
                         string text = this.txtInput.Text;
@@ -231,11 +232,14 @@ namespace CysaRex.Control_Find
                         if (this.txtInput.Template == btnTemplate)
                         {
                             this.txtInput.Text = text;
+                            this.ReleaseBtnTemplate();
                         }
-                        this.ReleaseBtnTemplate();
+                        else
+                        {
+                            this.txtInput.Text = text;
+                        }
                         break;
                     case 1:
-                    case 2:
                         string text2 = this.txtInput.Text;
                         this.txtInput.Clear();
                         //일반 탬플릿일 시
