@@ -193,10 +193,9 @@ namespace CysaRex.Control_MyGrp.ControlView
                 // during that window neither wait nor start a run.
                 if (BG.IsBusy && bAuto)
                 {
-                    BG.CancelAsync();
                     bAuto = false;
-                    // Released only by BG_RunWorkerCompleted, and only for a run that reports
-                    // Cancelled.
+                    BG.CancelAsync();
+                    // Released only by BG_RunWorkerCompleted, once the current run has finished.
                     AutoReset.WaitOne(); // wait 
                     SetBgRun();
                 }
@@ -352,12 +351,12 @@ namespace CysaRex.Control_MyGrp.ControlView
         }
 
         /// <summary>
-        /// Only a cancelled run releases the thread waiting in SetFindList and allows the next
-        /// cancel-and-restart.
+        /// A run that was cancelled, or finished while a restart was pending, releases the thread
+        /// waiting in SetFindList and allows the next cancel-and-restart.
         /// </summary>
         private void BG_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Cancelled)
+            if (e.Cancelled || !bAuto)
             {
                 bAuto = true;
                 AutoReset.Set();
@@ -414,7 +413,7 @@ namespace CysaRex.Control_MyGrp.ControlView
                     // the cached matches. It wraps at the end: with 3 matches, the hits are 0, 1,
                     // 2, 0. A null list, set by SetImgBtn(false), forces a rebuild.
                     if (LastMyGrpCount == UserInfo.MyGrpList.Sum(g => g.empList.Count)
-                        && LastSearchWord == txtFind.Text.Trim() && m_empList != null)
+                        && LastSearchWord == searchText && m_empList != null)
                     {
                         if (LastIndex >= m_empList.Count)
                         {
@@ -428,7 +427,7 @@ namespace CysaRex.Control_MyGrp.ControlView
                     else
                     {
                         LastMyGrpCount = UserInfo.MyGrpList.Sum(g => g.empList.Count); 
-                        LastSearchWord = txtFind.Text.Trim();
+                        LastSearchWord = searchText;
                         LastIndex = 0;
 
                         if (m_empList != null)
@@ -442,31 +441,31 @@ namespace CysaRex.Control_MyGrp.ControlView
                                 // member who matches in several fields, or who belongs to several
                                 // groups, appears once per match, so stepping can land on the same
                                 // person again.
-                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => e.EmpName.ToLower().Contains(txtFind.Text.Trim().ToLower()))
+                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => e.EmpName.ToLower().Contains(searchText.ToLower()))
                                     .Select(e => new MyGrpUser{ myGrpId = g.myGrpId, emp = e }))
-                                    .Concat(UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.EmailAddr) && e.EmailAddr.ToLower().Contains(txtFind.Text.Trim().ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })))
-                                    .Concat(UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.MainWork) && e.MainWork.ToLower().Contains(txtFind.Text.Trim().ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })))
-                                    .Concat(UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.DeptName) && e.DeptName.ToLower().Contains(txtFind.Text.Trim().ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })))
-                                    .Concat(UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.TelNum) && e.TelNum.ToLower().Contains(txtFind.Text.Trim().ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })))
-                                    .Concat(UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.MobileTelNum) && e.MobileTelNum.ToLower().Contains(txtFind.Text.Trim().ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e }))).ToList();
+                                    .Concat(UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.EmailAddr) && e.EmailAddr.ToLower().Contains(searchText.ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })))
+                                    .Concat(UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.MainWork) && e.MainWork.ToLower().Contains(searchText.ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })))
+                                    .Concat(UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.DeptName) && e.DeptName.ToLower().Contains(searchText.ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })))
+                                    .Concat(UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.TelNum) && e.TelNum.ToLower().Contains(searchText.ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })))
+                                    .Concat(UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.MobileTelNum) && e.MobileTelNum.ToLower().Contains(searchText.ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e }))).ToList();
                                 break;
                             case 1:
-                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.EmpName) && e.EmpName.ToLower().Contains(txtFind.Text.Trim().ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
+                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.EmpName) && e.EmpName.ToLower().Contains(searchText.ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
                                 break;
                             case 2:
-                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.DeptName) && e.DeptName.ToLower().Contains(txtFind.Text.Trim().ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
+                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.DeptName) && e.DeptName.ToLower().Contains(searchText.ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
                                 break;
                             case 3:
-                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.MainWork) && e.MainWork.ToLower().Contains(txtFind.Text.Trim().ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
+                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.MainWork) && e.MainWork.ToLower().Contains(searchText.ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
                                 break;
                             case 4:
-                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.EmailAddr) && e.EmailAddr.ToLower().Contains(txtFind.Text.Trim().ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
+                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.EmailAddr) && e.EmailAddr.ToLower().Contains(searchText.ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
                                 break;
                             case 5:
-                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.TelNum) && e.TelNum.ToLower().Contains(txtFind.Text.Trim().ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
+                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.TelNum) && e.TelNum.ToLower().Contains(searchText.ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
                                 break;
                             case 6:
-                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.MobileTelNum) && e.MobileTelNum.ToLower().Contains(txtFind.Text.Trim().ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
+                                m_empList = UserInfo.MyGrpList.SelectMany(g => g.empList.Where(e => !string.IsNullOrEmpty(e.MobileTelNum) && e.MobileTelNum.ToLower().Contains(searchText.ToLower())).Select(e => new MyGrpUser { myGrpId = g.myGrpId, emp = e })).ToList();
                                 break;
                         }
 
