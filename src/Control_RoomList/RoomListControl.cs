@@ -197,7 +197,7 @@ namespace CysaRex.Control_RoomList
 				var objDic = new Dictionary<string, object>();
 
 				// 프로젝트일 경우
-				if (this.comboItem.SelectIndex == 3)
+				if (this.ListType == ChatListType.Project && this.comboItem.SelectIndex == 1)
 				{
 					paramDic["timeStamp"] = "0";
 					paramDic["searchWord"] = e.Argument as string;
