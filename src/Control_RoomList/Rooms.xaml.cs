@@ -1099,10 +1099,14 @@ namespace CysaRex.Control_RoomList
                         }
 
                         List<Receiver> iList = AddForm.MemberList.Select(u => new Receiver() { empSeq = u.InfoSeq, empName = u.InfoNm, positionName = u.PosNm }).ToList();
-                        // If CheckOneOnOneChat finds a one-to-one chat, the method returns without
-                        // showing the button again.
+                        // If CheckOneOnOneChat finds a one-to-one chat, the method shows the button
+                        // again and returns.
                         if (FormsMgr.CheckOneOnOneChat(iList.Select(r => r.empSeq).ToList(), secret))
                         {
+                            this.Dispatcher.BeginInvoke(new Action(() =>
+                            {
+                                btnAddUser.Visibility = Visibility.Visible;
+                            }));
                             return;
                         }
 
