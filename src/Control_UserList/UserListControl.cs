@@ -144,10 +144,10 @@ namespace CysaRex.Control_UserList
                     case 3://부서
                         UserAddList.Data.ItemsSource = new ObservableCollection<Emp>(EmpCollection.Where(u => u.PathName != null && u.PathName.ToLower().Contains(textBox.Text.ToLower())));
                         break;
-                    case 4://직위
+                    case 5://직위
                         UserAddList.Data.ItemsSource = new ObservableCollection<Emp>(EmpCollection.Where(u => u.Position != null && u.Position.ToLower().Contains(textBox.Text.ToLower())));
                         break;
-                    case 5://직책
+                    case 4://직책
                         UserAddList.Data.ItemsSource = new ObservableCollection<Emp>(EmpCollection.Where(u => u.Duty != null && u.Duty.ToLower().Contains(textBox.Text.ToLower())));
                         break;
                     // Any other index leaves the current list unchanged.
