@@ -225,11 +225,9 @@ namespace CysaRex.Info
                     request.Credentials = CredentialCache.DefaultCredentials;
 
                     Uri uri = new Uri(url);
-                    using (var data = new MemoryStream(request.DownloadData(uri)))
-                    {
-                        image = System.Drawing.Image.FromStream(data);
-                        data.Close();
-                    }
+                    // The stream stays open for the image's lifetime, as GDI+ reads from it later.
+                    var data = new MemoryStream(request.DownloadData(uri));
+                    image = System.Drawing.Image.FromStream(data);
                 }
             }
             catch (Exception ex)
