@@ -344,8 +344,11 @@ namespace CysaRex.Info
                         CysaRex.Win_MsgBox.MsgBox.Show(Resources.ErrorMsg_ErrorInputPassword, Resources.Passwd_Not_Matched);
                     }
                 }
-                // This runs whatever the dialog result was.
-                ShowLockNotifyWnd();
+                // This runs whatever the dialog result was, while the messenger stays locked.
+                if (IsMessengerLocked)
+                {
+                    ShowLockNotifyWnd();
+                }
             }
         }
 
