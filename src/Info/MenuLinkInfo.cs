@@ -26,8 +26,8 @@ namespace CysaRex.Info
         /// </summary>
         public static void LinksInfo()
         {
-            // GetMsgMenuList returns null on any failure, and ToList then throws here.
-            m_listLinks = GetMsgMenuList().ToList();
+            // GetMsgMenuList returns null on any failure, which is taken as an empty list here.
+            m_listLinks = (GetMsgMenuList() ?? Enumerable.Empty<MsgMenuLink>()).ToList();
 
             CheckOpt();
         }
