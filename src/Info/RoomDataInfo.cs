@@ -87,9 +87,9 @@ namespace CysaRex.Info
                 m_IsSystemRoom = value;
                 if (this.PropertyChanged != null)
                 {
-                    // The event is raised as "IsSysRoom", not "IsSystemRoom", so a binding to
-                    // IsSystemRoom gets no update from this setter.
-                    this.PropertyChanged(this, new PropertyChangedEventArgs("IsSysRoom"));
+                    // The event is raised as "IsSystemRoom", so a binding to
+                    // IsSystemRoom gets the update from this setter.
+                    this.PropertyChanged(this, new PropertyChangedEventArgs("IsSystemRoom"));
                 }
             }
         }
