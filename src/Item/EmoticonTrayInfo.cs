@@ -44,7 +44,7 @@ namespace CysaRex.Item
             {
                 // Folder "000" is the recent tab and is renamed to "recent" on the first file
                 // listed. An empty "000" folder keeps its name and path.
-                if (EmoticonName == "000") {
+                if (new FileInfo(folderPath).Name == "000") {
                     EmoticonName = "recent";
                     EmoticonPath = "recent";
                     if (f.Name == "btnRecent.png")
