@@ -227,7 +227,7 @@ namespace CysaRex.Item
             }
             else if (int.Parse(m_dateInfoDic['y'].Text) == m_dateInfoDic['y'].MinVal
                 && int.Parse(m_dateInfoDic['M'].Text) == m_dateInfoDic['M'].MinVal
-                && m_dateInfoDic['d'].MinVal >= days)
+                && int.Parse(m_dateInfoDic['d'].Text) < m_dateInfoDic['d'].MinVal)
             {
                 m_dateInfoDic['d'].Text = m_dateInfoDic['d'].MinVal.ToString(m_dateInfoDic['d'].DateFormat);
             }
@@ -343,6 +343,9 @@ namespace CysaRex.Item
                         Text = nChkVal.ToString(DateFormat);
 
                     }
+                    // A typed 0 leaves month 0 until the next digit, so the day waits for it.
+                    if (int.Parse(Text) > 0)
+                        ResetDay();
                     break;
                 case 'd':
                     // Day limit taken from the year and month currently shown.
