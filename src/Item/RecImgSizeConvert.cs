@@ -75,6 +75,8 @@ namespace CysaRex.Item
                             if (newWidth < 280)
                             {
                                 //크기 변환
+                                rect.ClearValue(FrameworkElement.MinWidthProperty);
+                                rect.ClearValue(FrameworkElement.MaxWidthProperty);
                                 rect.Width = newWidth;
                                 rect.Height = newHeight;
                             }
