@@ -127,13 +127,17 @@ namespace CysaRex.Item
             txtBlock.Document.Blocks.Add(p);
 
             // Two font sizes of padding are added to the widest line. Example: width 180, font 12
-            // gives 204, which is under 230, so Width is fixed at 204. From 230 up to 390 only
-            // MaxWidth is set. At 390 or more neither is set.
+            // gives 204, which is under 230, so Width is fixed at 204. From 230 up Width is left
+            // automatic; up to 390 MaxWidth is also set.
             double condition = maxWidth + txtBlock.FontSize * 2;
 
             if (condition < 230)
             {
                 txtBlock.Width = condition;
+            }
+            else
+            {
+                txtBlock.Width = double.NaN;
             }
             if (condition >= 230 && condition < 390)
             {
@@ -192,7 +196,7 @@ namespace CysaRex.Item
 
         /// <summary>
         /// Replaces one mention per call, then re-reads the document text and recurses until no
-        /// markup remains.
+        /// markup remains or one fails.
         /// </summary>
         static void FindAtContent(CRichTextBoxEx txtBlock)
         {
@@ -257,6 +261,7 @@ namespace CysaRex.Item
             catch (Exception ex)
             {
                 Common.WriteErrorLog("OnContentChanged", m.Value, ex);
+                return;
             }
 
             FindAtContent(txtBlock);
