@@ -114,6 +114,8 @@ namespace CysaRex.Item
             CTextBlockEx txtBlock = d as CTextBlockEx;
             if (txtBlock == null) return;
 
+            txtBlock.Inlines.Clear();
+
             string content = (string)e.NewValue;
             if (string.IsNullOrEmpty(content)) return;
 
