@@ -30,7 +30,6 @@ namespace CysaRex.Item
                 // Old nodes are repainted white before the list is replaced; otherwise they keep
                 // the highlight color.
                 RemovePaintFromNode();
-                m_nodeList.Clear();
                 m_nodeList = value;
 
                 PaintSelectNodes();
@@ -172,14 +171,14 @@ namespace CysaRex.Item
                 {
                     // A plain click paints the node directly, because PaintSelectNodes is not
                     // called on this path.
-                    e.Node.BackColor = Color.FromArgb(183, 212, 232);
-                    e.Node.ForeColor = Color.Black;
-
                     if (m_nodeList != null && m_nodeList.Count > 0)
                     {
                         RemovePaintFromNode();
                         m_nodeList.Clear();
                     }
+
+                    e.Node.BackColor = Color.FromArgb(183, 212, 232);
+                    e.Node.ForeColor = Color.Black;
 
                     m_nodeList.Add(e.Node);
                 }
