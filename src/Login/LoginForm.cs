@@ -157,7 +157,10 @@ namespace CysaRex.Login
             {
                 try
                 {
-                    imgLogo.Image = Image.FromStream(fs);
+                    using (Image img = Image.FromStream(fs))
+                    {
+                        imgLogo.Image = new Bitmap(img);
+                    }
                 }
                 catch (Exception ex)
                 {
