@@ -120,7 +120,7 @@ namespace CysaRex.Main.Control
                             m_index = 0;
                             m_list.Clear();
                             m_list = response.result;
-                            // An empty result leaves the ticker blank with no animation running.
+                            // An empty result leaves the ticker blank; the pause timer keeps it cycling.
                             if (m_list.Count > 0)
                             {
                                 foreach (var item in m_list)
@@ -130,6 +130,10 @@ namespace CysaRex.Main.Control
 
                                 tbmarquee.Text = m_list[m_index].artTitle;
                                 tbmarquee.BeginAnimation(Canvas.TopProperty, m_animation);
+                            }
+                            else if (m_timer != null)
+                            {
+                                m_timer.Start();
                             }
                         }));
                     }
@@ -171,6 +175,14 @@ namespace CysaRex.Main.Control
                     // title appears at the top.
                     tbmarquee.BeginAnimation(Canvas.TopProperty, null);
 
+                    if (m_list.Count == 0)
+                    {
+                        // Nothing to show yet; keep cycling so a later reload is picked up.
+                        m_timer.Stop();
+                        m_timer.Start();
+                        return;
+                    }
+
                     if (m_index >= m_list.Count - 1)
                     {
                         m_index = 0;
@@ -196,6 +208,9 @@ namespace CysaRex.Main.Control
                         tbmarquee.Text = string.Empty;
                         SetBoardList();
                         m_bRefreshBoad = false;
+                        // Restarted so scrolling goes on even when no new list arrives.
+                        m_timer.Stop();
+                        m_timer.Start();
                     }));
                 }
             }
