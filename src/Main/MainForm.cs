@@ -499,7 +499,10 @@ namespace CysaRex.Main
             {
                 try
                 {
-                    imgLogo.Image = Image.FromStream(fs);
+                    using (Image img = Image.FromStream(fs))
+                    {
+                        imgLogo.Image = new Bitmap(img);
+                    }
                 }
                 catch (Exception e)
                 {
