@@ -378,9 +378,9 @@ namespace CysaRex.Notify
         void NotifyForm_PostShown(object sender, EventArgs e)
         {
             int nOpen = SettingInfo.AppSettingInfo.ALARM_SEC * 1000;
-            // The timer starts when auto-hide applies to read receipts or posts, or when post
-            // alerts are disabled.
-            if ((IsCheckPostReceive && SettingInfo.AppSettingInfo.ALARM_AUTO_HIDE_CHECK_POST_RECEIVE) || SettingInfo.AppSettingInfo.ALARM_AUTO_HIDE_POST || !SettingInfo.AppSettingInfo.ALARM_ENABLE_POST)
+            // For read receipts the timer follows their own auto-hide setting. For posts it starts
+            // when post auto-hide is on or post alerts are disabled.
+            if (IsCheckPostReceive ? SettingInfo.AppSettingInfo.ALARM_AUTO_HIDE_CHECK_POST_RECEIVE : (SettingInfo.AppSettingInfo.ALARM_AUTO_HIDE_POST || !SettingInfo.AppSettingInfo.ALARM_ENABLE_POST))
             {
                 if (nOpen != 0) SetTimer(nOpen);
             }
