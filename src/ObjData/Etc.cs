@@ -100,12 +100,12 @@ namespace CysaRex.ObjData
             if (obj == null)
                 return 0;
 
-            // The hash also mixes in EmpSeq, so two employees that Equals calls equal can get
-            // different hashes. Hash-based Distinct may then keep both.
+            // Only MainCompSeq goes into the hash, so two employees that Equals calls equal
+            // always get the same hash.
             int hasEmpSeq = obj.EmpSeq.GetHashCode();
             int hasMainDeptSeq = obj.MainCompSeq.GetHashCode();
 
-            return hasEmpSeq ^ hasMainDeptSeq;
+            return hasMainDeptSeq;
         }
     }
     #endregion
