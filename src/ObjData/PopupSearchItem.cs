@@ -4,7 +4,7 @@ using System.ComponentModel;
 namespace CysaRex.ObjData
 {
     /// <summary>
-    /// Search popup row. It compares by employee sequence, or by text when the other row has no
+    /// Search popup row. It compares by employee sequence, or by text when either row has no
     /// employee.
     /// </summary>
     public class PopupSearchItem : System.IEquatable<PopupSearchItem>, INotifyPropertyChanged
@@ -59,11 +59,10 @@ namespace CysaRex.ObjData
 
             if (this == other) return true;
 
-            // Only other.Emp is checked. If this row has no Emp but the other does,
-            // this.Emp.EmpSeq throws.
-            if(other.Emp == null)
+            // When either row has no Emp, the rows are compared by text.
+            if(other.Emp == null || this.Emp == null)
             {
-                return this.TextContent.Equals(other.TextContent);
+                return String.Equals(this.TextContent, other.TextContent);
             }
             return this.Emp.EmpSeq.Equals(other.Emp.EmpSeq);
         }
