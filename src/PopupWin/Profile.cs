@@ -240,14 +240,15 @@ namespace CysaRex.PopupWin
                 if (OptionInfo.UseProfilePersonalInfo)
                 {
                     //인사카드 열람 권한 요청
+                    _dicPersonnelInfos.Clear();
+                    var _targetSeq = EmpInfo.EmpSeq;
                     Common.MakeThread(() =>
                     {
                         try
                         {
-                            _dicPersonnelInfos.Clear();
                             var _repsParams = new Dictionary<string, object>();
                             var _param = new Dictionary<string, string>();
-                            _param["targetEmpSeq"] = EmpInfo.EmpSeq;
+                            _param["targetEmpSeq"] = _targetSeq;
                             var requestService = new SearchPersonnelCardInfoRequest();
                             requestService.SetCheckPersonalInfo(_param, _repsParams);
                             if (_repsParams.ContainsKey("PersonnellCardInfoResult"))
@@ -256,16 +257,18 @@ namespace CysaRex.PopupWin
                                 if (_response != null)
                                 {
                                     // Only the exact string "Y" shows the card button. Any reply,
-                                    // granted or not, is still cached below.
-                                    if (_response.viewAuthYn == "Y")
+                                    // granted or not, is still cached below while the same person
+                                    // is shown.
+                                    this.BeginInvoke(new Action(() =>
                                     {
-                                        this.BeginInvoke(new Action(() =>
+                                        if (EmpInfo == null || EmpInfo.EmpSeq != _targetSeq) return;
+                                        if (_response.viewAuthYn == "Y")
                                         {
                                             splitEdit3.Visible = true;
                                             btnPersonalInfo.Visible = true;
-                                        }));
-                                    }
-                                    _dicPersonnelInfos.Add(EmpInfo.EmpSeq, _response);
+                                        }
+                                        _dicPersonnelInfos[_targetSeq] = _response;
+                                    }));
                                 }
                             }
                         }
