@@ -25,16 +25,22 @@ namespace CysaRex.Service
                 // cancelled.
                 Thread.ResetAbort();
             }
+            finally
+            {
+                workerThread = null;
+            }
         }
 
         /// <summary>
-        /// Does nothing when no work has started or the thread was already aborted.
+        /// Does nothing when no work is running or the thread was already aborted.
         /// </summary>
         public void Abort()
         {
-            if (workerThread != null)
+            // Read once: the worker clears the field when its work ends.
+            Thread thread = workerThread;
+            if (thread != null)
             {
-                workerThread.Abort();
+                thread.Abort();
                 workerThread = null;
             }
         }
