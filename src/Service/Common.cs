@@ -283,30 +283,30 @@ namespace CysaRex.Service
             {
                 try
                 {
-                    Bitmap bitmap;
-                    System.Drawing.Image img = System.Drawing.Image.FromFile(url);
-
-                    int width = img.Width;
-                    int height = img.Height;
-
-                    if (width > 300)
+                    using (System.Drawing.Image img = System.Drawing.Image.FromFile(url))
                     {
-                        width = 300;
-                        height = (width * img.Height) / img.Width;
-                    }
+                        int width = img.Width;
+                        int height = img.Height;
 
-                    bitmap = new Bitmap(width, height);
-                    using (Graphics g = Graphics.FromImage(bitmap))
-                    {
-                        g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
-                        g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
-                        g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                        g.DrawImage(img, 0, 0, width, height);
-
-                        using (MemoryStream ms = new MemoryStream())
+                        if (width > 300)
                         {
-                            bitmap.Save(ms, ImageFormat.Bmp);
-                            returnBT = ms.ToArray();
+                            width = 300;
+                            height = (width * img.Height) / img.Width;
+                        }
+
+                        using (Bitmap bitmap = new Bitmap(width, height))
+                        using (Graphics g = Graphics.FromImage(bitmap))
+                        {
+                            g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
+                            g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
+                            g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
+                            g.DrawImage(img, 0, 0, width, height);
+
+                            using (MemoryStream ms = new MemoryStream())
+                            {
+                                bitmap.Save(ms, ImageFormat.Bmp);
+                                returnBT = ms.ToArray();
+                            }
                         }
                     }
                 }
@@ -318,7 +318,7 @@ namespace CysaRex.Service
                 return returnBT == null || returnBT.Length == 0 ? null : returnBT;
             }
 
-            string colStr = _coll != null ? _coll.ToString() : "";
+            string colStr = _coll != null ? string.Join("&", _coll.AllKeys.Select(k => k + "=" + _coll[k])) : "";
             string keyStr = string.Format("{0}{1}", url, colStr);
             if (_cachedImg.ContainsKey(keyStr)) { return _cachedImg[keyStr]; }
 
