@@ -162,7 +162,7 @@ namespace CysaRex.Service.Http
                 sb.Append("Content-Disposition: form-data; ");
                 sb.Append("name=\"file\"; filename=\"" + headerType + "\"\r\n");
                 // This Content-Type value is sent exactly as written.
-                sb.Append("Content-Type:  /octet-stream\r\n\r\n");
+                sb.Append("Content-Type: application/octet-stream\r\n\r\n");
                 // Closing boundary; it starts with CRLF to end the file part's data.
                 strHead = "\r\n--" + boundary + "--";
                 
@@ -397,9 +397,9 @@ namespace CysaRex.Service.Http
                         
                         if (responseStream.CanRead)
                         {
-                            // The directory is created only when the target is the default
-                            // download folder itself.
-                            if (AppSettingInfo.FILE_DOWN_PATH == context.LocalFilePath && !Directory.Exists(AppSettingInfo.FILE_DOWN_PATH))
+                            // The directory is created only when the target file is in the
+                            // default download folder.
+                            if (Path.GetDirectoryName(context.LocalFilePath) == AppSettingInfo.FILE_DOWN_PATH.TrimEnd('\\', '/') && !Directory.Exists(AppSettingInfo.FILE_DOWN_PATH))
                             {
                                 Directory.CreateDirectory(AppSettingInfo.FILE_DOWN_PATH);
                             }
