@@ -224,7 +224,8 @@ namespace CysaRex.Service.Http
                 {
                     if (mimePart.Data != null)
                     {
-                        mimePart.Data.Flush();
+                        if (mimePart.Data.CanRead)
+                            mimePart.Data.Flush();
                         mimePart.Data.Close();
                         mimePart.Data.Dispose();
                     }
