@@ -93,9 +93,9 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException serviceEx)
             {
-                // With this condition every DefaultServiceException, whatever its ResultCode, is
-                // logged and rethrown.
-                if (serviceEx.ResultCode != "UC6200" || serviceEx.ResultCode != "UC6001")
+                // A DefaultServiceException is logged and rethrown unless its ResultCode is
+                // UC6200 or UC6001.
+                if (serviceEx.ResultCode != "UC6200" && serviceEx.ResultCode != "UC6001")
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, serviceEx);
                     throw serviceEx;
