@@ -62,8 +62,8 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException serviceEx)
             {
-                // Every DefaultServiceException is logged and rethrown under this condition.
-                if (serviceEx.ResultCode != "UC6200" || serviceEx.ResultCode != "UC6001")
+                // Every DefaultServiceException except UC6200 and UC6001 is logged and rethrown under this condition.
+                if (serviceEx.ResultCode != "UC6200" && serviceEx.ResultCode != "UC6001")
                 {
                     logger.Error(serviceEx);
                     throw serviceEx;
