@@ -66,9 +66,9 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException serviceEx)
             {
-                // Every DefaultServiceException is logged and rethrown here, whatever its
-                // ResultCode.
-                if (serviceEx.ResultCode != "UC6200" || serviceEx.ResultCode != "UC6001")
+                // A DefaultServiceException is logged and rethrown here unless its
+                // ResultCode is UC6200 or UC6001.
+                if (serviceEx.ResultCode != "UC6200" && serviceEx.ResultCode != "UC6001")
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, serviceEx);
                     throw serviceEx;
