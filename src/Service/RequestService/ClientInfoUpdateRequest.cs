@@ -66,8 +66,8 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException serviceEx)
             {
-                // Every DefaultServiceException is logged and rethrown here.
-                if (serviceEx.ResultCode != "UC6200" || serviceEx.ResultCode != "UC6001")
+                // A DefaultServiceException with any code other than the two tolerated ones is logged and rethrown here.
+                if (serviceEx.ResultCode != "UC6200" && serviceEx.ResultCode != "UC6001")
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, serviceEx);
                     throw serviceEx;
