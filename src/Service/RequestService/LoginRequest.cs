@@ -127,7 +127,7 @@ namespace CysaRex.Service.RequestService
       }
       catch (DefaultServiceException ex)
       {
-        if (ex.ResultCode != "UC6200" || ex.ResultCode != "UC6001")
+        if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
         {
           Common.WriteErrorLog("DoService(Default)", this.GetType().Name, (Exception) ex);
           throw ex;
@@ -140,7 +140,7 @@ namespace CysaRex.Service.RequestService
       }
       finally
       {
-        httpContext.Dispose();
+        httpContext?.Dispose();
       }
     }
 
