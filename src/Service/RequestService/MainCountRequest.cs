@@ -212,9 +212,10 @@ namespace CysaRex.Service.RequestService
                 // 세션쿠키 포함
                 if (UserInfo.SeesionCookies != null)
                 {
-                    foreach (System.Net.Cookie c in UserInfo.SeesionCookies)
+                    string cookieHeader = string.Join("; ", UserInfo.SeesionCookies.Select(c => c.ToString()));
+                    if (cookieHeader.Length > 0)
                     {
-                        client.Headers.Add(HttpRequestHeader.Cookie, c.ToString());
+                        client.Headers.Add(HttpRequestHeader.Cookie, cookieHeader);
                     }
                 }
 
