@@ -81,7 +81,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException de)
             {
-                if (de.ResultCode != "UC6200" || de.ResultCode != "UC6001")
+                if (de.ResultCode != "UC6200" && de.ResultCode != "UC6001")
                 {
                     logger.Error(de);
                     throw de;
