@@ -67,7 +67,7 @@ namespace CysaRex.Service.RequestService
             {
                 // Failures here go to Common.WriteErrorLog with the method name and type, not to
                 // an NLog logger.
-                if (defaultServiceException.ResultCode != "UC6200" ||
+                if (defaultServiceException.ResultCode != "UC6200" &&
                     defaultServiceException.ResultCode != "UC6001")
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, defaultServiceException);
