@@ -43,7 +43,7 @@ namespace CysaRex.Service.RequestService
                 SetRepository(serviceObject, paramDictionary, objDictionary);
             }
             catch (DefaultServiceException ex) {             
-                if(ex.ResultCode != "UC6200" || ex.ResultCode != "UC6001")
+                if(ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
                 {
                     logger.Error(ex);
                     throw ex;
@@ -56,7 +56,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 
