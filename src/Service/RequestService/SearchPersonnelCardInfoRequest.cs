@@ -66,7 +66,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException defaultServiceException)
             {
-                if (defaultServiceException.ResultCode != "UC6200" ||
+                if (defaultServiceException.ResultCode != "UC6200" &&
                     defaultServiceException.ResultCode != "UC6001")
                 {
                     Common.WriteErrorLog("DoService(Degfault)", GetType().Name, defaultServiceException);
