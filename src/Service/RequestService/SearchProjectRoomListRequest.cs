@@ -52,8 +52,8 @@ namespace CysaRex.Service.RequestService
             try
             {
                 
-                // If this throws, client stays null and the finally block's Dispose call raises a
-                // NullReferenceException that replaces the original error.
+                // If this throws, client stays null and the finally block skips the Dispose call,
+                // so the original error propagates.
                 client = MakeHttpContext(paramDictionary);
 
                 Service.ResponseService.SearchProjectRoomListResponse response
@@ -95,7 +95,10 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                client.Dispose();
+                if (client != null)
+                {
+                    client.Dispose();
+                }
             }
         }
 
