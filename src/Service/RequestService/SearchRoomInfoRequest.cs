@@ -49,8 +49,8 @@ namespace CysaRex.Service.RequestService
             Service.Http.HttpContext client = null;
             try
             {
-                // A failure here leaves client null, so the finally block's Dispose would throw
-                // and mask the original exception.
+                // A failure here leaves client null, so the finally block checks it before
+                // calling Dispose.
                 client = MakeHttpContext(paramDictionary);
 
                 Service.ResponseService.SearchRoomInfoResponse response = DoPost<Service.ResponseService.SearchRoomInfoResponse>(client);
@@ -87,7 +87,10 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                client.Dispose();
+                if (client != null)
+                {
+                    client.Dispose();
+                }
             }
         }
 
