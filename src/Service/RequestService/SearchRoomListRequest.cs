@@ -119,8 +119,8 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException ex)
             {
-                // Always true for any code, so every service exception is logged and rethrown.
-                if (ex.ResultCode != "UC6200" || ex.ResultCode != "UC6001")
+                // Codes other than UC6200 and UC6001 are logged and rethrown.
+                if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
                 {
                     logger.Error(ex);
                     throw ex;
