@@ -158,7 +158,7 @@ namespace CysaRex.Service.ResponseService
             }
             set
             {
-                m_nativeLangCode = value.ToLower();
+                m_nativeLangCode = value?.ToLower();
             }
         }
 
