@@ -50,9 +50,8 @@ namespace CysaRex.Win_Alert.Control
         {
             bool isBusy = this.m_updateAlertList.IsBusy;
 
-            // Max throws on an empty sequence, so this call needs at least one alert already in
-            // the collection.
-            long maxAlertSeq = alertCollection.Max(a => a.sortAlertSeq);
+            // An empty collection gives 0, so every alert in the list counts as new.
+            long maxAlertSeq = alertCollection.Count == 0 ? 0 : alertCollection.Max(a => a.sortAlertSeq);
             var newAlertList = alertList.Where(a => a.sortAlertSeq > maxAlertSeq); 
             foreach (var alertInfo in newAlertList)
             {
@@ -294,7 +293,7 @@ namespace CysaRex.Win_Alert.Control
         private List<Alert> GetAlertList(string syncTime, string reqPageNum)
         {
             // paramDic and objDic are shared fields, created on first use. They are cleared after
-            // each request and reused by ReadAlertList.
+            // each request and reused by the next page request.
             if ( null == paramDic)
             {
                 paramDic = new Dictionary<string, string>();
@@ -336,6 +335,8 @@ namespace CysaRex.Win_Alert.Control
         {
             // A null list means all alerts. The null is sent as the alertSeqList, and on success
             // every alert in the collection is marked read.
+            var paramDic = new Dictionary<string, string>();
+            var objDic = new Dictionary<string, Object>();
             var list = alertList == null
                 ? null :
                 from a in alertList select new AlertSeq { alertSeq = a.alertSeq };
@@ -343,7 +344,7 @@ namespace CysaRex.Win_Alert.Control
             
             try
             {             
-                AlertReadRequest.SetAlertRead(this.paramDic, this.objDic);
+                AlertReadRequest.SetAlertRead(paramDic, objDic);
                 
                 // Alerts are marked read locally only after the server call returns without an
                 // exception. On failure they keep their state, and the error is logged.
