@@ -135,13 +135,13 @@ namespace CysaRex.Win_Chat
                         sendInfo.SendChat.IsWrite = false;
                         // Releases any waiter blocked on waitChatUpload. It is set on success and
                         // on failure so the waiter is never left blocked.
-                        m_resetEvent.Set();
+                        m_resetEvent?.Set();
                     }
                     else
                     {
                         sendInfo.ChatId = string.Empty;
                         sendInfo.SendChat.SendFail = true;
-                        m_resetEvent.Set();
+                        m_resetEvent?.Set();
                         // After a failure the wait hook is dropped, so nothing later waits on this
                         // event.
                         waitChatUpload = null;
