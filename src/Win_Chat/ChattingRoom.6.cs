@@ -338,7 +338,10 @@ namespace CysaRex.Win_Chat
         {
             // Controls are cleared before the window is taken out of FormsMgr, so no hosted
             // control keeps drawing into a window that is being closed.
+            System.Windows.Forms.Control[] children = this.Controls.Cast<System.Windows.Forms.Control>().ToArray();
             this.Controls.Clear();
+            foreach (System.Windows.Forms.Control child in children)
+                child.Dispose();
 
             // A room opened before the server assigned an id has an empty RoomId. It is registered
             // by its creation date instead, so it must be removed by that key.
