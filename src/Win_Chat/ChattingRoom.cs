@@ -639,9 +639,8 @@ namespace CysaRex.Win_Chat
 				btnUserAdd.Visible = false;
 			}
 
-			// The title is built on a pool thread, and the labels are set from that thread without
-			// Invoke.
-			ThreadPool.QueueUserWorkItem(new WaitCallback(o =>
+			// The title is built and the labels are set on the constructing thread.
+			new WaitCallback(o =>
 			{
 				// The user's own entry is excluded, so "friend" holds only the other members.
 				Service.ResponseService.Receiver[] friend = _recvList.Where(u => u.empSeq != UserInfo.loginInfo.empSeq).ToArray();
@@ -650,7 +649,7 @@ namespace CysaRex.Win_Chat
 				// person the title is that name; with nobody else it is the no-user text.
 				var title = _recvList.Count > 2 ? string.Format("({0}){1}", _recvList.Count, string.Join(", ", friend.Select(u => u.empName).Take(100))) : (friend.Length == 0 ? Resources.ChatRoomForm_NoneUser : friend[0].empName);
 				labelRoomTitle.Text = this.Text = title;
-			}));
+			}).Invoke(null);
 
 			UpdateQueue = new Queue<Action>();
 
