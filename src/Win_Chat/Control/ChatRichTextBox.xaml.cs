@@ -61,6 +61,7 @@ namespace CysaRex.Win_Chat.Control
         }
 
         private BackgroundWorker m_SearchUser = null;
+        private readonly object m_searchLock = new object();
         /// <summary>
         /// The worker is created lazily with its handlers attached once, and the same worker is
         /// reused for every search.
@@ -198,7 +199,7 @@ namespace CysaRex.Win_Chat.Control
                     evt.DataObject.SetData(DataFormats.UnicodeText, txt);
                     evt.DataObject.SetData(DataFormats.Text, txt);
 
-                    // This flag is set by the Cut branch of MyRichText_PreviewCanExecute. It is
+                    // This flag is set by the Cut branch of MyRichText_PreviewExecuted. It is
                     // reset before the selection is cleared, so a later plain copy keeps its
                     // selection.
                     if (m_bIsCut)
@@ -388,21 +389,31 @@ namespace CysaRex.Win_Chat.Control
                         // runs, so the newest text is searched.
                         ThreadPool.QueueUserWorkItem(o =>
                         {
-                            if (SearchUser.IsBusy)
+                            try
                             {
-                                if (!SearchUser.CancellationPending)
+                                lock (m_searchLock)
                                 {
-                                    SearchUser.CancelAsync();
+                                    if (SearchUser.IsBusy)
+                                    {
+                                        if (!SearchUser.CancellationPending)
+                                        {
+                                            SearchUser.CancelAsync();
+                                        }
+                                        while (SearchUser.IsBusy)
+                                        {
+                                            System.Windows.Forms.Application.DoEvents();
+                                        }
+                                        SearchUser.RunWorkerAsync(LastSearchText);
+                                    }
+                                    else
+                                    {
+                                        SearchUser.RunWorkerAsync(LastSearchText);
+                                    }
                                 }
-                                while (SearchUser.IsBusy)
-                                {
-                                    System.Windows.Forms.Application.DoEvents();
-                                }
-                                SearchUser.RunWorkerAsync(LastSearchText);
                             }
-                            else
+                            catch (Exception ex)
                             {
-                                SearchUser.RunWorkerAsync(LastSearchText);
+                                Common.WriteErrorLog("MyRichText_TextChanged-search", this.GetType().Name, ex);
                             }
                         });
                     }
@@ -743,9 +754,8 @@ namespace CysaRex.Win_Chat.Control
         {
             if (e.Command == ApplicationCommands.Cut)
             {
-                // The copying handler reads and resets this flag, and clears the selection after
-                // writing plain text.
-                m_bIsCut = true;
+                // Cut is left to the default handling. The flag read by the copying handler is
+                // set in MyRichText_PreviewExecuted when a cut actually runs.
             }
             else if (e.Command == ApplicationCommands.Paste)
             {
@@ -792,6 +802,11 @@ namespace CysaRex.Win_Chat.Control
         {
             try
             {
+                if (e.Command == ApplicationCommands.Cut)
+                {
+                    m_bIsCut = !MyRichText.Selection.IsEmpty;
+                }
+
                 // Text pastes, and pastes while uploads are off, fall through to the RichTextBox
                 // and its pasting handler. Otherwise an image is tried first, then a file list,
                 // then a metafile.
