@@ -68,7 +68,7 @@ namespace CysaRex.Win_Chat.Control
 
                 // Released on both success and failure so a sender waiting on this event is never
                 // left blocked.
-                m_resetEvent.Set();
+                m_resetEvent?.Set();
 
                 //chat을 보낸 시간보다 나중에 받은 pushmessage에서 파일 업로드 시간만큼 걸려서 가져옴
                 //값이 있을 경우 현재 전송 데이터는 삭제하고 bg로 다시 가져옴
@@ -93,7 +93,7 @@ namespace CysaRex.Win_Chat.Control
                 // offers a resend.
                 chat.RefFileSize = 0;
                 chat.SendFail = true;
-                m_resetEvent.Set();
+                m_resetEvent?.Set();
             }
 
             HttpClient.FileUpDownStatEvent -= HttpClient_FileUpDownStatEvent;
@@ -106,8 +106,8 @@ namespace CysaRex.Win_Chat.Control
 
             await Task.Factory.StartNew(() =>
            {
-               // Only text messages (content type "0") are resent here; for other types nothing is
-               // sent and the reset event is not set.
+               // Text messages (content type "0") are resent here; file messages (content type "1")
+               // are uploaded again.
                if (chat.contentType.Equals("0"))
                {
                    // When the parent's update has not completed, nothing is sent and m_resetEvent
@@ -115,8 +115,12 @@ namespace CysaRex.Win_Chat.Control
                    if (m_parent.UpdateComplete)
                    {
                        m_parent.ReconnectChatUpdate(ChattingRoom.ChatFlag.Send, new ChatSendInfo() { ContentType = "0", SendChat = chat });
-                       m_resetEvent.Set();
+                       m_resetEvent?.Set();
                    }
+               }
+               else if (chat.contentType.Equals("1"))
+               {
+                   SetFileSend(chat);
                }
            });
         }
