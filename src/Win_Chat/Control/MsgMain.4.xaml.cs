@@ -199,7 +199,7 @@ namespace CysaRex.Win_Chat.Control
 				{
 					_result = null;
 				}
-				if (_chat.file.fileExtsn == "exe" | _chat.file.fileExtsn == "com" | _chat.file.fileExtsn == "bat")
+				if (string.Equals(_chat.file.fileExtsn, "exe", StringComparison.OrdinalIgnoreCase) | string.Equals(_chat.file.fileExtsn, "com", StringComparison.OrdinalIgnoreCase) | string.Equals(_chat.file.fileExtsn, "bat", StringComparison.OrdinalIgnoreCase))
 				{
 					MsgBox.Show(_chat.file.originalFileName + "." + _chat.file.fileExtsn, Properties.Resources.PostBox_MsgBox_Secu_Issue, MsgBoxForm.MsgShow.Ok, this.m_parent);
 				}
@@ -308,8 +308,8 @@ namespace CysaRex.Win_Chat.Control
 				if (this.m_fileDnInfo == FileDownInfo.Open)
 				{
 					// The extensions exe, com and bat are never launched; the user sees a warning
-					// instead. The comparison is case-sensitive, so "EXE" does not match.
-					if (chat.file.fileExtsn == "exe" | chat.file.fileExtsn == "com" | chat.file.fileExtsn == "bat")
+					// instead. The comparison ignores case, so "EXE" also matches.
+					if (string.Equals(chat.file.fileExtsn, "exe", StringComparison.OrdinalIgnoreCase) | string.Equals(chat.file.fileExtsn, "com", StringComparison.OrdinalIgnoreCase) | string.Equals(chat.file.fileExtsn, "bat", StringComparison.OrdinalIgnoreCase))
 					{
 						MsgBox.Show(chat.file.originalFileName + "." + chat.file.fileExtsn, Properties.Resources.PostBox_MsgBox_Secu_Issue, MsgBoxForm.MsgShow.Ok, this.m_parent);
 						return;
