@@ -343,10 +343,12 @@ namespace CysaRex.Win_Chat.Control
             {
                 Receiver recvInfo = btn.DataContext as Receiver;
 
-                // The mail link token is fetched on a thread-pool thread. Unlike btnDocLink_Click,
-                // exceptions here are not caught.
+                // The mail link token is fetched on a thread-pool thread. Exceptions here are only
+                // logged.
                 ThreadPool.QueueUserWorkItem((object o) =>
                 {
+                  try
+                  {
                     Dictionary<string, string> parameters = new Dictionary<string, string>();
                     Dictionary<string, object> resultValues = new Dictionary<string, object>();
 
@@ -368,6 +370,11 @@ namespace CysaRex.Win_Chat.Control
                             Common.WriteErrorLog("sendInfoMail_Click", "MsgMain", "SetMsgLinkToken response 데이터가 올바르지 않습니다.");
                         }
                     }
+                  }
+                  catch (Exception ex)
+                  {
+                      Common.WriteErrorLog("sendInfoMail_Click", GetType().Name, ex);
+                  }
                 });
             }
         }
@@ -391,6 +398,8 @@ namespace CysaRex.Win_Chat.Control
 
                 ThreadPool.QueueUserWorkItem((object o) =>
                 {
+                  try
+                  {
                     Dictionary<string, string> parameters = new Dictionary<string, string>();
                     Dictionary<string, object> resultValues = new Dictionary<string, object>();
 
@@ -413,6 +422,11 @@ namespace CysaRex.Win_Chat.Control
                             Common.WriteErrorLog("sendInfoSms_Click", "MsgMain", "SetMsgLinkToken response 데이터가 올바르지 않습니다.");
                         }
                     }
+                  }
+                  catch (Exception ex)
+                  {
+                      Common.WriteErrorLog("sendInfoSms_Click", GetType().Name, ex);
+                  }
                 });
             }
         }
@@ -608,6 +622,24 @@ namespace CysaRex.Win_Chat.Control
                                 else if (item.Name == "itemDel")
                                 {
                                     item.Visibility = Visibility.Collapsed;
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        foreach (var each in contextView.Items)
+                        {
+                            MenuItem item = each as MenuItem;
+                            if (item != null)
+                            {
+                                if (item.Name == "itemDelNormal")
+                                {
+                                    item.Visibility = Visibility.Collapsed;
+                                }
+                                else if (item.Name == "itemDel")
+                                {
+                                    item.Visibility = Visibility.Visible;
                                 }
                             }
                         }
