@@ -263,9 +263,9 @@ namespace CysaRex.Win_Chat.Control
 
                         if (fileUri.IsFile)
                         {
-                            if (File.Exists(fileUri.AbsolutePath == null ? fileUri.LocalPath : fileUri.AbsolutePath))
+                            if (File.Exists(fileUri.LocalPath))
                             {
-                                targetChat.ImageByteSource = File.ReadAllBytes(fileUri.AbsolutePath == null ? fileUri.LocalPath : fileUri.AbsolutePath);
+                                targetChat.ImageByteSource = File.ReadAllBytes(fileUri.LocalPath);
                                 targetChat.file.SetThumbImg(targetChat.ImageByteSource);
 
                                 targetChat.ChatImg = Common.ToImage(targetChat.file.ThumbImg);
