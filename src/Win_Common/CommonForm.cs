@@ -77,9 +77,8 @@ namespace CysaRex.Win_Common
             if(Owner != null)
             {
                 var commonR = new Rectangle(Owner.Location.X + Owner.Size.Width, Owner.Location.Y, this.Size.Width, this.Size.Height);
-                // The fit test offsets by the owner's width, but the placement at 363 offsets by
-                // this form's width. The two agree only when the widths are equal.
-                var commonL = new Rectangle(Owner.Location.X - Owner.Size.Width, Owner.Location.Y, this.Size.Width, this.Size.Height);
+                // The fit test and the placement both offset by this form's width.
+                var commonL = new Rectangle(Owner.Location.X - this.Size.Width, Owner.Location.Y, this.Size.Width, this.Size.Height);
                 if (Screen.AllScreens.Where(s => s.Bounds.Contains(commonR)).Count() == 0)
                 {
                     if (Screen.AllScreens.Where(s => s.Bounds.Contains(commonL)).Count() == 0)
