@@ -123,7 +123,8 @@ namespace CysaRex.Win_Common.Control
         }
 
         /// <summary>
-        /// Leaves whichever edit mode is active, re-enables the other controls and restores the
+        /// Leaves whichever edit mode is active, re-enables the other controls (the item buttons only
+        /// when an item is selected) and restores the
         /// text of the current selection. With nothing selected, the text box is left empty.
         /// </summary>
         private void Cancel_Click(object sender, RoutedEventArgs e)
@@ -142,6 +143,7 @@ namespace CysaRex.Win_Common.Control
             txtInput.IsReadOnly = true;
             btnCancel.IsEnabled = false;
             txtInput.Text = txtListBox.SelectedValue as string;
+            btnPost.IsEnabled = btnSend.IsEnabled = btnModify.IsEnabled = btnDel.IsEnabled = (txtListBox.SelectedValue != null);
         }
 
         private void Del_Click(object sender, RoutedEventArgs e)
