@@ -96,6 +96,10 @@ namespace CysaRex.Win_MakeGrp
             {
                 e.Node.EndEdit(false);
             }
+            else
+            {
+                e.CancelEdit = true;
+            }
             treeGrp.LabelEdit = false;
         }
 
