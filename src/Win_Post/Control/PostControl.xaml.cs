@@ -375,7 +375,7 @@ namespace CysaRex.Win_Post.Control
 					{
 						fileInfoList.Add(file);
 					}
-					else if (file.fileExtsn == "exe" || file.fileExtsn == "com" || file.fileExtsn == "bat")
+					else if (string.Equals(file.fileExtsn, "exe", StringComparison.OrdinalIgnoreCase) || string.Equals(file.fileExtsn, "com", StringComparison.OrdinalIgnoreCase) || string.Equals(file.fileExtsn, "bat", StringComparison.OrdinalIgnoreCase))
 					{
 						MsgBox.Show(file.originalFileName + "." + file.fileExtsn, Properties.Resources.PostBox_MsgBox_Secu_Issue, MsgBoxForm.MsgShow.Ok, m_parent);
 					}
