@@ -82,7 +82,7 @@ namespace CysaRex.Win_PostBox.Control {
         /// replace it.
         /// </summary>
         public void ChangeMsgList(PostFindInfo info) {
-            if (!MsgUpdateBgWork.IsBusy) {
+            if (!MsgUpdateBgWork.IsBusy && IsMsgUpdateComplete) {
                 m_info = info;
                 m_msgList.Clear();
                 ListState = State.Find;
