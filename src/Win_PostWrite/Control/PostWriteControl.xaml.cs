@@ -444,6 +444,14 @@ namespace CysaRex.Win_PostWrite.Control
                     }
                     m_parent.BaseClose();
                 }
+                else
+                {
+                    btnSend.IsEnabled = true;
+                    txtInput.IsReadOnly = false;
+                    btnAddFile.IsEnabled = true;
+                    btnReceiver.IsEnabled = true;
+                    btnTxt.IsEnabled = true;
+                }
         }
         #endregion
 
@@ -472,7 +480,7 @@ namespace CysaRex.Win_PostWrite.Control
         {
             try
             {
-                if (SendCondition() && !SendBg.IsBusy)
+                if (btnSend.IsEnabled && SendCondition() && !SendBg.IsBusy)
                 {
                     // An edit of a scheduled message with scheduling unchecked becomes a new
                     // immediate send, so modify mode is turned off once the user agrees.
@@ -1508,9 +1516,9 @@ namespace CysaRex.Win_PostWrite.Control
         /// <param name="e">이벤트 핸들러에 전달되는 이벤트 데이터</param>
         private void BG_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Only a cancelled run releases the waiting search; a run that finishes normally
-            // leaves bAuto and the event as they were.
-            if (e.Cancelled)
+            // A cancelled run, or any run while a search is waiting, releases the waiting search;
+            // otherwise bAuto and the event are left as they were.
+            if (e.Cancelled || !bAuto)
             {
                 bAuto = true;
                 AutoReset.Set();
@@ -1734,8 +1742,7 @@ namespace CysaRex.Win_PostWrite.Control
                         BG.CancelAsync();
                         bAuto = false;
                         // Blocks this thread-pool thread until BG_RunWorkerCompleted sees the
-                        // cancellation and signals; if the running search finishes without being
-                        // cancelled, nothing signals this event.
+                        // run finish and signals.
                         AutoReset.WaitOne();
                         SetBgRun();
                     }
