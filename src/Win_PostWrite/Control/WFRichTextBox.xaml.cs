@@ -187,7 +187,8 @@ namespace CysaRex.Win_PostWrite.Control
 			}
 
 			if (e.Data.GetDataPresent(System.Windows.DataFormats.FileDrop) || e.Data.GetDataPresent("Emp") ||
-				e.Data.GetDataPresent("EmpList") || e.Data.GetDataPresent("SelectedNodes")) {
+				e.Data.GetDataPresent("EmpList") || e.Data.GetDataPresent("SelectedNodes") ||
+				e.Data.GetDataPresent("MultiList")) {
 				// Copy is offered so the dragged files or entries stay in their source.
 				e.Effect = System.Windows.Forms.DragDropEffects.Copy | System.Windows.Forms.DragDropEffects.Scroll;
 			}
