@@ -152,7 +152,17 @@ namespace CysaRex.Win_PostWrite
             if (keyData == Keys.Escape ||
                 keyData == (Keys.F4 | Keys.Alt))
             {
-                Close();
+                if (!m_postControl.SendBg.IsBusy)
+                {
+                    Close();
+                }
+                else
+                {
+                    Win_MsgBox.MsgBox.Show(string.Empty,
+                                           Properties.Resources.쪽지전송중,
+                                           Win_MsgBox.MsgBoxForm.MsgShow.Ok,
+                                           this);
+                }
 
                 return true;
             }
