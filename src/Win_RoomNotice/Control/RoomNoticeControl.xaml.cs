@@ -213,6 +213,7 @@ namespace CysaRex.Win_RoomNotice.Control
                     {
                         foreach (RoomNoticeInfo noticeInfo in res.result.noticeList)
                         {
+                            noticeInfo.note = CysaRex.Info.CommonUtils.GetAtText(noticeInfo.note);
                             _noticeList.Add(noticeInfo);
                         }
                     }
@@ -447,15 +448,15 @@ namespace CysaRex.Win_RoomNotice.Control
 
                     if (updateNotice != null)//수정
                     {
-                        // noticeYn is checked before delYn, so a push carrying both "N" and delYn
-                        // "Y" switches the notice off and keeps it in the list.
-                        if (noticeInfo.noticeYn == "N")//끄기
-                        {
-                            updateNotice.noticeYn = "N";
-                        }
-                        else if (noticeInfo.delYn == "Y")//삭제
+                        // delYn is checked before noticeYn, so a push carrying both "N" and delYn
+                        // "Y" removes the notice from the list.
+                        if (noticeInfo.delYn == "Y")//삭제
                         {
                             _noticeList.Remove(updateNotice);
+                        }
+                        else if (noticeInfo.noticeYn == "N")//끄기
+                        {
+                            updateNotice.noticeYn = "N";
                         }
                         else//수정
                         {
