@@ -62,6 +62,8 @@ namespace CysaRex.Win_Setting.Control.SettingControl.Control
                 Info.OptionInfo.MsgFontSize = 16;
             }
 
+            comboBox.SelectedIndex = -1;
+
             // The option is written before this call because each window reads the new size when
             // told to change.
             ChangeAllMsgFontSize();
