@@ -206,13 +206,12 @@ namespace CysaRex.Win_Setting.Control
 
         private void ThemeAllChange()
         {
-            // The list is snapshotted on the calling thread so the pool thread never enumerates
-            // Application.OpenForms while forms open or close; the settings form and tray icon are
-            // left out.
+            // The list is snapshotted so the walk never enumerates Application.OpenForms while
+            // forms open or close; the settings form and tray icon are left out.
             List<Form> formList =  Application.OpenForms.OfType<Form>().Where(f => !(f is SettingForm) && !(f is TrayIcon)).ToList();
-            // The walk runs on a pool thread; controls needing marshalling get BeginInvoke, so
-            // their theme change runs later on the UI thread, after this method returns.
-            System.Threading.ThreadPool.QueueUserWorkItem(o =>
+            // The walk runs on the calling UI thread; controls needing marshalling get BeginInvoke,
+            // so their theme change runs later on the UI thread, after this method returns.
+            new Action(() =>
             {
                 foreach(var form in formList)
                 {
@@ -251,7 +250,7 @@ namespace CysaRex.Win_Setting.Control
                         }
                     }
                 }
-            });
+            }).Invoke();
         }
 
         /// <summary>
