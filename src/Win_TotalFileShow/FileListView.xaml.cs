@@ -566,7 +566,7 @@ namespace CysaRex.Win_TotalFileShow
             // creates the room.
             string roomId = Service.Common.GetOneOnOneRoomId(recvList, m_parent, secret);
 
-            if (FwdAttachFile(_fileItem, ref roomId, recvList))
+            if (FwdAttachFile(_fileItem, ref roomId, recvList, secret))
             {
                 // If no one-on-one window could be shown for the room, a new chat window is built
                 // for it.
