@@ -150,12 +150,12 @@ namespace CysaRex.Win_TotalFileShow
 
         protected override void WndProc(ref Message m)
         {
-            // LParam packs the screen cursor position as two signed 16-bit halves; masking keeps
-            // them unsigned, so a point on a monitor left of or above the primary one comes out as
-            // a large positive value rather than a negative one.
+            // LParam packs the screen cursor position as two signed 16-bit halves; each half is
+            // read back as a short, so a point on a monitor left of or above the primary one keeps
+            // its negative value.
             int lp = unchecked((int)(long)m.LParam);
-            int x = lp & 0xFFFF;
-            int y = (int)((lp & 0xFFFF0000) >> 16);
+            int x = unchecked((short)(lp & 0xFFFF));
+            int y = unchecked((short)((lp >> 16) & 0xFFFF));
             //Left, Right, Top, and Bottom
             Point pos = PointToClient(new Point(x, y));
             // 132 is WM_NCHITTEST. Hit-test codes for the edges and corners are answered only in
