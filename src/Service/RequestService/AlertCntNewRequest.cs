@@ -83,9 +83,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // If MakeHttpContext throws, httpContext is still null here and Dispose raises a
-                // NullReferenceException that replaces the original error.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

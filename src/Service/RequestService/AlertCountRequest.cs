@@ -96,9 +96,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // Throws NullReferenceException if the context was never created, masking the
-                // first exception.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

@@ -90,8 +90,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // A failure before the context exists turns into a NullReferenceException here.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

@@ -73,8 +73,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // NullReferenceException here if the HTTP context could not be created.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

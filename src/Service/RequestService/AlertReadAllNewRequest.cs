@@ -75,9 +75,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // Throws NullReferenceException when creation of the context failed, hiding that
-                // error.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

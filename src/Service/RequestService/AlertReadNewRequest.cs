@@ -73,8 +73,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // NullReferenceException here if the context was never created.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

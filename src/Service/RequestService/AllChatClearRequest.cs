@@ -73,9 +73,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException serviceEx)
             {
-                // Every DefaultServiceException is logged and rethrown under this condition,
-                // whatever its code.
-                if (serviceEx.ResultCode != "UC6200" || serviceEx.ResultCode != "UC6001")
+                if (serviceEx.ResultCode != "UC6200" && serviceEx.ResultCode != "UC6001")
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, serviceEx);
                     throw serviceEx;

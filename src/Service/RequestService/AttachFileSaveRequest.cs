@@ -71,7 +71,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException defEx)
             {
-                if (defEx.ResultCode != "UC6200" || defEx.ResultCode != "UC6001")
+                if (defEx.ResultCode != "UC6200" && defEx.ResultCode != "UC6001")
                 {
                     logger.Error(defEx);
                     throw defEx;
@@ -84,7 +84,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                context.Dispose();
+                context?.Dispose();
             }
         }
 

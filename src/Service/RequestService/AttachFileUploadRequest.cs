@@ -140,7 +140,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException defEx)
             {
-                if (defEx.ResultCode != "UC6200" || defEx.ResultCode != "UC6001")
+                if (defEx.ResultCode != "UC6200" && defEx.ResultCode != "UC6001")
                 {
                     logger.Error(defEx);
                     throw defEx;
@@ -153,7 +153,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                context.Dispose();
+                context?.Dispose();
             }
         }
 

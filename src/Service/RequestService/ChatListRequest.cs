@@ -55,8 +55,6 @@ namespace CysaRex.Service.RequestService
             try
             {
                 context = MakeHttpContext(paramDictionary, null);
-                // If MakeHttpContext throws, context stays null and the Dispose call in finally
-                // throws NullReferenceException, which replaces the first error.
                 ChatListResponse response = DoPost<ChatListResponse>(context);
 
                 string resultCode = response.resultCode;
@@ -102,7 +100,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                context.Dispose();
+                context?.Dispose();
             }
         }
 

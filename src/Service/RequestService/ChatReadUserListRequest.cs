@@ -84,9 +84,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // This throws NullReferenceException if MakeHttpContext failed and context is
-                // still null.
-                context.Dispose();
+                context?.Dispose();
             }
         }
 

@@ -95,7 +95,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                context.Dispose();
+                context?.Dispose();
             }
         }
         

@@ -145,8 +145,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException ex)
             {
-                // Always true, so every service exception is logged and rethrown.
-                if (ex.ResultCode != "UC6200" || ex.ResultCode != "UC6001")
+                if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
                 {
                     logger.Error(ex);
                     throw ex;

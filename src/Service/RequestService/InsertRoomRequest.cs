@@ -110,9 +110,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // Throws NullReferenceException when MakeHttpContext failed before context was
-                // assigned.
-                context.Dispose();
+                context?.Dispose();
             }
         }
 

@@ -95,9 +95,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // If MakeHttpContext throws, httpContext is null here and this throws
-                // NullReferenceException, hiding the first error.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

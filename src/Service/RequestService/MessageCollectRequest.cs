@@ -91,9 +91,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // Throws NullReferenceException if context creation failed, masking the original
-                // exception.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

@@ -84,8 +84,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // With a failed MakeHttpContext, httpContext is null and this line throws instead.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

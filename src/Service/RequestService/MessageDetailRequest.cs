@@ -85,7 +85,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

@@ -88,7 +88,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

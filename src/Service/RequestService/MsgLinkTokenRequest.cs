@@ -101,7 +101,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
 
         }

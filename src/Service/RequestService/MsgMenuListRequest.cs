@@ -98,7 +98,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
 
         }

@@ -108,8 +108,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // If context was never created, this throws NullReferenceException.
-                context.Dispose();
+                context?.Dispose();
             }
         }
 

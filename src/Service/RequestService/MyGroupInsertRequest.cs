@@ -95,9 +95,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // If MakeHttpContext throws, httpContext is still null here and this call throws a
-                // NullReferenceException that takes the place of the first error.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

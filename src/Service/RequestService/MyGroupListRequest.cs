@@ -97,9 +97,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // If MakeHttpContext throws, httpContext is null here and this call throws a
-                // NullReferenceException that hides the first error.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

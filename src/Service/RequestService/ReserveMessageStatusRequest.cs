@@ -79,7 +79,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
 

@@ -94,9 +94,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                // When MakeHttpContext throws, httpContext is null and this call throws a
-                // NullReferenceException that hides the first error.
-                httpContext.Dispose();
+                httpContext?.Dispose();
             }
         }
         /// <summary>

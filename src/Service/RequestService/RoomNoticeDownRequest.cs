@@ -60,7 +60,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException e)
             {
-                if (e.ResultCode != "UC6200" || e.ResultCode != "UC6001")
+                if (e.ResultCode != "UC6200" && e.ResultCode != "UC6001")
                 {
                     logger.Error(e);
                     throw e;

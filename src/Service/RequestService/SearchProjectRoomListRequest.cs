@@ -80,9 +80,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException ex)
             {
-                // With two different literals, at least one inequality is always true, so every
-                // service exception is logged and rethrown here.
-                if (ex.ResultCode != "UC6200" || ex.ResultCode != "UC6001")
+                if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
                 {
                     logger.Error(ex);
                     throw ex;

@@ -72,9 +72,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException ex)
             {
-                // This condition is true for every code, so every service exception is logged and
-                // rethrown.
-                if (ex.ResultCode != "UC6200" || ex.ResultCode != "UC6001")
+                if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, ex);
                     throw ex;

@@ -154,7 +154,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                context.Dispose();
+                context?.Dispose();
             }
         }
 

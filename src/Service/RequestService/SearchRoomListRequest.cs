@@ -95,8 +95,6 @@ namespace CysaRex.Service.RequestService
             Service.Http.HttpContext client = null;
             try
             {
-                // If this throws, client is null and Dispose in the finally block raises a
-                // NullReferenceException instead.
                 client = MakeHttpContext(paramDictionary);
 
                 Service.ResponseService.SearchRoomListResponse response
@@ -133,7 +131,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                client.Dispose();
+                client?.Dispose();
             }
         }
 
