@@ -331,10 +331,7 @@ namespace CysaRex.Service
             {
                 if (UserInfo.SeesionCookies != null)
                 {
-                    foreach (Cookie cookie in UserInfo.SeesionCookies)
-                    {
-                        wc.Headers.Add(HttpRequestHeader.Cookie, cookie.ToString());
-                    }
+                    wc.Headers.Add(HttpRequestHeader.Cookie, string.Join("; ", UserInfo.SeesionCookies.Select(c => c.ToString())));
                 }
 
                 DateTime beginTime = DateTime.Now;

@@ -413,12 +413,7 @@ namespace CysaRex.Control.ItemControl
                     {
                         if (UserInfo.SeesionCookies != null)
                         {
-                            foreach (var item in UserInfo.SeesionCookies)
-                            {
-                                // Each pass through the loop adds the session cookies to the same
-                                // WebClient headers again, so a retry sends them once more.
-                                wc.Headers.Add(HttpRequestHeader.Cookie, item.ToString());
-                            }
+                            wc.Headers[HttpRequestHeader.Cookie] = string.Join("; ", UserInfo.SeesionCookies.Select(c => c.ToString()));
                         }
 
                         if (string.IsNullOrEmpty(rOrg.orgChartURL) && string.IsNullOrEmpty(rOrg.orgChartZipURL)
