@@ -361,7 +361,7 @@ namespace CysaRex.PopupWin
                 Image imgDefault = null;
                 using (System.IO.FileStream fs = new System.IO.FileStream(Path.Combine(Program.Dir, "Resources\\Img\\Popup\\Img_photo.png"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
-                    imgDefault = Image.FromStream(fs);
+                    using (Image img = Image.FromStream(fs)) imgDefault = new Bitmap(img);
                 }
                 imgPrf.Image = imgDefault;
                 flowBtnPanel.Visible = false;
@@ -484,7 +484,7 @@ namespace CysaRex.PopupWin
             Image imgDefault = null;
             using (System.IO.FileStream fs = new System.IO.FileStream(Path.Combine(Program.Dir, "Resources\\Img\\Popup\\Img_photo.png"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
-                imgDefault = Image.FromStream(fs);
+                using (Image img = Image.FromStream(fs)) imgDefault = new Bitmap(img);
             }
 
             byte[] imgData = null;
@@ -521,7 +521,7 @@ namespace CysaRex.PopupWin
                     {
                         using (var memoryStream = new System.IO.MemoryStream(imgData))
                         {
-                            imgPrf.Image = Image.FromStream(memoryStream);
+                            using (Image img = Image.FromStream(memoryStream)) imgPrf.Image = new Bitmap(img);
                         }
                     }
 
