@@ -126,9 +126,8 @@ namespace CysaRex.Win_RoomNotice
 			if (this.Owner != null)
 			{
 				Rectangle emotiR = new Rectangle(this.Owner.Location.X + this.Owner.Size.Width, this.Owner.Location.Y, Size.Width, Size.Height);
-				// The left test is offset by the owner's width, but the placement below is offset
-				// by this form's width; the two match only when the widths are equal.
-				Rectangle emotiL = new Rectangle(this.Owner.Location.X - this.Owner.Size.Width, this.Owner.Location.Y, Size.Width, Size.Height);
+				// The left test and the placement below are both offset by this form's width.
+				Rectangle emotiL = new Rectangle(this.Owner.Location.X - Size.Width, this.Owner.Location.Y, Size.Width, Size.Height);
 
 				if(System.Windows.Forms.Screen.AllScreens.Where(s => s.Bounds.Contains(emotiR)).Count() == 0)
 				{

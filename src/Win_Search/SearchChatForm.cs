@@ -463,9 +463,8 @@ namespace CysaRex.Win_Search
             if (this.Owner != null)
             {
                 Drawing.Rectangle emotiR = new Drawing.Rectangle(Owner.Location.X + Owner.Size.Width, Owner.Location.Y, Size.Width, Size.Height);
-                // The left test rectangle is offset by the owner's width, but the placement below
-                // uses this window's width, so the two only agree when both widths match.
-                Drawing.Rectangle emotiL = new Drawing.Rectangle(Owner.Location.X - Owner.Size.Width, Owner.Location.Y, Size.Width, Size.Height); 
+                // The left test rectangle and the placement below both use this window's width.
+                Drawing.Rectangle emotiL = new Drawing.Rectangle(Owner.Location.X - Size.Width, Owner.Location.Y, Size.Width, Size.Height); 
 
                 // Screen.Bounds.Contains needs the whole rectangle on a single screen; a window
                 // spanning two monitors counts as not contained.
