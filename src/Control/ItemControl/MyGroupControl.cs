@@ -633,6 +633,10 @@ namespace CysaRex.Control.ItemControl
                         e.Node.BeginEdit();
                     }
                 }
+                else
+                {
+                    e.CancelEdit = true;
+                }
                 treeGroup.LabelEdit = false;
             }
             catch (Exception ex)
