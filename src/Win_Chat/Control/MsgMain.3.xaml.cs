@@ -627,6 +627,8 @@ namespace CysaRex.Win_Chat.Control
             // network.
             System.Threading.ThreadPool.QueueUserWorkItem(o =>
             {
+              try
+              {
                 Dictionary<string, string> paramDic = new Dictionary<string, string>();
                 Dictionary<string, object> resultDic = new Dictionary<string, object>();
 
@@ -652,6 +654,11 @@ namespace CysaRex.Win_Chat.Control
                     else
                         Common.WriteErrorLog("itemMail_Click", "MsgMain", "SetMsgLinkToken response 데이터가 올바르지 않습니다.");
                 }
+              }
+              catch (Exception ex)
+              {
+                  Common.WriteErrorLog("itemMail_Click", GetType().Name, ex);
+              }
             });
         }
 

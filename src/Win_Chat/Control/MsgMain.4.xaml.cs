@@ -49,33 +49,40 @@ namespace CysaRex.Win_Chat.Control
 			// responsive.
 			ThreadPool.QueueUserWorkItem(delegate
 			{
-				Dictionary<string, string> param = new Dictionary<string, string>();
-				Dictionary<string, dynamic> result = new Dictionary<string, dynamic>();
-				param["langCode"] = UserInfo.loginInfo.nativeLangCode;
-				param["linkType"] = "S";
-				param["lSeq"] = "12";
-				// urlPath is pipe-delimited with the employee number in the fourth field, e.g.
-				// empSeq "1001" gives "|||1001|".
-				param["urlPath"] = string.Format("|||{0}|", user.empSeq);
-				if (MsgLinkTokenRequest.SetMsgLinkToken(param, result))
+				try
 				{
-					if (result.ContainsKey("msgLinkTokenResult"))
+					Dictionary<string, string> param = new Dictionary<string, string>();
+					Dictionary<string, dynamic> result = new Dictionary<string, dynamic>();
+					param["langCode"] = UserInfo.loginInfo.nativeLangCode;
+					param["linkType"] = "S";
+					param["lSeq"] = "12";
+					// urlPath is pipe-delimited with the employee number in the fourth field, e.g.
+					// empSeq "1001" gives "|||1001|".
+					param["urlPath"] = string.Format("|||{0}|", user.empSeq);
+					if (MsgLinkTokenRequest.SetMsgLinkToken(param, result))
 					{
-						MsgLinkTokenResult msgLinkTokenResult = result["msgLinkTokenResult"] as MsgLinkTokenResult;
-						// Builds the SSO link as compDomain + "/gw/MsgLogOn.do" with linkType S,
-						// the issued token and the group number.
-						Common.SetLink(string.Format("{0}{1}?linkType=S&ssoToken={2}&groupSeq={3}", new object[]
+						if (result.ContainsKey("msgLinkTokenResult"))
 						{
-							UserInfo.loginInfo.compDomain,
-							"/gw/MsgLogOn.do",
-							msgLinkTokenResult.ssoToken,
-							UserInfo.loginInfo.groupSeq
-						}), false);
+							MsgLinkTokenResult msgLinkTokenResult = result["msgLinkTokenResult"] as MsgLinkTokenResult;
+							// Builds the SSO link as compDomain + "/gw/MsgLogOn.do" with linkType S,
+							// the issued token and the group number.
+							Common.SetLink(string.Format("{0}{1}?linkType=S&ssoToken={2}&groupSeq={3}", new object[]
+							{
+								UserInfo.loginInfo.compDomain,
+								"/gw/MsgLogOn.do",
+								msgLinkTokenResult.ssoToken,
+								UserInfo.loginInfo.groupSeq
+							}), false);
+						}
+						else
+						{
+							Common.WriteErrorLog("itemSms_Click", "MsgMain", "SetMsgLinkToken response 데이터가 올바르지 않습니다.");
+						}
 					}
-					else
-					{
-						Common.WriteErrorLog("itemSms_Click", "MsgMain", "SetMsgLinkToken response 데이터가 올바르지 않습니다.");
-					}
+				}
+				catch (Exception ex)
+				{
+					Common.WriteErrorLog("itemSms_Click", GetType().Name, ex);
 				}
 			});
 		}
