@@ -108,6 +108,7 @@ namespace CysaRex.Control_Find
         /// and BG_RunWorkerCompleted sets it again.
         /// </summary>
         private bool bAuto = true;
+        private readonly object findLock = new object();
 
         private List<PopupSearchItem> _searchList = null;
         private int front = 0;
@@ -707,10 +708,19 @@ namespace CysaRex.Control_Find
         private void SetFindList()
         {
             ThreadPool.QueueUserWorkItem(new WaitCallback((o) => {
-                if (BG.IsBusy && bAuto)
+                // The check and the cancel are locked so two requests can't both wait.
+                bool wait = false;
+                lock (findLock)
                 {
-                    bAuto = false;
-                    BG.CancelAsync();
+                    if (BG.IsBusy && bAuto)
+                    {
+                        bAuto = false;
+                        BG.CancelAsync();
+                        wait = true;
+                    }
+                }
+                if (wait)
+                {
                     // Blocks this pool thread, never the UI thread, until the cancelled run
                     // signals; SetBgRun then clears the list and starts again.
                     AutoReset.WaitOne();

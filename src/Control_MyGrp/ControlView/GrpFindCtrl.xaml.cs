@@ -85,6 +85,7 @@ namespace CysaRex.Control_MyGrp.ControlView
         /// True when no cancel-and-restart is pending.
         /// </summary>
         private bool bAuto = true;
+        private readonly object findLock = new object();
 
         private BackgroundWorker BG
         {
@@ -191,10 +192,18 @@ namespace CysaRex.Control_MyGrp.ControlView
                 // When a run is in progress, cancel it, wait for it to finish, then start a fresh
                 // one. bAuto stays false until the cancelled run completes, so later calls made
                 // during that window neither wait nor start a run.
-                if (BG.IsBusy && bAuto)
+                bool wait = false;
+                lock (findLock)
                 {
-                    bAuto = false;
-                    BG.CancelAsync();
+                    if (BG.IsBusy && bAuto)
+                    {
+                        bAuto = false;
+                        BG.CancelAsync();
+                        wait = true;
+                    }
+                }
+                if (wait)
+                {
                     // Released only by BG_RunWorkerCompleted, once the current run has finished.
                     AutoReset.WaitOne(); // wait 
                     SetBgRun();

@@ -1417,6 +1417,7 @@ namespace CysaRex.Win_PostWrite.Control
             }
         }
         bool bAuto = true;
+        private readonly object findLock = new object();
 
         #region 검색쿼리
         /// <summary>
@@ -1737,10 +1738,18 @@ namespace CysaRex.Win_PostWrite.Control
                     // Only one search may cancel and wait at a time: bAuto is cleared here and set
                     // back only when the cancelled run completes, so a second search queued
                     // meanwhile starts only if the worker is already idle.
-                    if (BG.IsBusy && bAuto)
+                    bool wait = false;
+                    lock (findLock)
                     {
-                        BG.CancelAsync();
-                        bAuto = false;
+                        if (BG.IsBusy && bAuto)
+                        {
+                            bAuto = false;
+                            BG.CancelAsync();
+                            wait = true;
+                        }
+                    }
+                    if (wait)
+                    {
                         // Blocks this thread-pool thread until BG_RunWorkerCompleted sees the
                         // run finish and signals.
                         AutoReset.WaitOne();
