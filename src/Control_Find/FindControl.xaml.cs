@@ -1351,8 +1351,10 @@ namespace CysaRex.Control_Find
             if (e.VerticalChange > 0)
             {
                 // At the exact bottom, the next 30 entries of _searchList are appended. For
-                // example, the second page adds items 30 to 59.
-                if(e.ExtentHeight == e.VerticalOffset + e.ViewportHeight)
+                // example, the second page adds items 30 to 59. Only a sender or receiver list
+                // for typed text shows those name matches; other lists hold history.
+                var SST = GetSearchHistoryType();
+                if((SST == SearchHistoryInfo.SCHType.TSS || SST == SearchHistoryInfo.SCHType.TSR) && txtInput.Text.Trim() != "" && e.ExtentHeight == e.VerticalOffset + e.ViewportHeight)
                 {
                     front += 30;
                     foreach (var item in _searchList.Skip(front).ToList().Take(30))

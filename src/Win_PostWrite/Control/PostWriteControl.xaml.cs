@@ -2318,10 +2318,12 @@ namespace CysaRex.Win_PostWrite.Control
                 return;
             }
             //스크롤 바가 아래에 위치하고 있을 때
-            if (e.VerticalChange > 0 && e.ExtentHeight == e.VerticalOffset + e.ViewportHeight)
+            if (e.VerticalChange > 0 && e.ExtentHeight == e.VerticalOffset + e.ViewportHeight
+                && (txtRecv.Text.Trim() != "" || !DB.SettingInfo.AppSettingInfo.USE_SEARCH_HISTORY))
             {
                 // Loads the next 30 results from the saved full list each time the list is
-                // scrolled to the very bottom; front is reset to 0 by every new search.
+                // scrolled to the very bottom; front is reset to 0 by every new search. An empty
+                // box with history on shows only history, so nothing is added to it.
                 front += 30;
                 foreach (var item in _searchList.Skip(front).ToList().Take(30))
                 {
