@@ -197,6 +197,15 @@ namespace CysaRex.Tests
             }
 
             Assert.Equal("file body", File.ReadAllText(file + ".down"));
+
+            // A first download into the default download folder makes the folder.
+            SettingInfo.AppSettingInfo.FILE_DOWN_PATH = Path.Combine(DataBase.Dir, "down" + Guid.NewGuid().ToString("N"));
+            string saved = Path.Combine(SettingInfo.AppSettingInfo.FILE_DOWN_PATH, "notes.txt");
+            using (var context = new Service.Http.HttpContext { URL = download["getUrl"], LocalFilePath = saved })
+            {
+                Service.Http.HttpClient.DoFileDownload(context);
+            }
+            Assert.Equal("file body", File.ReadAllText(saved));
         }
 
         [Fact]
