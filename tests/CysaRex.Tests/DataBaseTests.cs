@@ -35,6 +35,9 @@ namespace CysaRex.Tests
         [Fact]
         public void MenuLinksReadFromAFreshLocalDatabaseAsTheLoginDoes()
         {
+            // Before any local database exists, the login reads no links instead of failing.
+            Info.MenuLinkInfo.LinksInfo();
+
             LastUserInfo.AppUserInfo = null;
             Assert.Null(LastUserInfo.AppUserInfo.LAST_LOGIN_ID);
 
