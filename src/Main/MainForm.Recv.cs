@@ -271,7 +271,7 @@ namespace CysaRex.Main
         }
         #endregion
 
-        #region Window position and links (read and written by MainForm.4)
+        #region Window position and links (read and written by MainForm.Events)
         private Dictionary<string, string> m_UserSetting;
         private Rectangle LastFormRect;
         private int LastMainFormWidth;

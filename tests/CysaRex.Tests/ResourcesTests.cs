@@ -41,7 +41,7 @@ namespace CysaRex.Tests
         public void EachChatMenuTextReachesACaseOfTheMenuDispatch()
         {
             // ChattingRoom holds WPF types and does not load here: its menu and dispatch are read from its source.
-            string source = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Here()), "..", "..", "src", "Win_Chat", "ChattingRoom.3.cs"));
+            string source = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Here()), "..", "..", "src", "Win_Chat", "ChattingRoom.Toolbar.cs"));
             int menu = source.IndexOf("void btnMenu_Click"), dispatch = source.IndexOf("void Popup_PopupClick"), end = source.IndexOf("void SetMark(");
             string cases = source.Substring(dispatch, end - dispatch);
             foreach (Match name in Regex.Matches(source.Substring(menu, dispatch - menu), @"Resources\.(\w+)"))
