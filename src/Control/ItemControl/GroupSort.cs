@@ -1,14 +1,21 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using CysaRex.DB.Org;
+using CysaRex.Service.ResponseService;
+
 namespace CysaRex.Control.ItemControl
 {
 	/// <summary>
 	/// Compares TreeNodes for the directory tree: member-list groups and other nodes by label,
 	/// employees by the chosen OrderType.
 	/// </summary>
-	public class GroupSort : global::System.Collections.IComparer
+	public class GroupSort : IComparer
 	{
 		private bool m_bSort;
 
-		private global::CysaRex.Control.ItemControl.GroupSort.OrderType m_type;
+		private OrderType m_type;
 
 		/// <summary>
 		/// This constructor leaves m_type at its default, POSITION, because that member is the
@@ -19,7 +26,7 @@ namespace CysaRex.Control.ItemControl
 			this.m_bSort = _bSort;
 		}
 
-		public GroupSort(global::CysaRex.Control.ItemControl.GroupSort.OrderType _type)
+		public GroupSort(OrderType _type)
 		{
 			this.m_type = _type;
 		}
@@ -29,101 +36,88 @@ namespace CysaRex.Control.ItemControl
 		/// </summary>
 		public int Compare(object x, object y)
 		{
-			global::System.Windows.Forms.TreeNode treeNode = x as global::System.Windows.Forms.TreeNode;
-			global::System.Windows.Forms.TreeNode treeNode2 = y as global::System.Windows.Forms.TreeNode;
-			bool flag = treeNode.Tag is global::System.Collections.Generic.List<global::CysaRex.Service.ResponseService.Member> && treeNode2.Tag is global::System.Collections.Generic.List<global::CysaRex.Service.ResponseService.Member>;
+			TreeNode treeNode = x as TreeNode;
+			TreeNode treeNode2 = y as TreeNode;
 			int num;
-			if (flag)
+			if (treeNode.Tag is List<Member> && treeNode2.Tag is List<Member>)
 			{
 				num = string.Compare(treeNode.Text, treeNode2.Text);
 			}
 			else
 			{
 				// A node pair with only one Emp tag falls through to the label comparison below.
-				bool flag2 = treeNode.Tag is global::CysaRex.DB.Org.Emp && treeNode2.Tag is global::CysaRex.DB.Org.Emp;
-				if (flag2)
+				if (treeNode.Tag is Emp && treeNode2.Tag is Emp)
 				{
-					global::CysaRex.DB.Org.Emp emp = treeNode.Tag as global::CysaRex.DB.Org.Emp;
-					global::CysaRex.DB.Org.Emp emp2 = treeNode2.Tag as global::CysaRex.DB.Org.Emp;
+					Emp emp = treeNode.Tag as Emp;
+					Emp emp2 = treeNode2.Tag as Emp;
 					// When this flag is set, each sort key falls back through the other keys, then
 					// entry date, then name. Two employees only tie if all of these are equal.
-					bool useOrderText = global::CysaRex.DB.Org.Emp.UseOrderText;
-					if (useOrderText)
+					if (Emp.UseOrderText)
 					{
 						// Example: rank orders 3 and 3 tie, so duty orders 1 and 2 decide and the
 						// result is negative.
-						bool flag3 = this.m_type == global::CysaRex.Control.ItemControl.GroupSort.OrderType.POSITION;
-						if (flag3)
+						if (this.m_type == OrderType.POSITION)
 						{
 							// Nullable.Compare orders a null key before any value, so employees
 							// without a rank order come first.
-							bool flag4 = global::System.Nullable.Compare<long>(emp.OrderPosition, emp2.OrderPosition) == 0;
-							if (flag4)
+							if (Nullable.Compare(emp.OrderPosition, emp2.OrderPosition) == 0)
 							{
-								bool flag5 = global::System.Nullable.Compare<long>(emp.OrderDuty, emp2.OrderDuty) == 0;
-								if (flag5)
+								if (Nullable.Compare(emp.OrderDuty, emp2.OrderDuty) == 0)
 								{
-									bool flag6 = global::System.Nullable.Compare<long>(emp.OrderNum, emp2.OrderNum) == 0;
-									if (flag6)
+									if (Nullable.Compare(emp.OrderNum, emp2.OrderNum) == 0)
 									{
-										bool flag7 = global::System.Nullable.Compare<int>(emp.OrderEnterDate, emp2.OrderEnterDate) == 0;
-										if (flag7)
+										if (Nullable.Compare(emp.OrderEnterDate, emp2.OrderEnterDate) == 0)
 										{
 											// string.Compare is culture-sensitive and orders a
 											// null name before any name.
 											return string.Compare(emp.EmpName, emp2.EmpName);
 										}
-										return global::System.Nullable.Compare<int>(emp.OrderEnterDate, emp2.OrderEnterDate);
+										return Nullable.Compare(emp.OrderEnterDate, emp2.OrderEnterDate);
 									}
 									else
 									{
-										num = global::System.Nullable.Compare<long>(emp.OrderNum, emp2.OrderNum);
+										num = Nullable.Compare(emp.OrderNum, emp2.OrderNum);
 									}
 								}
 								else
 								{
-									num = global::System.Nullable.Compare<long>(emp.OrderDuty, emp2.OrderDuty);
+									num = Nullable.Compare(emp.OrderDuty, emp2.OrderDuty);
 								}
 							}
 							else
 							{
-								num = global::System.Nullable.Compare<long>(emp.OrderPosition, emp2.OrderPosition);
+								num = Nullable.Compare(emp.OrderPosition, emp2.OrderPosition);
 							}
 						}
 						else
 						{
-							bool flag8 = this.m_type == global::CysaRex.Control.ItemControl.GroupSort.OrderType.DUTY;
-							if (flag8)
+							if (this.m_type == OrderType.DUTY)
 							{
-								bool flag9 = global::System.Nullable.Compare<long>(emp.OrderDuty, emp2.OrderDuty) == 0;
-								if (flag9)
+								if (Nullable.Compare(emp.OrderDuty, emp2.OrderDuty) == 0)
 								{
-									bool flag10 = global::System.Nullable.Compare<long>(emp.OrderPosition, emp2.OrderPosition) == 0;
-									if (flag10)
+									if (Nullable.Compare(emp.OrderPosition, emp2.OrderPosition) == 0)
 									{
-										bool flag11 = global::System.Nullable.Compare<long>(emp.OrderNum, emp2.OrderNum) == 0;
-										if (flag11)
+										if (Nullable.Compare(emp.OrderNum, emp2.OrderNum) == 0)
 										{
-											bool flag12 = global::System.Nullable.Compare<int>(emp.OrderEnterDate, emp2.OrderEnterDate) == 0;
-											if (flag12)
+											if (Nullable.Compare(emp.OrderEnterDate, emp2.OrderEnterDate) == 0)
 											{
 												return string.Compare(emp.EmpName, emp2.EmpName);
 											}
-											return global::System.Nullable.Compare<int>(emp.OrderEnterDate, emp2.OrderEnterDate);
+											return Nullable.Compare(emp.OrderEnterDate, emp2.OrderEnterDate);
 										}
 										else
 										{
-											num = global::System.Nullable.Compare<long>(emp.OrderNum, emp2.OrderNum);
+											num = Nullable.Compare(emp.OrderNum, emp2.OrderNum);
 										}
 									}
 									else
 									{
-										num = global::System.Nullable.Compare<long>(emp.OrderPosition, emp2.OrderPosition);
+										num = Nullable.Compare(emp.OrderPosition, emp2.OrderPosition);
 									}
 								}
 								else
 								{
-									num = global::System.Nullable.Compare<long>(emp.OrderDuty, emp2.OrderDuty);
+									num = Nullable.Compare(emp.OrderDuty, emp2.OrderDuty);
 								}
 							}
 							else
@@ -136,17 +130,15 @@ namespace CysaRex.Control.ItemControl
 					{
 						// Without order text there is a single key and no fallback, so employees
 						// with equal keys compare as equal.
-						bool flag13 = this.m_type == global::CysaRex.Control.ItemControl.GroupSort.OrderType.POSITION;
-						if (flag13)
+						if (this.m_type == OrderType.POSITION)
 						{
-							num = global::System.Nullable.Compare<long>(emp.PositionOrder, emp2.PositionOrder);
+							num = Nullable.Compare(emp.PositionOrder, emp2.PositionOrder);
 						}
 						else
 						{
-							bool flag14 = this.m_type == global::CysaRex.Control.ItemControl.GroupSort.OrderType.DUTY;
-							if (flag14)
+							if (this.m_type == OrderType.DUTY)
 							{
-								num = global::System.Nullable.Compare<long>(emp.DutyOrder, emp2.DutyOrder);
+								num = Nullable.Compare(emp.DutyOrder, emp2.DutyOrder);
 							}
 							else
 							{
