@@ -5,7 +5,6 @@ using CysaRex.Service.Http;
 using CysaRex.Service.ResponseService;
 using NLog;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
@@ -41,7 +40,7 @@ namespace CysaRex.Service.RequestService
     {
       LoginRequest instance = LoginRequest.Instance;
       instance.AddBaseParam(paramDictionary);
-      instance.DoService(paramDictionary, (Dictionary<string, object>) null);
+      instance.DoService(paramDictionary, null);
     }
 
     /// <summary>
@@ -70,28 +69,21 @@ namespace CysaRex.Service.RequestService
       NameValueCollection configSection = Common.GetConfigSection("AppInfo");
       try
       {
-        string groupId = UserInfo.GroupId;
-        string empId = paramDictionary["loginId"];
-        string empPw = paramDictionary["passwd"];
-        string appType = configSection["appType"];
-        string osType = configSection["osType"];
-        string macAddress = Common.MacAddress;
-        string localIp = CommonUtils.GetLocalIP();
         // The server field mobileId carries the group id.
-        dictionary["mobileId"] = (object) groupId;
-        dictionary["loginId"] = (object) empId;
-        dictionary["passwd"] = (object) empPw;
-        dictionary["appType"] = (object) appType;
-        dictionary["osType"] = (object) osType;
+        dictionary["mobileId"] = UserInfo.GroupId;
+        dictionary["loginId"] = paramDictionary["loginId"];
+        dictionary["passwd"] = paramDictionary["passwd"];
+        dictionary["appType"] = configSection["appType"];
+        dictionary["osType"] = configSection["osType"];
         // The MAC address is sent as the device id.
-        dictionary["deviceId"] = (object) macAddress;
-        dictionary["ipAddress"] = (object) localIp;
-        dictionary["appVer"] = (object) Program.MsgVer;
+        dictionary["deviceId"] = Common.MacAddress;
+        dictionary["ipAddress"] = CommonUtils.GetLocalIP();
+        dictionary["appVer"] = Program.MsgVer;
         return dictionary;
       }
       catch (Exception ex)
       {
-        Common.WriteErrorLog(nameof (makeServiceRequsetBody), this.GetType().Name, ex);
+        Common.WriteErrorLog(nameof(makeServiceRequsetBody), this.GetType().Name, ex);
         throw ex;
       }
     }
@@ -102,16 +94,14 @@ namespace CysaRex.Service.RequestService
     /// </summary>
     public override void DoService(Dictionary<string, string> paramDictionary, Dictionary<string, object> objDictionary = null)
     {
-      HttpContext httpContext = (HttpContext) null;
+      HttpContext httpContext = null;
       try
       {
         httpContext = this.MakeHttpContext(paramDictionary, null);
         LoginResponse loginResponse = this.DoPost<LoginResponse>(httpContext);
-        string resultCode = loginResponse.resultCode;
-        string resultMessage = loginResponse.resultMessage;
         // Any result code other than "0" counts as a failed login.
-        if (resultCode != "0")
-          throw new DefaultServiceException(resultMessage, resultCode);
+        if (loginResponse.resultCode != "0")
+          throw new DefaultServiceException(loginResponse.resultMessage, loginResponse.resultCode);
         string passwdStatusCode = loginResponse.result.passwdStatusCode;
         Dictionary<string, object> passwdStatus = loginResponse.result.passwdStatus;
         string companyDomain = loginResponse.result.compDomain;
@@ -122,21 +112,21 @@ namespace CysaRex.Service.RequestService
         // Cookies are copied here because SetRepository reads them from the "Cookies" key.
         objDictionary = new Dictionary<string, object>();
         if (httpContext.Cookie != null)
-          objDictionary["Cookies"] = (object) ((IEnumerable) httpContext.Cookie).Cast<Cookie>().ToArray<Cookie>();
-        this.SetRepository((CommonResponse) loginResponse, paramDictionary, objDictionary);
+          objDictionary["Cookies"] = httpContext.Cookie.Cast<Cookie>().ToArray();
+        this.SetRepository(loginResponse, paramDictionary, objDictionary);
       }
       catch (DefaultServiceException ex)
       {
         if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
         {
-          Common.WriteErrorLog("DoService(Default)", this.GetType().Name, (Exception) ex);
+          Common.WriteErrorLog("DoService(Default)", this.GetType().Name, ex);
           throw ex;
         }
       }
       catch (Exception ex)
       {
         Common.WriteErrorLog("DoService", this.GetType().Name, ex);
-        throw new Exception(string.Format("(PMS002) - {0}", (object) ex.Message));
+        throw new Exception(string.Format("(PMS002) - {0}", ex.Message));
       }
       finally
       {
@@ -246,10 +236,8 @@ namespace CysaRex.Service.RequestService
               // the same list can turn it back on.
               if (OptionInfo.UsePwdSave)
                 break;
-              SettingInfo appSettingInfo1 = SettingInfo.AppSettingInfo;
-              bool flag1 = false;
-              OptionInfo.UseAutoLogin = flag1;
-              appSettingInfo1.USE_MSG_AUTO_LOGIN_YN = flag1;
+              OptionInfo.UseAutoLogin = false;
+              SettingInfo.AppSettingInfo.USE_MSG_AUTO_LOGIN_YN = false;
               break;
             case "msg100":
               OptionInfo.UseAutoLogin = BoolParser.GetValue(opt.optionValue.ToString());
@@ -367,12 +355,8 @@ namespace CysaRex.Service.RequestService
               OptionInfo.UseNewSessionIE8 = int.Parse(opt.optionValue.ToString());
               if (OptionInfo.UseNewSessionIE8 <= 0)
                 break;
-              SettingInfo appSettingInfo2 = SettingInfo.AppSettingInfo;
-              int num2 = OptionInfo.UseNewSessionIE8 - 1;
-              // Only a server value of 1 gives "Y". For example, 2 gives num2 = 1, which gives
-              // "N".
-              string str1 = num2.ToString() == "0" ? "Y" : "N";
-              appSettingInfo2.LINK_OPEN_NEW = str1;
+              // Only a server value of 1 gives "Y"; 2 or more gives "N".
+              SettingInfo.AppSettingInfo.LINK_OPEN_NEW = OptionInfo.UseNewSessionIE8 == 1 ? "Y" : "N";
               break;
             case "msg500":
               OptionInfo.ShowTypeDeptUser = int.Parse(opt.optionValue.ToString());
@@ -402,11 +386,11 @@ namespace CysaRex.Service.RequestService
               OptionInfo.SayLimitedSizePerUnit = int.Parse(opt.optionValue.ToString());
               break;
             case "msg920":
-              int num3 = int.Parse(opt.optionValue.ToString());
+              int count = int.Parse(opt.optionValue.ToString());
               // The count is clamped to at least 1, so 0 or -5 both become 1.
-              if (num3 <= 0)
-                num3 = 1;
-              OptionInfo.SayDetailPopupCount = num3;
+              if (count <= 0)
+                count = 1;
+              OptionInfo.SayDetailPopupCount = count;
               break;
             case "cm2200":
               OptionInfo.ProfileShowType = int.Parse(opt.optionValue.ToString());
@@ -447,26 +431,26 @@ namespace CysaRex.Service.RequestService
                 {
                   if (dictionary["moduleCode"] == "800")
                   {
-                    string str2 = dictionary["type"];
-                    string str3 = dictionary["extStr"];
+                    string type = dictionary["type"];
+                    string extStr = dictionary["extStr"];
                     // A rule applies only when both type and extStr are non-empty. "limit" is
                     // matched case-insensitively, and "exe|bat" yields two entries.
-                    OptionInfo.UseSayExtensionRule = !string.IsNullOrEmpty(str2) && !string.IsNullOrEmpty(str3);
+                    OptionInfo.UseSayExtensionRule = !string.IsNullOrEmpty(type) && !string.IsNullOrEmpty(extStr);
                     if (OptionInfo.UseSayExtensionRule)
                     {
-                      OptionInfo.IsSayExtLimit = str2.ToLower() == "limit";
-                      OptionInfo.SayExtensionList.AddRange((IEnumerable<string>)str3.Split('|'));
+                      OptionInfo.IsSayExtLimit = type.ToLower() == "limit";
+                      OptionInfo.SayExtensionList.AddRange(extStr.Split('|'));
                     }
                   }
                   else if (dictionary["moduleCode"] == "810")
                   {
-                    string str2 = dictionary["type"];
-                    string str3 = dictionary["extStr"];
-                    OptionInfo.UseMsgExtensionRule = !string.IsNullOrEmpty(str2) && !string.IsNullOrEmpty(str3);
+                    string type = dictionary["type"];
+                    string extStr = dictionary["extStr"];
+                    OptionInfo.UseMsgExtensionRule = !string.IsNullOrEmpty(type) && !string.IsNullOrEmpty(extStr);
                     if (OptionInfo.UseMsgExtensionRule)
                     {
-                      OptionInfo.IsMsgExtLimit = str2.ToLower() == "limit";
-                      OptionInfo.MsgExtensionList.AddRange((IEnumerable<string>)str3.Split('|'));
+                      OptionInfo.IsMsgExtLimit = type.ToLower() == "limit";
+                      OptionInfo.MsgExtensionList.AddRange(extStr.Split('|'));
                     }
                   }
                 }
@@ -482,14 +466,13 @@ namespace CysaRex.Service.RequestService
               OptionInfo.chatCollectType = opt.optionValue != null ? opt.optionValue.ToString() : "0";
               break;
             default:
-              logger.Info(string.Format("code: {0}, name: {1}, value: {2}", (object) opt.optionId, (object) opt.optionNm, opt.optionValue));
+              logger.Info(string.Format("code: {0}, name: {1}, value: {2}", opt.optionId, opt.optionNm, opt.optionValue));
               break;
           }
         }
         catch (Exception)
         {
-            string str = string.Format("[공통옵션 오류] {0}, {1}, {2}", (object)opt.optionNm, (object)opt.optionId, opt.optionValue);
-            logger.Error(str);
+            logger.Error(string.Format("[공통옵션 오류] {0}, {1}, {2}", opt.optionNm, opt.optionId, opt.optionValue));
         }
     }
 
@@ -498,30 +481,30 @@ namespace CysaRex.Service.RequestService
     /// </summary>
     private void SetLogoData(LoginResult result)
     {
-      string path1 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Constant.LOGO_PATH);
+      string logoDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Constant.LOGO_PATH);
 
       // If the selected company has no logos, the whole folder is deleted.
-      Company company = result.companyList.FirstOrDefault<Company>((Func<Company, bool>)(c => c.compSeq == result.compSeq && c.logoData.Count > 0));
+      Company company = result.companyList.FirstOrDefault(c => c.compSeq == result.compSeq && c.logoData.Count > 0);
       if (company == null)
       {
-        if (Directory.Exists(path1))
-          Directory.Delete(path1, true);
+        if (Directory.Exists(logoDir))
+          Directory.Delete(logoDir, true);
       }
       else
       {
-        if (!Directory.Exists(path1))
-          Directory.CreateDirectory(path1);
+        if (!Directory.Exists(logoDir))
+          Directory.CreateDirectory(logoDir);
         try
         {
           // Sorted file names are compared with the expected "imgType^fileId.jpg" names. An
           // identical set skips the download.
-          if (((IEnumerable<string>) Directory.GetFiles(path1).Select<string, string>((Func<string, string>) (l => new FileInfo(l).Name)).OrderBy<string, string>((Func<string, string>) (l => l))).SequenceEqual<string>((IEnumerable<string>) company.logoData.Select<LogoData, string>((Func<LogoData, string>) (c => string.Format("{0}^{1}.jpg", (object) c.imgType, (object) c.fileId))).OrderBy<string, string>((Func<string, string>) (l => l))))
+          if (Directory.GetFiles(logoDir).Select(l => new FileInfo(l).Name).OrderBy(l => l).SequenceEqual(company.logoData.Select(c => string.Format("{0}^{1}.jpg", c.imgType, c.fileId)).OrderBy(l => l)))
             return;
-          this.DownloadLogo(company, path1);
+          this.DownloadLogo(company, logoDir);
         }
         catch (Exception ex)
         {
-          Common.WriteErrorLog(nameof (SetLogoData), this.GetType().Name, ex);
+          Common.WriteErrorLog(nameof(SetLogoData), this.GetType().Name, ex);
         }
       }
     }
@@ -531,17 +514,17 @@ namespace CysaRex.Service.RequestService
     /// </summary>
     private void DownloadLogo(Company comp, string logoDir)
     {
-      WebClient webClient = (WebClient) null;
-      Dictionary<string, string> paramDictionary = (Dictionary<string, string>) null;
+      WebClient webClient = null;
+      Dictionary<string, string> paramDictionary = null;
       try
       {
         foreach (LogoData logoData in comp.logoData)
         {
-          string fileName = string.Format("{0}^{1}.jpg", (object) logoData.imgType, (object) logoData.fileId);
+          string fileName = string.Format("{0}^{1}.jpg", logoData.imgType, logoData.fileId);
           // Names containing invalid file name characters are skipped rather than written.
           if (fileName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
             continue;
-          string path = string.Format("{0}{1}", (object) logoDir, (object) fileName);
+          string path = string.Format("{0}{1}", logoDir, fileName);
           // A logo already on disk is not downloaded again.
           if (System.IO.File.Exists(path))
             continue;
@@ -559,7 +542,7 @@ namespace CysaRex.Service.RequestService
           AttachFileDownloadRequest downloadRequest = new AttachFileDownloadRequest();
           downloadRequest.GetAttachFile(paramDictionary);
           string uriString = downloadRequest.GetAttachFileDownloadUrl();
-          webClient.Proxy = (IWebProxy) null;
+          webClient.Proxy = null;
           webClient.Headers.Add("user-agent", "Zalvinor ICT Group PC Messenger");
           webClient.Credentials = CredentialCache.DefaultCredentials;
           byte[] bytes = webClient.UploadValues(uriString, downloadRequest._nameValueColl);
@@ -575,7 +558,7 @@ namespace CysaRex.Service.RequestService
       }
       catch (Exception ex)
       {
-        Common.WriteErrorLog(nameof (DownloadLogo), this.GetType().Name, ex);
+        Common.WriteErrorLog(nameof(DownloadLogo), this.GetType().Name, ex);
         // Rethrown so that SetLogoData logs the failure.
         throw ex;
       }
@@ -592,12 +575,12 @@ namespace CysaRex.Service.RequestService
     private void DeleteOldLogo(string logoDir, string imgNm)
     {
       string searchPath = imgNm.Split('^')[0];
-      string path = ((IEnumerable<string>) Directory.GetFiles(logoDir)).FirstOrDefault<string>((Func<string, bool>) (f =>
+      string path = Directory.GetFiles(logoDir).FirstOrDefault(f =>
       {
         if (f.Contains(searchPath))
           return f != imgNm;
         return false;
-      }));
+      });
       if (path == null)
         return;
       File.Delete(path);
