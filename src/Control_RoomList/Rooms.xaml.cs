@@ -911,13 +911,13 @@ namespace CysaRex.Control_RoomList
                             room.Activate();
                             // A minimized window is restored to maximized or normal according to
                             // its btnWinState toggle.
-                            room.WindowState = ((bool)room.btnWinState.Checked ? System.Windows.Forms.FormWindowState.Maximized : System.Windows.Forms.FormWindowState.Normal);
+                            room.WindowState = (room.btnWinState.Checked ? System.Windows.Forms.FormWindowState.Maximized : System.Windows.Forms.FormWindowState.Normal);
                         }));
                     }
                     else
                     {
                         room.Activate();
-                        room.WindowState = ((bool)room.btnWinState.Checked ? System.Windows.Forms.FormWindowState.Maximized : System.Windows.Forms.FormWindowState.Normal);
+                        room.WindowState = (room.btnWinState.Checked ? System.Windows.Forms.FormWindowState.Maximized : System.Windows.Forms.FormWindowState.Normal);
                     }
                     m_callRoomId = null;
                     return;

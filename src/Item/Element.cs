@@ -17,7 +17,7 @@ namespace CysaRex.Item
         [DllImport("user32.dll")]
         static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, Int32 X, Int32 Y, Int32 cx, Int32 cy, UInt32 uFlags);
 
-        const uint WM_SETREDRAW = (uint)0x000B;
+        const uint WM_SETREDRAW = 0x000B;
         const uint NOSIZE = 0x0001;
         const uint NOMOVE = 0x0002;
         const uint NOZORDER = 0x0004;

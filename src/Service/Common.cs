@@ -635,7 +635,7 @@ namespace CysaRex.Service
 
                         if (fileStream.CanRead && fileStream.CanSeek)
                         {
-                            reader = new BinaryReader((System.IO.Stream)fileStream);
+                            reader = new BinaryReader(fileStream);
                             buffer = new byte[length];
 
                             reader.BaseStream.Seek(0, SeekOrigin.Begin);
@@ -685,7 +685,7 @@ namespace CysaRex.Service
 
                         if (fileStream.CanRead && fileStream.CanSeek)
                         {
-                            reader = new BinaryReader((System.IO.Stream)fileStream);
+                            reader = new BinaryReader(fileStream);
                             reader.BaseStream.Seek(0, SeekOrigin.Begin);
                             offset += reader.Read(buffer, offset, buffer.Length - offset);
                         }
@@ -776,15 +776,15 @@ namespace CysaRex.Service
 
             if (fileSize >= 1073741824)
             {
-                resultDesc = string.Format("{0:##.#}", fileSize / (double)1073741824) + "GB";
+                resultDesc = string.Format("{0:##.#}", fileSize / 1073741824) + "GB";
             }
             else if (fileSize >= 1048576)
             {
-                resultDesc = string.Format("{0:##.#}", fileSize / (double)1048576) + "MB";
+                resultDesc = string.Format("{0:##.#}", fileSize / 1048576) + "MB";
             }
             else if (fileSize >= 1024)
             {
-                resultDesc = string.Format("{0:##.#}", fileSize / (double)1024) + "KB";
+                resultDesc = string.Format("{0:##.#}", fileSize / 1024) + "KB";
             }
             else if (fileSize > 0 && fileSize < 1024)
             {
@@ -799,15 +799,15 @@ namespace CysaRex.Service
 
             if (maxFileSize >= 1073741824)
             {
-                resultDesc = string.Format("{0:##.#}", fileSize / (double)1073741824);
+                resultDesc = string.Format("{0:##.#}", fileSize / 1073741824);
             }
             else if (maxFileSize >= 1048576)
             {
-                resultDesc = string.Format("{0:##.#}", fileSize / (double)1048576);
+                resultDesc = string.Format("{0:##.#}", fileSize / 1048576);
             }
             else if (maxFileSize >= 1024)
             {
-                resultDesc = string.Format("{0:##.#}", fileSize / (double)1024);
+                resultDesc = string.Format("{0:##.#}", fileSize / 1024);
             }
             else if (maxFileSize > 0 && fileSize < 1024)
             {
@@ -959,7 +959,7 @@ namespace CysaRex.Service
             }
             catch (DefaultServiceException dE)
             {
-                WriteErrorLog("SetSearchPrjRoomList(Default)", f.GetType().Name, (Exception)dE);
+                WriteErrorLog("SetSearchPrjRoomList(Default)", f.GetType().Name, dE);
                 MsgBox.Show(string.Empty, dE.Message, MsgBoxForm.MsgShow.Ok, f);
             }
             catch (Exception e)
@@ -1284,12 +1284,12 @@ namespace CysaRex.Service
             }
             catch (DefaultServiceException dE)
             {
-                WriteErrorLog("StartLink(Default)", "Common", (Exception)dE);
+                WriteErrorLog("StartLink(Default)", "Common", dE);
                 MsgBox.Show(string.Empty, dE.Message, MsgBoxForm.MsgShow.Ok, mForm);
             }
             catch (OnlyLogException oE)
             {
-                WriteErrorLog("StartLink", "Common", (Exception)oE);
+                WriteErrorLog("StartLink", "Common", oE);
             }
             catch (Exception e)
             {
@@ -1398,12 +1398,12 @@ namespace CysaRex.Service
             }
             catch (DefaultServiceException dE)
             {
-                WriteErrorLog("StarLink(Default)", "Common", (Exception)dE);
+                WriteErrorLog("StarLink(Default)", "Common", dE);
                 MsgBox.Show(string.Empty, dE.Message, MsgBoxForm.MsgShow.Ok, parent);
             }
             catch (OnlyLogException oE)
             {
-                WriteErrorLog("StartLink", "Common", (Exception)oE);
+                WriteErrorLog("StartLink", "Common", oE);
             }
             catch (Exception e)
             {
@@ -1443,12 +1443,12 @@ namespace CysaRex.Service
                 }
                 catch (DefaultServiceException dE)
                 {
-                    WriteErrorLog("SetLink", "Error Oneffice link", (Exception)dE);
+                    WriteErrorLog("SetLink", "Error Oneffice link", dE);
                     return;
                 }
                 catch (OnlyLogException oE)
                 {
-                    WriteErrorLog("StartLink", "Error Oneffice link", (Exception)oE);
+                    WriteErrorLog("StartLink", "Error Oneffice link", oE);
                     return;
                 }
                 catch (Exception e)

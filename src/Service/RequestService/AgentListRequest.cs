@@ -43,7 +43,7 @@ namespace CysaRex.Service.RequestService
                 }
                 if (httpContext.Cookie != null)
                 {
-                    UserInfo.SeesionCookies = ((IEnumerable)httpContext.Cookie).Cast<System.Net.Cookie>().ToArray();
+                    UserInfo.SeesionCookies = httpContext.Cookie.Cast<System.Net.Cookie>().ToArray();
                 }
                 SetRepository(response, paramDictionary, objDictionary);
             }

@@ -76,7 +76,7 @@ namespace CysaRex.Service.RequestService
                 {
                     // The cookies from this response replace the stored session cookies, so later
                     // requests reuse the newest session.
-                    UserInfo.SeesionCookies = ((IEnumerable)httpContext.Cookie).Cast<System.Net.Cookie>().ToArray();
+                    UserInfo.SeesionCookies = httpContext.Cookie.Cast<System.Net.Cookie>().ToArray();
                 }
 
                 SetRepository(response, paramDictionary, objDictionary);

@@ -57,7 +57,7 @@ namespace CysaRex.Service.RequestService
                 //upateSessionCookies
                 if (httpContext.Cookie != null)
                 {
-                    UserInfo.SeesionCookies = ((IEnumerable)httpContext.Cookie).Cast<System.Net.Cookie>().ToArray();
+                    UserInfo.SeesionCookies = httpContext.Cookie.Cast<System.Net.Cookie>().ToArray();
                 }
 
                 // SetRepository runs only after a "0" result code and the cookie update. The

@@ -67,7 +67,7 @@ namespace CysaRex.Service.RequestService
                 //upateSessionCookies
                 if (httpContext.Cookie != null)
                 {
-                    UserInfo.SeesionCookies = ((IEnumerable)httpContext.Cookie).Cast<System.Net.Cookie>().ToArray();
+                    UserInfo.SeesionCookies = httpContext.Cookie.Cast<System.Net.Cookie>().ToArray();
                 }
 
             }

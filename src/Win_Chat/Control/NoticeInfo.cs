@@ -174,8 +174,7 @@ namespace CysaRex.Win_Chat.Control
 
         public void setPropertyChanged(string name)
 		{
-			bool flag = this.PropertyChanged != null;
-			if (flag)
+			if (this.PropertyChanged != null)
 			{
 				this.PropertyChanged(this, new PropertyChangedEventArgs(name));
 			}
