@@ -11,7 +11,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Panel = System.Windows.Forms.Panel;
-using Control = System.Windows.Forms.Control;
 using CysaRex.Control_Find;
 
 namespace CysaRex.Control_RoomList

@@ -20,7 +20,6 @@ using CysaRex.ButtonControl;
 using CysaRex.Service;
 using CysaRex.Service.ResponseService;
 using CysaRex.Service.RequestService;
-using PostBox = CysaRex;
 
 namespace CysaRex.Login
 {
@@ -202,14 +201,14 @@ namespace CysaRex.Login
         {
             base.OnShown(e);
 
-            (Owner as PostBox.TrayIcon).ShowForm = PostBox.TrayIcon.ChildForm.Login;
+            (Owner as TrayIcon).ShowForm = TrayIcon.ChildForm.Login;
         }
 
         private void LoginForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             try
             {
-                if ((Owner as PostBox.TrayIcon).ShowForm == PostBox.TrayIcon.ChildForm.Login)
+                if ((Owner as TrayIcon).ShowForm == TrayIcon.ChildForm.Login)
                 {
                     if (WindowState == FormWindowState.Normal)
                     {
@@ -227,7 +226,7 @@ namespace CysaRex.Login
 
                     DB.DataBase.DbInsert("LAST_WINDOW_INFO", DbSelect.Setting);
                 }
-                (Owner as PostBox.TrayIcon).ShowForm = PostBox.TrayIcon.ChildForm.Empty;
+                (Owner as TrayIcon).ShowForm = TrayIcon.ChildForm.Empty;
             }
             catch (Exception ex)
             {

@@ -20,7 +20,6 @@ using System.Windows.Forms;
 using CysaRex.Service.ResponseService;
 using Newtonsoft.Json;
 using NLog;
-using Timer = System.Windows.Forms.Timer;
 using CysaRex.Service.RequestService;
 using PushData = BizboxA.PushMqtt.PushData;
 using PushModel = BizboxA.PushMqtt.PushModel;

@@ -9,7 +9,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Shell;
-using TaskTrayIcon = System.Windows.Forms.NotifyIcon;
 
 namespace CysaRex.Main
 {

@@ -30,12 +30,9 @@ using System.Windows.Media;
 using Application = System.Windows.Forms.Application;
 using Control = System.Windows.Forms.Control;
 using Cursor = System.Windows.Forms.Cursor;
-using FontFamily = System.Windows.Media.FontFamily;
 using Image = System.Drawing.Image;
-using MessageBox = System.Windows.MessageBox;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 using Point = System.Drawing.Point;
-using UserControl = System.Windows.Controls.UserControl;
 using System.Windows.Interop;
 
 namespace CysaRex.Win_Chat

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using NLog;
 using CysaRex.Info;
 using CysaRex.DB.Org;
-using Org = CysaRex.DB.Org;
 using static CysaRex.DB.SettingInfo;
 
 namespace CysaRex.Control.ItemControl
@@ -79,9 +78,9 @@ namespace CysaRex.Control.ItemControl
                 // selected.
                 if (selectedNode != null)
                 {
-                    if (selectedNode.Tag is Org.Emp && selectedNode.Parent != null)
+                    if (selectedNode.Tag is Emp && selectedNode.Parent != null)
                     {
-                        empSeq = (selectedNode.Tag as Org.Emp).EmpSeq;
+                        empSeq = (selectedNode.Tag as Emp).EmpSeq;
                         // An employee node's parent Name is its department key, so that department
                         // is reselected around the employee.
                         deptSeq = selectedNode.Parent.Name;

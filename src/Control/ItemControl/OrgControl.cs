@@ -17,7 +17,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Windows.Forms;
-using Control = System.Windows.Forms.Control;
 using DataObject = System.Windows.DataObject;
 using DragDropEffects = System.Windows.Forms.DragDropEffects;
 using Image = System.Drawing.Image;

@@ -6,7 +6,6 @@ using CysaRex.Service.ResponseService;
 
 using Newtonsoft.Json;
 
-using Common = CysaRex.Service.Common;
 using NLog;
 
 namespace CysaRex.Service.RequestService

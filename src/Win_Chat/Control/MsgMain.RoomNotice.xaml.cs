@@ -10,7 +10,6 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
-using SWF = System.Windows.Forms;
 using CysaRex.DB;
 using CysaRex.Info;
 using CysaRex.Item;
@@ -20,8 +19,6 @@ using CysaRex.Service.ResponseService;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NLog;
-using MenuItem = System.Windows.Controls.MenuItem;
-using Path = System.IO.Path;
 
 using RoomNoticeInfo = CysaRex.Service.ResponseService.RoomNoticeInfo;
 

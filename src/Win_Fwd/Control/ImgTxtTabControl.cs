@@ -9,7 +9,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using System.Windows.Media;
-using Brushes = System.Windows.Media.Brushes;
 using Color = System.Drawing.Color;
 
 namespace CysaRex.Win_Fwd.Control

@@ -32,7 +32,6 @@ using CysaRex.DB;
 using CysaRex.DB.Org;
 using BizboxA.PushMqtt.PushModel;
 using CysaRex.Properties;
-using Point = System.Windows.Point;
 using FileInfo = CysaRex.Service.ResponseService.FileInfo;
 
 

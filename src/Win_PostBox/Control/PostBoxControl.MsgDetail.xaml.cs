@@ -17,8 +17,6 @@ using System.Security.Cryptography;
 using System.Dynamic;
 using DZEncrypt;
 using CysaRex.DB.Org;
-using CysaRex.Service.RequestService;
-using CysaRex.DB.Org;
 
 namespace CysaRex.Win_PostBox.Control
 {

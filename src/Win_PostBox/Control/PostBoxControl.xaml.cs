@@ -14,9 +14,7 @@ using System.ComponentModel;
 using CysaRex.Service.RequestService;
 using CysaRex.Main;
 
-using Form = System.Windows.Forms.Form;
 using FormClosingEventArgs = System.Windows.Forms.FormClosingEventArgs;
-using MouseButtons = System.Windows.Forms.MouseButtons;
 
 namespace CysaRex.Win_PostBox.Control
 {

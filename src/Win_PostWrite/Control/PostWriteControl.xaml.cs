@@ -18,7 +18,6 @@ using CysaRex.Win_PostBox.Control;
 using System.Diagnostics;
 using System.Drawing.Imaging;
 using System.Windows.Media.Imaging;
-using Constant = CysaRex.Info.Constant;
 using CysaRex.Win_PostBox;
 using CysaRex.Win_MsgBox;
 using System.ComponentModel.Design;

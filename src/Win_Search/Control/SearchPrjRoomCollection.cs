@@ -2,7 +2,6 @@ using CysaRex.Service;
 using CysaRex.Service.ResponseService;
 using System.Windows;
 using CysaRex.DB;
-using Core = System.Windows.Controls;
 using System.Windows.Media.Animation;
 
 namespace CysaRex.Win_Search.Control
