@@ -313,7 +313,7 @@ namespace CysaRex.Main
                 ReleaseCapture();
                 // Sending a left-button-down with hit-test value 2 after ReleaseCapture makes
                 // Windows treat the press as a title-bar drag.
-                SendMessage(Handle, WM_NLBUTTONDOWN, 2, 0);
+                SendMessage(Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 
@@ -885,7 +885,7 @@ namespace CysaRex.Main
                         });
                         return;
                     }
-                    else if (((int)UserInfo.MyStateInfo !=int.Parse(userInfo.State)) && ((int)UserInfo.MyStateInfo == 0))
+                    else if (((int)UserInfo.MyStateInfo !=int.Parse(userInfo.State)) && (UserInfo.MyStateInfo == USER_STATE.LOGIN))
                     {
                         Common.SendMyState(new ClientStateUpdateObj
                         {

@@ -707,7 +707,7 @@ namespace CysaRex.Win_Chat
                 // Releasing mouse capture and sending the button-down message with 2 lets Windows
                 // drag the window as if its caption were pressed.
                 ReleaseCapture();
-                SendMessage(Handle, WM_NLBUTTONDOWN, 2, 0);
+                SendMessage(Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 
@@ -734,7 +734,7 @@ namespace CysaRex.Win_Chat
             if (e.Button == MouseButtons.Left)
             {
                 ((System.Windows.Forms.Control) sender).Capture = false;
-                Message msg = Message.Create(Handle, 163, new IntPtr(2), IntPtr.Zero);
+                Message msg = Message.Create(Handle, 163, new IntPtr(HT_CAPTION), IntPtr.Zero);
                 base.WndProc(ref msg);
                 // The button state is synced after the message is handled, because WindowState has
                 // changed by then.

@@ -346,7 +346,7 @@ namespace CysaRex.Win_PostWrite
                 // Sending 0xA3 with HT_CAPTION makes Windows run its own caption double-click,
                 // which toggles maximise and restore. Capture is released first so the
                 // double-click is not held by the child control.
-                Message m = Message.Create(this.Handle, 0xA3, new IntPtr(2), IntPtr.Zero);
+                Message m = Message.Create(this.Handle, 0xA3, new IntPtr(HT_CAPTION), IntPtr.Zero);
                 base.WndProc(ref m);
 
                 // The toggle button is resynced after the state change, so its icon matches the

@@ -161,7 +161,7 @@ namespace CysaRex.Win_TotalFileShow
             // 132 is WM_NCHITTEST. Hit-test codes for the edges and corners are answered only in
             // the normal window state, so a maximized or minimized window cannot be resized from
             // its border.
-            if (m.Msg == 132 && (int)this.WindowState == 0)
+            if (m.Msg == 132 && this.WindowState == FormWindowState.Normal)
             {
                 switch (GetMosuePosition(pos, ClientRectangle))
                 {
