@@ -176,11 +176,11 @@ namespace CysaRex
 
             UseNetLog = Info.CommonUtils.GetElementInXml("baseinfo.xml", "netlog") == "true" ? true : false;
 
-            var _maxachivefiles = Info.CommonUtils.GetElementInXml("baseinfo.xml", "maxachivefiles");
+            var maxArchiveFiles = Info.CommonUtils.GetElementInXml("baseinfo.xml", "maxachivefiles");
 
             // An empty setting falls back to 2 archives. A non-numeric value throws here, before
             // any logger exists.
-            MaxArchiveFiles = string.IsNullOrEmpty(_maxachivefiles) ? 2 : int.Parse(_maxachivefiles);
+            MaxArchiveFiles = string.IsNullOrEmpty(maxArchiveFiles) ? 2 : int.Parse(maxArchiveFiles);
 
             // Every log file goes under BizboxA_{groupid}\bizboxALog, so each group keeps its own
             // logs.

@@ -430,30 +430,30 @@ namespace CysaRex.Control
             {
                 byte[] img = Common.GetImgBytes(Common.GetPrfImg(myEmp.PicFileId, myEmp.EmpSeq));
 
-                Image teste = null;
+                Image photo = null;
                 try
                 {
-                    if (img != null) using (MemoryStream ms = new MemoryStream(img)) using (Image src = Image.FromStream(ms)) teste = new Bitmap(src);
-                    else teste = Image.FromFile(Path.Combine(Program.Dir, @"Resources\Img\Main\img_mypic_off.png"));
+                    if (img != null) using (MemoryStream ms = new MemoryStream(img)) using (Image src = Image.FromStream(ms)) photo = new Bitmap(src);
+                    else photo = Image.FromFile(Path.Combine(Program.Dir, @"Resources\Img\Main\img_mypic_off.png"));
                 }
                 catch (Exception)
                 {
-                    teste = Image.FromFile(Path.Combine(Program.Dir, @"Resources\Img\Main\img_mypic_off.png"));
+                    photo = Image.FromFile(Path.Combine(Program.Dir, @"Resources\Img\Main\img_mypic_off.png"));
                 }
 
-                if (teste != null)
+                if (photo != null)
                 {
                     // The source image is scaled to the picture box size, so the texture brush
                     // tiles exactly one copy.
-                    BMap = new Bitmap(teste, new Size(this.imgMainPrf.Width, this.imgMainPrf.Height));
-                    teste.Dispose();
+                    BMap = new Bitmap(photo, new Size(this.imgMainPrf.Width, this.imgMainPrf.Height));
+                    photo.Dispose();
                 }
             }
             else if (!string.IsNullOrEmpty(Program.Dir))
             {
-                Image teste = Image.FromFile(Path.Combine(Program.Dir, @"Resources\Img\Main\img_mypic_off.png"));
-                BMap = new Bitmap(teste, new Size(this.imgMainPrf.Width, this.imgMainPrf.Height));
-                teste.Dispose();
+                Image photo = Image.FromFile(Path.Combine(Program.Dir, @"Resources\Img\Main\img_mypic_off.png"));
+                BMap = new Bitmap(photo, new Size(this.imgMainPrf.Width, this.imgMainPrf.Height));
+                photo.Dispose();
             }
 
             TextureBrush brush = new TextureBrush(BMap);
@@ -839,9 +839,7 @@ namespace CysaRex.Control
             }
             else
             {
-                bool retVal = !FormsMgr.IsMessengerLocked;
-
-                FormsMgr.MessengerLock(retVal);
+                FormsMgr.MessengerLock(!FormsMgr.IsMessengerLocked);
             }
         }
 

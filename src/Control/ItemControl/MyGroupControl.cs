@@ -766,37 +766,37 @@ namespace CysaRex.Control.ItemControl
         {
             try
             {
-                string newdwordNm = Properties.Resources.MyGroupCtrl_NewGroup;
+                string newGroupName = Properties.Resources.MyGroupCtrl_NewGroup;
                 // Collects existing names starting with the default new-group name, with any "
                 // (n)" count suffix stripped. The loop then takes the first free name from "Name",
                 // "Name(1)", "Name(2)"...; e.g. with "Name" and "Name(1)" taken it yields
                 // "Name(2)".
                 var list = (from n in treeGroup.Nodes.OfType<TreeNode>()
-                            where n.Text.Substring(0, n.Text.Length > newdwordNm.Length ? newdwordNm.Length : n.Text.Length) == newdwordNm
+                            where n.Text.Substring(0, n.Text.Length > newGroupName.Length ? newGroupName.Length : n.Text.Length) == newGroupName
                             select n.Text.IndexOf(" (") > -1 ? n.Text.Remove(n.Text.IndexOf(" (")) : n.Text).ToList();
                 int cnt = 0;
                 
                 while (list.Count > cnt)
                 {
-                    var tmp = cnt == 0 ? newdwordNm : $"{newdwordNm}({cnt})";
+                    var tmp = cnt == 0 ? newGroupName : $"{newGroupName}({cnt})";
                     if (list.Contains(tmp))
                     {
                         if (++cnt == list.Count)
                         {
-                            newdwordNm += $"({cnt})";
+                            newGroupName += $"({cnt})";
                         }
                         continue;
                     }
-                    newdwordNm = tmp;
+                    newGroupName = tmp;
                     cnt = list.Count;
                 }
-                var newNode = new TreeNode(newdwordNm, 0, 0);
+                var newNode = new TreeNode(newGroupName, 0, 0);
                 // The node is added and selected before the insert call because SetNewGroup writes
                 // the returned id into SelectedNode.Name or removes that node when no id comes
                 // back.
                 treeGroup.Nodes.Add(newNode);
                 treeGroup.SelectedNode = newNode;
-                SetNewGroup(newdwordNm);
+                SetNewGroup(newGroupName);
                 if (!treeGroup.Visible && treeGroup.Nodes.Count > 0)
                 {
                     treeGroup.Visible = true;
@@ -909,7 +909,7 @@ namespace CysaRex.Control.ItemControl
                 var tmpl = (from n in treeGroup.SelectedNodes.OfType<TreeNode>()
                             where n.Tag is Emp
                             select n).ToList();
-                Dictionary<string, List<Member>> dicl = new Dictionary<string, List<Member>>();
+                Dictionary<string, List<Member>> membersByGroup = new Dictionary<string, List<Member>>();
                 foreach (TreeNode node in tmpl)
                 {
                     Emp em = node.Tag as Emp;
@@ -920,22 +920,22 @@ namespace CysaRex.Control.ItemControl
                     };
                     // Deletions are batched per parent group id, giving one DelMyGroup entry per
                     // group.
-                    if (!dicl.ContainsKey(node.Parent.Name))
+                    if (!membersByGroup.ContainsKey(node.Parent.Name))
                     {
-                        dicl.Add(node.Parent.Name, new List<Member>() { mem });
+                        membersByGroup.Add(node.Parent.Name, new List<Member>() { mem });
                     }
                     else
                     {
-                        dicl[node.Parent.Name].Add(mem);
+                        membersByGroup[node.Parent.Name].Add(mem);
                     }
                 }
-                if (dicl.Count > 0)
+                if (membersByGroup.Count > 0)
                 {
                     Dictionary<string, string> _headers = new Dictionary<string, string>();
                     Dictionary<string, object> _result = new Dictionary<string, object>();
-                    List<DelMyGroup> dmglist = (from m in dicl
+                    List<DelMyGroup> delList = (from m in membersByGroup
                                                 select new DelMyGroup() { myGroupId = m.Key, members = m.Value }).ToList();
-                    _result["delList"] = dmglist;
+                    _result["delList"] = delList;
                     MyGroupMemberDeleteRequest.SetMyGorupMemberDelete(_headers, _result);
                     foreach (TreeNode tnode in tmpl)
                     {

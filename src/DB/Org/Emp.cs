@@ -189,12 +189,12 @@ namespace CysaRex.DB.Org
                 {
                     if (value.IndexOf('-') > 0)
                     {
-                        var modvalue = m_bDayRowData.Split('-');
+                        var dateParts = m_bDayRowData.Split('-');
 
-                        if (modvalue != null && modvalue.Count() > 2)
+                        if (dateParts != null && dateParts.Count() > 2)
                         {
-                            string m = modvalue[1].Trim();
-                            string d = modvalue[2].Trim();
+                            string m = dateParts[1].Trim();
+                            string d = dateParts[2].Trim();
 
                             Birth = string.Format("{0} {1}", m.Equals("00") ? "" : m, d.Equals("00") ? "" : d);
                         }

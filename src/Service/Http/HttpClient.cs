@@ -55,9 +55,9 @@ namespace CysaRex.Service.Http
                 // With no session cookies the request still carries an empty container.
                 if (UserInfo.SeesionCookies != null)
                 {
-                    foreach (Cookie stt in UserInfo.SeesionCookies)
+                    foreach (Cookie cookie in UserInfo.SeesionCookies)
                     {
-                        myContainer.Add(stt);
+                        myContainer.Add(cookie);
                     }
                 }
 
