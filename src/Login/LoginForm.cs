@@ -54,7 +54,7 @@ namespace CysaRex.Login
         private bool CloudYn { get; set; }
 
         private const int CP_NOCLOSE_BUTTON = 0x200;
-        private const int WM_NLBUTTONDOWN = 0xA1;
+        private const int WM_NCLBUTTONDOWN = 0xA1;
         private const int HT_CAPTION = 0x2;
         private const int cGrip = 16;        // Grip size
         private const int cCaption = 32;     // Caption bar height;
@@ -755,7 +755,7 @@ namespace CysaRex.Login
             if (e.Button == MouseButtons.Left)
             {
                 ReleaseCapture();
-                SendMessage(Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 

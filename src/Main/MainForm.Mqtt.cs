@@ -313,7 +313,7 @@ namespace CysaRex.Main
                 ReleaseCapture();
                 // Sending a left-button-down with hit-test value 2 after ReleaseCapture makes
                 // Windows treat the press as a title-bar drag.
-                SendMessage(Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 

@@ -253,7 +253,7 @@ namespace CysaRex.Main
         {
             if (m.Msg == WM_POWERBROADCAST)
             {
-                if ((int)m.WParam == PBT_APMSUSPNED)
+                if ((int)m.WParam == PBT_APMSUSPEND)
                     _IsSleepMode = true;
                 else if ((int)m.WParam == PBT_APMRESUMESUSPEND)
                     ResumeSuspend();

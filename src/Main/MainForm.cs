@@ -39,7 +39,7 @@ namespace CysaRex.Main
 
         private const int PBT_APMRESUMESUSPEND = 0x0007;
 
-        private const int PBT_APMSUSPNED = 0x0004;
+        private const int PBT_APMSUSPEND = 0x0004;
 
         const int CP_NOCLOSE_BUTTON = 0x200;
 
@@ -156,7 +156,7 @@ namespace CysaRex.Main
         /// <summary>
         /// 캡션
         /// </summary>
-        private const int WM_NLBUTTONDOWN = 0xA1; // Mouse down event
+        private const int WM_NCLBUTTONDOWN = 0xA1; // Mouse down event
         private const int HT_CAPTION = 0x2; // The caption of a window.
         private const int cGrip = 16;      // Grip size
         private const int cCaption = 32;   // Caption bar height;

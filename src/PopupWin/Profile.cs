@@ -40,7 +40,7 @@ namespace CysaRex.PopupWin
         [DllImport("user32.dll")]
         public static extern bool ReleaseCapture();
         // 윈도우 메시지
-        private const int WM_NLBUTTONDOWN = 0xA1;
+        private const int WM_NCLBUTTONDOWN = 0xA1;
         private const int HT_CAPTION = 0x2;
 
         private Dictionary<string, object> _dicPersonnelInfos = new Dictionary<string, object>();
@@ -668,7 +668,7 @@ namespace CysaRex.PopupWin
             if (e.Button == MouseButtons.Left)
             {
                 ReleaseCapture();
-                SendMessage(Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 

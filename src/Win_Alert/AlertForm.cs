@@ -18,7 +18,7 @@ namespace CysaRex.Win_Alert
         public delegate void RefAlertState(bool bNew, bool bMention);
         public RefAlertState RefAlert;
         
-        private const int WM_NLBUTTONDOWN = 0xA1;
+        private const int WM_NCLBUTTONDOWN = 0xA1;
         private const int HT_CAPTION = 0x2;
         private AlertControl m_alertControl;
         private AlertNewControl m_alertNewControl;
@@ -170,7 +170,7 @@ namespace CysaRex.Win_Alert
             if (e.Button == MouseButtons.Left)
             {
                 ReleaseCapture();
-                SendMessage(this.Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }        
 

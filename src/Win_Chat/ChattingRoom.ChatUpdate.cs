@@ -707,7 +707,7 @@ namespace CysaRex.Win_Chat
                 // Releasing mouse capture and sending the button-down message with 2 lets Windows
                 // drag the window as if its caption were pressed.
                 ReleaseCapture();
-                SendMessage(Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 

@@ -346,7 +346,6 @@ namespace CysaRex.Win_Chat
 
 		private void Popup_PopupClick(PopupMenu pop, string _clickPopNm)
 		{
-			_ = pop.SelectItem;
 			pop.PopupClick -= Popup_PopupClick;
 			pop.Close();
 			// Dispatch is on the localized display text, so each action lists its label in every

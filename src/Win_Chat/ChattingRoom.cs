@@ -418,7 +418,7 @@ namespace CysaRex.Win_Chat
 		#region 채팅창 크기 조절
 
 		private delegate void timerDelegate();
-		private const int WM_NLBUTTONDOWN = 0x00A1;
+		private const int WM_NCLBUTTONDOWN = 0x00A1;
 		private const int HT_CAPTION = 0x0002;
 		private const int HTLEFT = 10;
 		private const int HTRIGHT = 11;
@@ -458,10 +458,10 @@ namespace CysaRex.Win_Chat
 		// ReSharper restore InconsistentNaming
 
 		private const int Thickness = 6;
+		private const int Area = 8;
 		/// <summary>
 		/// These flags are static, so all chat windows share them.
 		/// </summary>
-		private const int Area = 8;
 		private static bool IsAbove, IsRight, IsUnder, IsLeft, IsRight_above, IsRight_under, IsLeft_under, IsLeft_above;
 
 		// ReSharper disable InconsistentNaming

@@ -19,7 +19,7 @@ namespace CysaRex.Win_Common
         public static extern int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
         [DllImport("user32.dll")]
         public static extern bool ReleaseCapture();
-        private const int WM_NLBUTTONDOWN = 0xA1;
+        private const int WM_NCLBUTTONDOWN = 0xA1;
         private const int HT_CAPTION = 0x2; 
         private CommonControl m_commonControl;
         #endregion
@@ -171,7 +171,7 @@ namespace CysaRex.Win_Common
                 CommonForm.ReleaseCapture();
                 // Makes a drag on the title panel behave like dragging a native caption on the
                 // borderless form.
-                CommonForm.SendMessage(this.Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                CommonForm.SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 

@@ -23,7 +23,7 @@ namespace CysaRex.Win_Fwd
         /// 0xA1 is WM_NCLBUTTONDOWN; sent with HT_CAPTION it makes Windows treat the click as a
         /// press on the caption.
         /// </summary>
-        private const int WM_NLBUTTONDOWN = 0xA1;    //윈도우 메시지 참조
+        private const int WM_NCLBUTTONDOWN = 0xA1;    //윈도우 메시지 참조
         private const int HT_CAPTION = 0x2;
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace CysaRex.Win_Fwd
                 // Capture must be released first, otherwise the control keeps the mouse and the
                 // simulated caption press has no effect.
                 ReleaseCapture();
-                SendMessage(this.Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
     }

@@ -23,7 +23,7 @@ namespace CysaRex.Win_MakeGrp
     {
         #region variable
 
-        const int WM_NLBUTTONDOWN = 0xA1;
+        const int WM_NCLBUTTONDOWN = 0xA1;
         const int HT_CAPTION = 0x2;
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SendMessage")]
         public static extern int SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
@@ -111,7 +111,7 @@ namespace CysaRex.Win_MakeGrp
                 // mouse capture and then sending a non-client button-down on the caption lets
                 // Windows drag the window.
                 ReleaseCapture();
-                SendMessage(this.Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 

@@ -382,7 +382,7 @@ namespace CysaRex.Win_Post
                 // Windows start its own move loop, so dragging the custom title bar moves the
                 // window.
                 ReleaseCapture();
-                SendMessage(this.Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 
@@ -561,7 +561,7 @@ namespace CysaRex.Win_Post
         [DllImport("user32.dll", EntryPoint = "ReleaseCapture")]
         public static extern bool ReleaseCapture();
 
-        const int WM_NLBUTTONDOWN = 0xA1;
+        const int WM_NCLBUTTONDOWN = 0xA1;
         const int HT_CAPTION = 0x2;// 마우스가 캡션에 있음을 나타냅니다. 즉 움직일 수 있는 버튼 하나가 활성화됨
         static int cGrip = 16;      // Grip size
         static int cCaption = 32;   // Caption bar height;

@@ -21,7 +21,7 @@ namespace CysaRex.Win_PostBox
     {
         private const int WS_MINIMIZEBOX = 0x20000;
         private const int CS_DBLCLKS = 0x8;
-        private const int WM_NLBUTTONDOWN = 0xA1;
+        private const int WM_NCLBUTTONDOWN = 0xA1;
         private const int HT_CAPTION = 0x2; //캡션(타이틀바)
         private const int HT_LEFT = 10;
         private const int HT_RIGHT = 11;
@@ -300,7 +300,7 @@ namespace CysaRex.Win_PostBox
                 {
                     (sender as System.Windows.Forms.Control).Capture = false;
 
-                    Message msg = Message.Create(Handle, WM_NLBUTTONDOWN, (IntPtr)HT_CAPTION, IntPtr.Zero);
+                    Message msg = Message.Create(Handle, WM_NCLBUTTONDOWN, (IntPtr)HT_CAPTION, IntPtr.Zero);
                     base.WndProc(ref msg);
                 }
                 catch (Exception ex) { logger.Error(ex); }

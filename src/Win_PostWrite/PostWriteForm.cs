@@ -17,7 +17,7 @@ namespace CysaRex.Win_PostWrite
         private const int CS_DBLCLKS = 0x8;
 
         //리사이징
-        private const int WM_NLBUTTONDOWN = 0xA1;
+        private const int WM_NCLBUTTONDOWN = 0xA1;
         private const int HT_CAPTION = 0x2;
         const int cGrip = 16;      // Grip size
         const int cCaption = 32;   // Caption bar height;
@@ -333,7 +333,7 @@ namespace CysaRex.Win_PostWrite
                 // window drag from the custom title bar. Only single clicks do this, so
                 // double-clicks still reach the maximise handler.
                 ReleaseCapture();
-                SendMessage(this.Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 

@@ -21,7 +21,7 @@ namespace CysaRex.Win_RoomNotice
         /// Sent with HT_CAPTION after ReleaseCapture, this makes a click in the borderless client
         /// area drag the window like a title bar.
         /// </summary>
-        private const int WM_NLBUTTONDOWN = 0xA1;
+        private const int WM_NCLBUTTONDOWN = 0xA1;
         private const int HT_CAPTION = 0x2;
 
         [DllImport("user32.dll")]

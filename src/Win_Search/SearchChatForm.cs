@@ -17,7 +17,7 @@ namespace CysaRex.Win_Search
 {
     public partial class SearchChatForm:Forms.Form,Theme.ITheme
     {
-        const int WM_NLBUTTONDOWN = 0xA1;
+        const int WM_NCLBUTTONDOWN = 0xA1;
         const int HT_CAPTION = 0x2;
         private const int WS_MINIMIZEBOX = 0x20000;
         private const int CS_DBLCLKS = 8;
@@ -285,7 +285,7 @@ namespace CysaRex.Win_Search
                 // Releasing capture and sending a caption hit lets Windows drag the borderless
                 // window as if the title panel were its title bar.
                 ReleaseCapture();
-                SendMessage(Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 

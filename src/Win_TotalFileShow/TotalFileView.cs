@@ -20,7 +20,7 @@ namespace CysaRex.Win_TotalFileShow
         [DllImport("user32.dll")]
         public static extern bool ReleaseCapture();
         //resizeform
-        const int WM_NLBUTTONDOWN = 0xa1;
+        const int WM_NCLBUTTONDOWN = 0xa1;
         const int HT_CAPTION = 0x2;
         const int cGrip = 16;
         const int cCaption = 32;
@@ -72,7 +72,7 @@ namespace CysaRex.Win_TotalFileShow
             if (e.Button == MouseButtons.Left)
             {
                 ReleaseCapture();
-                SendMessage(this.Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 

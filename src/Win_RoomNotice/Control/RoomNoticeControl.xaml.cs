@@ -38,7 +38,7 @@ namespace CysaRex.Win_RoomNotice.Control
             EDIT
         }
 
-        private const int WM_NLBUTTONDOWN = 0xA1;
+        private const int WM_NCLBUTTONDOWN = 0xA1;
         private const int HT_CAPTION = 0x2;
 
         [DllImport("user32.dll")]
@@ -231,7 +231,7 @@ namespace CysaRex.Win_RoomNotice.Control
             // with HT_CAPTION. Windows then drags the form as if its caption were pressed.
             ReleaseCapture();
             // _parent is dereferenced here without a null check, unlike in CloseBtn_Click.
-            SendMessage(_parent.Handle, WM_NLBUTTONDOWN, HT_CAPTION, 0);
+            SendMessage(_parent.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
         }
 
         private void CloseBtn_Click(object sender, RoutedEventArgs e)
