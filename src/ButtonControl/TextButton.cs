@@ -110,7 +110,7 @@ namespace CysaRex.ButtonControl
                 // The click event fires here, so a drag off the button still counts as a click.
                 if (OnBtnClick != null)
                 {
-                    OnBtnClick(this, (EventArgs)e);
+                    OnBtnClick(this, e);
                 }
             }
             base.OnMouseDown(e);

@@ -148,7 +148,7 @@ namespace CysaRex.Info
             {
                 if (ClientStateList != null && ClientStateList.ContainsKey(empSeq))
                 {
-                    return ClientStateList[empSeq].Connect == (string)"Y" ? (Win_PostBox.Control.USER_STATE)int.Parse(ClientStateList[empSeq].State) : Win_PostBox.Control.USER_STATE.OFFLINE;
+                    return ClientStateList[empSeq].Connect == "Y" ? (Win_PostBox.Control.USER_STATE)int.Parse(ClientStateList[empSeq].State) : Win_PostBox.Control.USER_STATE.OFFLINE;
                 }
 
                 return Win_PostBox.Control.USER_STATE.LOGOFF;
@@ -204,7 +204,7 @@ namespace CysaRex.Info
             {
                 if (dic.ContainsKey(empSeq))
                 {
-                    return dic[empSeq].Connect == (string)"Y" ? (Win_PostBox.Control.USER_STATE)int.Parse(ClientStateList[empSeq].State) : Win_PostBox.Control.USER_STATE.OFFLINE;
+                    return dic[empSeq].Connect == "Y" ? (Win_PostBox.Control.USER_STATE)int.Parse(ClientStateList[empSeq].State) : Win_PostBox.Control.USER_STATE.OFFLINE;
                 }
                 return Win_PostBox.Control.USER_STATE.LOGOFF;
             }

@@ -322,8 +322,8 @@ namespace CysaRex.Main
                     // width of 1100 gives 76 against -180, also 1024. Only widths nearer 1280 than
                     // 1024 within that range become 1280. Note that the assigned width itself is
                     // not scaled.
-                    float smallCalc = (1024 * DeviceInfo.dpiRatio) - (float)Bounds.Width;
-                    float bigCalc = (1280 * DeviceInfo.dpiRatio) - (float)Bounds.Width;
+                    float smallCalc = (1024 * DeviceInfo.dpiRatio) - Bounds.Width;
+                    float bigCalc = (1280 * DeviceInfo.dpiRatio) - Bounds.Width;
 
                     if (smallCalc >= 0 && bigCalc <= 0 && smallCalc >= Math.Abs(bigCalc))
                         this.Width = 1280;

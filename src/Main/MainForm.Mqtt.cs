@@ -598,7 +598,7 @@ namespace CysaRex.Main
                     {
                         // If there is no TrayIcon form, FirstOrDefault returns null and the next
                         // line throws. The catch below then only logs it.
-                        TrayIcon icon = Application.OpenForms.OfType<TrayIcon>().ToList().Cast<TrayIcon>()
+                        TrayIcon icon = Application.OpenForms.OfType<TrayIcon>()
                             .FirstOrDefault();
                         icon.MainClose();
                     }
@@ -847,7 +847,7 @@ namespace CysaRex.Main
             string userTokenInfo = UserInfo.loginInfo.token;
             string recvTokenInfo = loginToken.token;
 
-            var icon = Application.OpenForms.OfType<TrayIcon>().ToList().Cast<TrayIcon>().FirstOrDefault();
+            var icon = Application.OpenForms.OfType<TrayIcon>().FirstOrDefault();
             if (userTokenInfo != recvTokenInfo)
             {
                 if (icon != null)

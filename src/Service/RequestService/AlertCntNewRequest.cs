@@ -122,7 +122,7 @@ namespace CysaRex.Service.RequestService
             {
                 return;
             }
-            Service.ResponseService.AlertCntNewResult alertCntNewResult = (Service.ResponseService.AlertCntNewResult)response.result;
+            Service.ResponseService.AlertCntNewResult alertCntNewResult = response.result;
             // objDictionary defaults to null, so calling without one throws here after a
             // successful request.
             objDictionary["alertCntNewResult"] = alertCntNewResult;

@@ -135,7 +135,7 @@ namespace CysaRex.Service.RequestService
             {
                 return;
             }
-            Service.ResponseService.AlertCountResult alertCountResult = (Service.ResponseService.AlertCountResult)response.result;
+            Service.ResponseService.AlertCountResult alertCountResult = response.result;
             // Result may be null if the response had none; the entry is still written.
             objDictionary["alertCountResult"] = alertCountResult;
         }

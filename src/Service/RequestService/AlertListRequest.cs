@@ -140,7 +140,7 @@ namespace CysaRex.Service.RequestService
             {
                 return;
             }
-            Service.ResponseService.AlertListResult alertListResult = (Service.ResponseService.AlertListResult)response.result;
+            Service.ResponseService.AlertListResult alertListResult = response.result;
             objDictionary["alertListResult"] = alertListResult;
         }
 

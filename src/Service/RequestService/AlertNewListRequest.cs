@@ -122,7 +122,7 @@ namespace CysaRex.Service.RequestService
             {
                 return;
             }
-            Service.ResponseService.AlertListNewResult alertListNewResult = (Service.ResponseService.AlertListNewResult)response.result;
+            Service.ResponseService.AlertListNewResult alertListNewResult = response.result;
             objDictionary["alertListNewResult"] = alertListNewResult;
         }
 

@@ -115,7 +115,7 @@ namespace CysaRex.Service.RequestService
             {
                 return;
             }
-            Service.ResponseService.AlertReadNewResult alertReadNewResult = (Service.ResponseService.AlertReadNewResult)response.result;
+            Service.ResponseService.AlertReadNewResult alertReadNewResult = response.result;
             // objDictionary must not be null; the default null would throw after a successful
             // read.
             objDictionary["alertReadNewResult"] = alertReadNewResult;

@@ -3,7 +3,6 @@ using CysaRex.Service.Http;
 using CysaRex.Service.ResponseService;
 using NLog;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using CysaRex.Info;
 using CysaRex.Service.Http;
 using CysaRex.Service.ResponseService;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 

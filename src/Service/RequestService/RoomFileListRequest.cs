@@ -3,7 +3,6 @@ using CysaRex.Service.Http;
 using CysaRex.Service.ResponseService;
 using NLog;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -123,10 +122,7 @@ namespace CysaRex.Service.RequestService
             {
                 return;
             }
-            // If result is not a RoomFileListResult, the "as" cast stores null under the key
-            // instead of throwing.
-            var data = result.result as RoomFileListResult;
-            objDictionary["roomFileListResult"] = data;
+            objDictionary["roomFileListResult"] = result.result;
         }
     }
 }
