@@ -36,7 +36,7 @@ namespace CysaRex.Service.RequestService
             using (HttpContext httpContext = MakeHttpContext(paramDictionary, null))
             {
                 AgentListResponse response = DoPost<AgentListResponse>(httpContext);
-                if (response.resultCode != "0")
+                if (response.resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(response.resultMessage, response.resultCode);
                 }

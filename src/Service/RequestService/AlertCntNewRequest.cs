@@ -52,7 +52,7 @@ namespace CysaRex.Service.RequestService
 
                 // Any code other than "0" becomes a DefaultServiceException, so cookies and the
                 // repository are not updated on failure.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMsg, resultCode);
                 }

@@ -67,7 +67,7 @@ namespace CysaRex.Service.RequestService
 
                 // Non-"0" codes skip the cookie update and the result, and go to the handler
                 // below.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMsg, resultCode);
                 }

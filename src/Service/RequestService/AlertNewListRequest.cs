@@ -44,7 +44,7 @@ namespace CysaRex.Service.RequestService
                 string resultMsg = serviceResponse.resultMessage;
 
                 // Only "0" counts as success; other codes skip cookies and the result.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMsg, resultCode);
                 }

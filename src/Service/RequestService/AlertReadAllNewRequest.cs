@@ -46,7 +46,7 @@ namespace CysaRex.Service.RequestService
                 string resultCode = serviceResponse.resultCode;
                 string resultMsg = serviceResponse.resultMessage;
 
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMsg, resultCode);
                 }

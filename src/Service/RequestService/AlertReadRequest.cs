@@ -78,7 +78,7 @@ namespace CysaRex.Service.RequestService
                 AlertReadResponse response = DoPost<AlertReadResponse>(httpContext);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

@@ -60,7 +60,7 @@ namespace CysaRex.Service.RequestService
                 AllChatClearResponse response = DoPost<AllChatClearResponse>(httpContext);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

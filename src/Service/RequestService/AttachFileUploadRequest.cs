@@ -115,9 +115,9 @@ namespace CysaRex.Service.RequestService
                     // Success needs resultCode "0" and a result with a non-empty fileId. A "0"
                     // code without a fileId is logged and still thrown as a service error carrying
                     // code "0".
-                    if (resultCode != "0" || response.result == null || string.IsNullOrEmpty(response.result.fileId))
+                    if (resultCode != ERROR.SUCCESS || response.result == null || string.IsNullOrEmpty(response.result.fileId))
                     {
-                        if (resultCode == "0")
+                        if (resultCode == ERROR.SUCCESS)
                         {
                             if (response.result == null || string.IsNullOrEmpty(response.result.fileId))
                             {

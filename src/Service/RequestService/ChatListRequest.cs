@@ -62,7 +62,7 @@ namespace CysaRex.Service.RequestService
 
                 // Any code other than "0" is turned into a DefaultServiceException so that the
                 // catch below can sort it by code.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

@@ -53,7 +53,7 @@ namespace CysaRex.Service.RequestService
                 ChatReadResponse response = DoPost<ChatReadResponse>(httpContext);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

@@ -67,7 +67,7 @@ namespace CysaRex.Service.RequestService
                 ClientInfoListResponse response = DoPost<ClientInfoListResponse>(httpContext);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

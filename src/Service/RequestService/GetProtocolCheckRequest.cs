@@ -129,7 +129,7 @@ namespace CysaRex.Service.RequestService
 
 
 
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     // Code 147 with a message means the service has ended, and the text changes
                     // when virtualYn is "Y".

@@ -100,7 +100,7 @@ namespace CysaRex.Service.RequestService
         httpContext = this.MakeHttpContext(paramDictionary, null);
         LoginResponse loginResponse = this.DoPost<LoginResponse>(httpContext);
         // Any result code other than "0" counts as a failed login.
-        if (loginResponse.resultCode != "0")
+        if (loginResponse.resultCode != ERROR.SUCCESS)
           throw new DefaultServiceException(loginResponse.resultMessage, loginResponse.resultCode);
         string passwdStatusCode = loginResponse.result.passwdStatusCode;
         Dictionary<string, object> passwdStatus = loginResponse.result.passwdStatus;

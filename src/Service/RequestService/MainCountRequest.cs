@@ -7,6 +7,7 @@ using FileInfo = System.IO.FileInfo;
 
 using CysaRex.Info;
 using CysaRex.Service.ResponseService;
+using CysaRex.Service.Http;
 using CysaRex.DB;
 using CysaRex.DB.Org;
 
@@ -75,7 +76,7 @@ namespace CysaRex.Service.RequestService
                 MainCountResponse res = DoPost<MainCountResponse>(httpContext);
                 string resultCode = res.resultCode;
                 string resultMessage = res.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

@@ -57,7 +57,7 @@ namespace CysaRex.Service.RequestService
 
                 // Only "0" counts as success; any other code, even an empty one, is raised as a
                 // service error.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
 

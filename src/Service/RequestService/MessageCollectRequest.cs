@@ -56,7 +56,7 @@ namespace CysaRex.Service.RequestService
                 String resultMessage = response.resultMessage;
 
                 // Any code other than "0" becomes a DefaultServiceException.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {  
                     throw new DefaultServiceException(resultMessage, resultCode);
 

@@ -50,7 +50,7 @@ namespace CysaRex.Service.RequestService
                 String resultMessage = response.resultMessage;
 
                 // Only "0" is success; other codes throw and reach the filter below.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
 
                     throw new DefaultServiceException(resultMessage, resultCode);

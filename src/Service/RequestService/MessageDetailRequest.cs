@@ -51,7 +51,7 @@ namespace CysaRex.Service.RequestService
                 String resultMessage = response.resultMessage;
 
                 // A non-"0" code throws before cookies or results are stored.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
 

@@ -52,7 +52,7 @@ namespace CysaRex.Service.RequestService
                 String resultCode = response.resultCode;
                 String resultMessage = response.resultMessage;
 
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
 

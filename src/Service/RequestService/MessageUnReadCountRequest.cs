@@ -34,7 +34,7 @@ namespace CysaRex.Service.RequestService
             {
                 httpContext = MakeHttpContext(paramDictionary, objDictionary);
                 MessageUnReadCountResponse response = DoPost<MessageUnReadCountResponse>(httpContext);
-                if (response.resultCode != "0")
+                if (response.resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(response.resultMessage, response.resultCode);
                 }

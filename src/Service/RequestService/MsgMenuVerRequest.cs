@@ -66,7 +66,7 @@ namespace CysaRex.Service.RequestService
 
                 // Any code other than "0" is a server-side failure and goes through the
                 // DefaultServiceException path below.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

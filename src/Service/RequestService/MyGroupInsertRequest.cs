@@ -71,7 +71,7 @@ namespace CysaRex.Service.RequestService
                 string resultMessage = response.resultMessage;
                 // Any code other than "0" becomes a DefaultServiceException, so the cookies and
                 // repository below are only updated after a success.
-                if (resultCode != "0") throw new DefaultServiceException(resultMessage, resultCode);
+                if (resultCode != ERROR.SUCCESS) throw new DefaultServiceException(resultMessage, resultCode);
 
                 // Session cookies are replaced only when the response carries some, so a reply
                 // without cookies keeps the current session.

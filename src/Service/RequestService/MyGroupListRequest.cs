@@ -73,7 +73,7 @@ namespace CysaRex.Service.RequestService
                 MyGroupListResponse response = DoPost<MyGroupListResponse>(httpContext);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0") throw new DefaultServiceException(resultMessage, resultCode);
+                if (resultCode != ERROR.SUCCESS) throw new DefaultServiceException(resultMessage, resultCode);
 
                 if (httpContext.Cookie != null)
                     UserInfo.SeesionCookies = httpContext.Cookie.Cast<System.Net.Cookie>().ToArray();

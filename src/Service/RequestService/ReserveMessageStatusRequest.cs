@@ -52,7 +52,7 @@ namespace CysaRex.Service.RequestService
                 var resultMessage = response.resultMessage;
                 // A non-"0" result code becomes a DefaultServiceException, which is filtered
                 // below.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

@@ -72,7 +72,7 @@ namespace CysaRex.Service.RequestService
                 string resultMessage = response.resultMessage;
                 // Any code other than "0" is raised as DefaultServiceException, so the cookies are
                 // refreshed only on success.
-                if (resultCode != "0") throw new DefaultServiceException(resultMessage, resultCode);
+                if (resultCode != ERROR.SUCCESS) throw new DefaultServiceException(resultMessage, resultCode);
 
                 if (httpContext.Cookie != null)
                     UserInfo.SeesionCookies = httpContext.Cookie.Cast<System.Net.Cookie>().ToArray();

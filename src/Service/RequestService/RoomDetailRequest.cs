@@ -37,7 +37,7 @@ namespace CysaRex.Service.RequestService
             {
                 httpContext = MakeHttpContext(paramDictionary, objDictionary);
                 RoomDetailResponse serviceObject = DoPost<RoomDetailResponse>(httpContext);
-                if (serviceObject.resultCode != "0") throw new DefaultServiceException(serviceObject.resultMessage, serviceObject.resultCode);
+                if (serviceObject.resultCode != ERROR.SUCCESS) throw new DefaultServiceException(serviceObject.resultMessage, serviceObject.resultCode);
                 if (httpContext.Cookie != null) UserInfo.SeesionCookies = httpContext.Cookie.Cast<Cookie>().ToArray<Cookie>();
                 SetRepository(serviceObject, paramDictionary, objDictionary);
             }

@@ -49,7 +49,7 @@ namespace CysaRex.Service.RequestService
                 var response = DoPost<RoomFileListResponse>(httpContext);
                 var resultCode = response.resultCode;
                 var resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

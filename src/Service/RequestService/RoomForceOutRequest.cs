@@ -38,7 +38,7 @@ namespace CysaRex.Service.RequestService
                 var response = DoPost<RoomForceOutResponse>(httpContext);
                 var resultCode = response.resultCode;
                 var resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

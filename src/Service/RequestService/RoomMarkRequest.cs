@@ -59,7 +59,7 @@ namespace CysaRex.Service.RequestService
                 var resultMessage = response.resultMessage;
                 // Only "0" counts as success. Other codes are raised and then filtered in the
                 // catch below.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

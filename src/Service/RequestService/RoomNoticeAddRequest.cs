@@ -39,7 +39,7 @@ namespace CysaRex.Service.RequestService
                 var resultMessage = response.resultMessage;
                 // A non-"0" code is turned into a DefaultServiceException so that the filter below
                 // can handle it.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

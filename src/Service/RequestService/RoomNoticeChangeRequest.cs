@@ -38,7 +38,7 @@ namespace CysaRex.Service.RequestService
                 var resultCode = response.resultCode;
                 var resultMessage = response.resultMessage;
                 // Only "0" is treated as success. Any other code goes to the catch filter below.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

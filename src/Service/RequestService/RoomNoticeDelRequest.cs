@@ -39,7 +39,7 @@ namespace CysaRex.Service.RequestService
                 var resultCode = response.resultCode;
                 var resultMessage = response.resultMessage;
                 // Any result code other than "0" is raised here and then filtered below.
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

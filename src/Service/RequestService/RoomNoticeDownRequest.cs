@@ -45,7 +45,7 @@ namespace CysaRex.Service.RequestService
                 RoomNoticeDownResponse response = DoPost<RoomNoticeDownResponse>(context);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

@@ -47,7 +47,7 @@ namespace CysaRex.Service.RequestService
                 RoomNoticeListResponse response = DoPost<RoomNoticeListResponse>(context);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

@@ -42,7 +42,7 @@ namespace CysaRex.Service.RequestService
                 RoomNoticeTopResponse response = DoPost<RoomNoticeTopResponse>(context);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

@@ -38,7 +38,7 @@ namespace CysaRex.Service.RequestService
             {
                 httpContext = MakeHttpContext(paramDictionary, objDictionary);
                 RoomOutResponse serviceObject = DoPost<RoomOutResponse>(httpContext);
-                if (serviceObject.resultCode != "0") throw new DefaultServiceException(serviceObject.resultMessage, serviceObject.resultCode);
+                if (serviceObject.resultCode != ERROR.SUCCESS) throw new DefaultServiceException(serviceObject.resultMessage, serviceObject.resultCode);
                 if (httpContext.Cookie != null) UserInfo.SeesionCookies = httpContext.Cookie.Cast<Cookie>().ToArray<Cookie>();
                 SetRepository(serviceObject, paramDictionary, objDictionary);
             }
@@ -122,7 +122,7 @@ namespace CysaRex.Service.RequestService
 
             if (roomOutResponse == null) return;
 
-            objDictionary["roomOutResult"] = roomOutResponse.resultCode == "0";
+            objDictionary["roomOutResult"] = roomOutResponse.resultCode == ERROR.SUCCESS;
         }
     }
 }

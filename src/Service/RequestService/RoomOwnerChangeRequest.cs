@@ -43,7 +43,7 @@ namespace CysaRex.Service.RequestService
                 RoomOwnerChangeResponse response = DoPost<RoomOwnerChangeResponse>(context);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }

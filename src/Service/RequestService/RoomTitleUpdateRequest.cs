@@ -52,7 +52,7 @@ namespace CysaRex.Service.RequestService
                 RoomTitleUpdateResponse response = DoPost<RoomTitleUpdateResponse>(httpContext);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
 

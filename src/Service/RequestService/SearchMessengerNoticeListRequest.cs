@@ -51,7 +51,7 @@ namespace CysaRex.Service.RequestService
                 SearchMessengerNoticeListResponse response = DoPost<SearchMessengerNoticeListResponse>(httpContext);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
 

@@ -48,7 +48,7 @@ namespace CysaRex.Service.RequestService
                 SearchNoticeListResponse response = DoPost<SearchNoticeListResponse>(httpContext);
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
 

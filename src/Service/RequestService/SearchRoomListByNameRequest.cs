@@ -123,7 +123,7 @@ namespace CysaRex.Service.RequestService
                 string resultCode = response.resultCode;
                 string resultMessage = response.resultMessage;
 
-                if (resultCode != "0")
+                if (resultCode != ERROR.SUCCESS)
                 {
                     throw new DefaultServiceException(resultMessage, resultCode);
                 }
