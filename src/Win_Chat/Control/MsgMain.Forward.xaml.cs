@@ -60,11 +60,7 @@ namespace CysaRex.Win_Chat.Control
                                 }
                                 else
                                 {
-                                    var senders = emp.Select(i =>
-                                    {
-                                        Receiver receiver = SetMember(i);
-                                        return receiver;
-                                    });
+                                    var senders = emp.Select(i => SetMember(i));
                                     AddUser(senders);
                                 }
                             }
@@ -97,11 +93,7 @@ namespace CysaRex.Win_Chat.Control
 
                 if (emp != null)
                 {
-                    var senders = emp.Select(i =>
-                    {
-                        Receiver receiver = SetMember(i);
-                        return receiver;
-                    });
+                    var senders = emp.Select(i => SetMember(i));
                     AddUser(senders);
                     return;
                 }
@@ -220,11 +212,7 @@ namespace CysaRex.Win_Chat.Control
                                 }
                                 else
                                 {
-                                    var senders = emp.Select(i =>
-                                    {
-                                        Receiver receiver = SetMember(i);
-                                        return receiver;
-                                    });
+                                    var senders = emp.Select(i => SetMember(i));
                                     AddUser(senders);
                                 }
                             }
@@ -257,11 +245,7 @@ namespace CysaRex.Win_Chat.Control
 
                 if (emp != null)
                 {
-                    var senders = emp.Select(i =>
-                    {
-                        Receiver receiver = SetMember(i);
-                        return receiver;
-                    });
+                    var senders = emp.Select(i => SetMember(i));
                     AddUser(senders);
                     return;
                 }
