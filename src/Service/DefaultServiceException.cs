@@ -3,6 +3,7 @@ using System.Linq;
 using CysaRex.Main;
 using CysaRex.ObjData;
 using CysaRex.Properties;
+using CysaRex.Service.Http;
 using CysaRex.Win_MsgBox;
 
 namespace CysaRex.Service
@@ -22,7 +23,7 @@ namespace CysaRex.Service
     public DefaultServiceException(string message, string resultCode) : base(message)
     {
       ResultCode = resultCode;
-      if (ResultCode == "UC6200" || resultCode == "UC6001")
+      if (ResultCode == ERROR.LOGIN_OTHER_DEVICE || resultCode == ERROR.LOGIN_OTHER_DEVICE_OLD)
       {
         if (ShowLoginForm != null)
         {

@@ -70,7 +70,7 @@ namespace CysaRex.Service.RequestService
             {
                 // UC6200 and UC6001 are swallowed without logging; the caller then gets no result
                 // entry and no exception.
-                if (defaultEx.ResultCode != "UC6200" && defaultEx.ResultCode != "UC6001")
+                if (defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE && defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, defaultEx);
                     throw defaultEx;

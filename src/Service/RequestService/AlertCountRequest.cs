@@ -83,7 +83,7 @@ namespace CysaRex.Service.RequestService
             {                
                 // UC6200 and UC6001 end the call silently, leaving objDictionary without
                 // "alertCountResult".
-                if (defaultEx.ResultCode != "UC6200" && defaultEx.ResultCode != "UC6001")
+                if (defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE && defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, defaultEx);
                     throw defaultEx;

@@ -77,7 +77,7 @@ namespace CysaRex.Service.RequestService
             {                
                 // Two result codes are silently ignored; every other failure is logged and
                 // rethrown.
-                if (defaultEx.ResultCode != "UC6200" && defaultEx.ResultCode != "UC6001")
+                if (defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE && defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, defaultEx);
                     throw defaultEx;

@@ -60,7 +60,7 @@ namespace CysaRex.Service.RequestService
             {
                 // UC6200 and UC6001 are dropped without a log or exception, so the caller sees no
                 // result entry.
-                if (defaultEx.ResultCode != "UC6200" && defaultEx.ResultCode != "UC6001")
+                if (defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE && defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, defaultEx);
                     throw defaultEx;

@@ -62,7 +62,7 @@ namespace CysaRex.Service.RequestService
             {
                 // The two ignored codes end the call silently, indistinguishable from success to
                 // the caller.
-                if (defaultEx.ResultCode != "UC6200" && defaultEx.ResultCode != "UC6001")
+                if (defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE && defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, defaultEx);
                     throw defaultEx;

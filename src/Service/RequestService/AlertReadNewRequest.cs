@@ -60,7 +60,7 @@ namespace CysaRex.Service.RequestService
             catch (DefaultServiceException defaultEx)
             {
                 // UC6200 and UC6001 end the call silently with no "alertReadNewResult" entry.
-                if (defaultEx.ResultCode != "UC6200" && defaultEx.ResultCode != "UC6001")
+                if (defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE && defaultEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, defaultEx);
                     throw defaultEx;

@@ -95,7 +95,7 @@ namespace CysaRex.Service.RequestService
             {
                 // A DefaultServiceException is logged and rethrown unless its ResultCode is
                 // UC6200 or UC6001.
-                if (serviceEx.ResultCode != "UC6200" && serviceEx.ResultCode != "UC6001")
+                if (serviceEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE && serviceEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, serviceEx);
                     throw serviceEx;

@@ -71,7 +71,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException defEx)
             {
-                if (defEx.ResultCode != "UC6200" && defEx.ResultCode != "UC6001")
+                if (defEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE && defEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     logger.Error(defEx);
                     throw defEx;

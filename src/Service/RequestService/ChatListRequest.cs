@@ -82,7 +82,7 @@ namespace CysaRex.Service.RequestService
                 // For these two codes the error is neither logged nor rethrown, and SetRepository
                 // is skipped, so objDictionary gets no result and the caller must handle a missing
                 // key.
-                if(e.ResultCode == "UC6200" || e.ResultCode == "UC6001")
+                if(e.ResultCode == ERROR.LOGIN_OTHER_DEVICE || e.ResultCode == ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
 
                 }

@@ -63,7 +63,7 @@ namespace CysaRex.Service.RequestService
             catch (DefaultServiceException serviceEx)
             {
                 // Every DefaultServiceException except UC6200 and UC6001 is logged and rethrown under this condition.
-                if (serviceEx.ResultCode != "UC6200" && serviceEx.ResultCode != "UC6001")
+                if (serviceEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE && serviceEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     logger.Error(serviceEx);
                     throw serviceEx;

@@ -66,7 +66,7 @@ namespace CysaRex.Service.RequestService
             {
                 // These two codes are ignored without logging. Then no "chatReadUserListResult"
                 // key is set, and callers reading it must check for it first.
-                if (e.ResultCode == "UC6200" || e.ResultCode == "UC6001")
+                if (e.ResultCode == ERROR.LOGIN_OTHER_DEVICE || e.ResultCode == ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
 
                 }

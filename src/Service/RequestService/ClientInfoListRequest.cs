@@ -82,7 +82,7 @@ namespace CysaRex.Service.RequestService
             {
                 // Every DefaultServiceException is logged and rethrown here, and SetClientInfoList
                 // turns it into false.
-                if (serviceEx.ResultCode != "UC6200" && serviceEx.ResultCode != "UC6001")
+                if (serviceEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE && serviceEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, serviceEx);
                     throw serviceEx;

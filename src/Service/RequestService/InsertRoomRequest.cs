@@ -92,7 +92,7 @@ namespace CysaRex.Service.RequestService
             {
                 // These two codes are ignored without logging, so "insertRoomResult" is never set
                 // and the caller must check for the key.
-                if(e.ResultCode == "UC6200" || e.ResultCode == "UC6001")
+                if(e.ResultCode == ERROR.LOGIN_OTHER_DEVICE || e.ResultCode == ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
 
                 }

@@ -97,7 +97,7 @@ namespace CysaRex.Service.RequestService
             {
                 // UC6200 and UC6001 are swallowed without logging. The caller gets a normal return
                 // and objDictionary is left without "mainCntResult".
-                if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
+                if (ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE && ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     logger.Error(ex);
                     throw ex;

@@ -80,7 +80,7 @@ namespace CysaRex.Service.RequestService
             {
                 // UC6200 and UC6001 are swallowed without a log, so the caller sees these as
                 // success.
-                if (de.ResultCode == "UC6200" || de.ResultCode == "UC6001") { }
+                if (de.ResultCode == ERROR.LOGIN_OTHER_DEVICE || de.ResultCode == ERROR.LOGIN_OTHER_DEVICE_OLD) { }
                 else
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, de);

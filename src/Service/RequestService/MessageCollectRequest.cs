@@ -76,7 +76,7 @@ namespace CysaRex.Service.RequestService
             {
                 // UC6200 and UC6001 are dropped silently; every other service code is logged and
                 // rethrown.
-                if (de.ResultCode == "UC6200" || de.ResultCode == "UC6001") { }
+                if (de.ResultCode == ERROR.LOGIN_OTHER_DEVICE || de.ResultCode == ERROR.LOGIN_OTHER_DEVICE_OLD) { }
                 else
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, de);

@@ -69,7 +69,7 @@ namespace CysaRex.Service.RequestService
             catch (DefaultServiceException de)
             {
                 // UC6200 and UC6001 are ignored without logging; the rest are logged and rethrown.
-                if (de.ResultCode == "UC6200" || de.ResultCode == "UC6001") { }
+                if (de.ResultCode == ERROR.LOGIN_OTHER_DEVICE || de.ResultCode == ERROR.LOGIN_OTHER_DEVICE_OLD) { }
                 else
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, de);

@@ -70,7 +70,7 @@ namespace CysaRex.Service.RequestService
             {
                 // UC6200 and UC6001 end the call silently, leaving no "msgDetailResult" in
                 // objDictionary.
-                if (de.ResultCode == "UC6200" || de.ResultCode == "UC6001") { }
+                if (de.ResultCode == ERROR.LOGIN_OTHER_DEVICE || de.ResultCode == ERROR.LOGIN_OTHER_DEVICE_OLD) { }
                 else
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, de);

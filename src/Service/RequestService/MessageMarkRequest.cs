@@ -46,7 +46,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException de)
             {
-                if (de.ResultCode != "UC6200" && de.ResultCode != "UC6001")
+                if (de.ResultCode != ERROR.LOGIN_OTHER_DEVICE && de.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, de);
                     throw de;

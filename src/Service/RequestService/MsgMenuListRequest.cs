@@ -84,7 +84,7 @@ namespace CysaRex.Service.RequestService
             {
                 // UC6200 and UC6001 are swallowed with no log, so the call returns normally and
                 // SetRepository is skipped.
-                if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
+                if (ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE && ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, ex);
                     throw ex;

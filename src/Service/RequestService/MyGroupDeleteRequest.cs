@@ -90,7 +90,7 @@ namespace CysaRex.Service.RequestService
             {
                 // These two codes are dropped without logging. Since SetRepository stores nothing,
                 // the caller gets no sign of the outcome either way.
-                if(e.ResultCode == "UC6200" || e.ResultCode == "UC6001")
+                if(e.ResultCode == ERROR.LOGIN_OTHER_DEVICE || e.ResultCode == ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
 
                 }

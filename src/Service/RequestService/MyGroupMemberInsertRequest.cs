@@ -79,7 +79,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException de)
             {
-                if (de.ResultCode != "UC6200" && de.ResultCode != "UC6001")
+                if (de.ResultCode != ERROR.LOGIN_OTHER_DEVICE && de.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     logger.Error(de);
                     throw de;

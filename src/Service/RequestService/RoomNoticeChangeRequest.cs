@@ -51,7 +51,7 @@ namespace CysaRex.Service.RequestService
             catch (DefaultServiceException ex)
             {
                 //위변조 등의 부정로그인 에러가 아니면 오류패킷을 띄운다.
-                if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
+                if (ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE && ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     logger.Error(ex);
                     throw ex;

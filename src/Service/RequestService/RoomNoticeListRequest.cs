@@ -64,7 +64,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException e)
             {
-                if (e.ResultCode != "UC6200" && e.ResultCode != "UC6001")
+                if (e.ResultCode != ERROR.LOGIN_OTHER_DEVICE && e.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     logger.Error(e);
                     throw e;

@@ -67,8 +67,8 @@ namespace CysaRex.Service.RequestService
             {
                 // Failures here go to Common.WriteErrorLog with the method name and type, not to
                 // an NLog logger.
-                if (defaultServiceException.ResultCode != "UC6200" &&
-                    defaultServiceException.ResultCode != "UC6001")
+                if (defaultServiceException.ResultCode != ERROR.LOGIN_OTHER_DEVICE &&
+                    defaultServiceException.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", GetType().Name, defaultServiceException);
                     throw defaultServiceException;

@@ -66,8 +66,8 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException defaultServiceException)
             {
-                if (defaultServiceException.ResultCode != "UC6200" &&
-                    defaultServiceException.ResultCode != "UC6001")
+                if (defaultServiceException.ResultCode != ERROR.LOGIN_OTHER_DEVICE &&
+                    defaultServiceException.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Degfault)", GetType().Name, defaultServiceException);
                     throw defaultServiceException;

@@ -80,7 +80,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException ex)
             {
-                if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
+                if (ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE && ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     logger.Error(ex);
                     throw ex;

@@ -118,7 +118,7 @@ namespace CysaRex.Service.RequestService
             catch (DefaultServiceException ex)
             {
                 // Codes other than UC6200 and UC6001 are logged and rethrown.
-                if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
+                if (ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE && ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     logger.Error(ex);
                     throw ex;

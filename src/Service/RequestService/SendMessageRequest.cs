@@ -78,7 +78,7 @@ namespace CysaRex.Service.RequestService
             }
             catch (DefaultServiceException defEx)
             {
-                if (defEx.ResultCode != "UC6200" && defEx.ResultCode != "UC6001")
+                if (defEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE && defEx.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     Common.WriteErrorLog("DoService(Default)", this.GetType().Name, defEx);
                     throw defEx;

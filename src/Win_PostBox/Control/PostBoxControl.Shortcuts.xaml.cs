@@ -15,6 +15,7 @@ using CysaRex.DB.Org;
 using CysaRex.PopupWin;
 using CysaRex.Properties;
 using CysaRex.Service;
+using CysaRex.Service.Http;
 using CysaRex.Service.RequestService;
 using CysaRex.Service.ResponseService;
 using CysaRex.Win_MsgBox;
@@ -330,7 +331,7 @@ namespace CysaRex.Win_PostBox.Control
                 // Failures with result code UC6200 or UC6001 are swallowed without a message, and
                 // the selection is left as it is. Every other service error is shown, and the list
                 // selection is reset.
-                if (ex.ResultCode != "UC6200" && ex.ResultCode != "UC6001")
+                if (ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE && ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
                 {
                     MsgBox.Show(string.Empty, ex.Message, MsgBoxForm.MsgShow.Ok, m_parent);
                     ResetSeletedPostList();
