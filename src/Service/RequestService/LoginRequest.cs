@@ -117,11 +117,8 @@ namespace CysaRex.Service.RequestService
       }
       catch (DefaultServiceException ex)
       {
-        if (ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE && ex.ResultCode != ERROR.LOGIN_OTHER_DEVICE_OLD)
-        {
-          Common.WriteErrorLog("DoService(Default)", this.GetType().Name, ex);
-          throw ex;
-        }
+        Common.WriteErrorLog("DoService(Default)", this.GetType().Name, ex);
+        throw ex;
       }
       catch (Exception ex)
       {
