@@ -38,7 +38,7 @@ namespace CysaRex.Service.RequestService
                 httpContext = MakeHttpContext(paramDictionary, objDictionary);
                 RoomInResponse serviceObject = DoPost<RoomInResponse>(httpContext);
                 if (serviceObject.resultCode != ERROR.SUCCESS) throw new DefaultServiceException(serviceObject.resultMessage, serviceObject.resultCode);
-                if (httpContext.Cookie != null) UserInfo.SeesionCookies = httpContext.Cookie.Cast<Cookie>().ToArray<Cookie>();
+                if (httpContext.Cookie != null) UserInfo.SeesionCookies = httpContext.Cookie.Cast<Cookie>().ToArray();
                 SetRepository(serviceObject, paramDictionary, objDictionary);
             }
             catch (DefaultServiceException ex) {             

@@ -39,7 +39,7 @@ namespace CysaRex.Service.RequestService
                 httpContext = MakeHttpContext(paramDictionary, objDictionary);
                 RoomOutResponse serviceObject = DoPost<RoomOutResponse>(httpContext);
                 if (serviceObject.resultCode != ERROR.SUCCESS) throw new DefaultServiceException(serviceObject.resultMessage, serviceObject.resultCode);
-                if (httpContext.Cookie != null) UserInfo.SeesionCookies = httpContext.Cookie.Cast<Cookie>().ToArray<Cookie>();
+                if (httpContext.Cookie != null) UserInfo.SeesionCookies = httpContext.Cookie.Cast<Cookie>().ToArray();
                 SetRepository(serviceObject, paramDictionary, objDictionary);
             }
             catch (DefaultServiceException ex) {             
