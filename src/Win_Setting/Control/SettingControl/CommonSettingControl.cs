@@ -439,9 +439,9 @@ namespace CysaRex.Win_Setting.Control.SettingControl
                 case 0:
 					return "Y";
                 case 1:
-                    return "N";
+                    return "Y";
                 case 2:
-                    return "C";
+                    return "N";
                 case 3:
                     return "C";
                 default:
