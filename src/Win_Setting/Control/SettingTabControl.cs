@@ -211,46 +211,43 @@ namespace CysaRex.Win_Setting.Control
             List<Form> formList =  Application.OpenForms.OfType<Form>().Where(f => !(f is SettingForm) && !(f is TrayIcon)).ToList();
             // The walk runs on the calling UI thread; controls needing marshalling get BeginInvoke,
             // so their theme change runs later on the UI thread, after this method returns.
-            new Action(() =>
+            foreach(var form in formList)
             {
-                foreach(var form in formList)
+                if(form is ITheme)
                 {
-                    if(form is ITheme)
+                    (form as ITheme).ChangeTheme();
+                    foreach (System.Windows.Forms.Control ctrl in form.Controls)
                     {
-                        (form as ITheme).ChangeTheme();
-                        foreach (System.Windows.Forms.Control ctrl in form.Controls)
-                        {
-                            // Every descendant is visited, but only visible controls that
-                            // implement ITheme are re-themed; an exception from one control is
-                            // logged and the walk continues with the next.
-                            Apply(ctrl, con => {
-                                if (con.Visible)
+                        // Every descendant is visited, but only visible controls that
+                        // implement ITheme are re-themed; an exception from one control is
+                        // logged and the walk continues with the next.
+                        Apply(ctrl, con => {
+                            if (con.Visible)
+                            {
+                                ITheme imp = con as ITheme;
+                                if (imp != null)
                                 {
-                                    ITheme imp = con as ITheme;
-                                    if (imp != null)
+                                    try
                                     {
-                                        try
+                                        if (con.InvokeRequired)
                                         {
-                                            if (con.InvokeRequired)
-                                            {
-                                                con.BeginInvoke(new Action(imp.ChangeTheme));
-                                            }
-                                            else
-                                            {
-                                                imp.ChangeTheme();
-                                            }
+                                            con.BeginInvoke(new Action(imp.ChangeTheme));
                                         }
-                                        catch (Exception ex)
+                                        else
                                         {
-                                            Common.WriteErrorLog("ThemeAllChange", GetType().Name, ex);
+                                            imp.ChangeTheme();
                                         }
                                     }
+                                    catch (Exception ex)
+                                    {
+                                        Common.WriteErrorLog("ThemeAllChange", GetType().Name, ex);
+                                    }
                                 }
-                            });
-                        }
+                            }
+                        });
                     }
                 }
-            }).Invoke();
+            }
         }
 
         /// <summary>
