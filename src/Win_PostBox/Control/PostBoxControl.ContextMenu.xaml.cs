@@ -602,6 +602,8 @@ namespace CysaRex.Win_PostBox.Control
             // The org list lookup and the token request run off the UI thread.
             ThreadPool.QueueUserWorkItem(new WaitCallback((object o) =>
             {
+              try
+              {
                 // The employee list can hold several entries for one EmpSeq. The first match is
                 // used.
                 Emp mailEmp = CysaRex.Info.UserInfo.OrgEmpList.Where(u => u.EmpSeq == empSeq).GroupBy(x => x.EmpSeq).Select(g => g.FirstOrDefault()).FirstOrDefault();
@@ -633,6 +635,11 @@ namespace CysaRex.Win_PostBox.Control
                         }
                     }
                 }
+              }
+              catch (Exception ex)
+              {
+                  Service.Common.WriteErrorLog("SendMail", GetType().Name, ex);
+              }
             }));
         }
     }

@@ -39,6 +39,8 @@ namespace CysaRex.Win_PostBox.Control
             // for the server.
             ThreadPool.QueueUserWorkItem(o =>
             {
+              try
+              {
                 // If the same EmpSeq appears more than once, only the first entry is used. No
                 // match means no link is opened and nothing is logged.
                 var orgEmpL = UserInfo.OrgEmpList.Where(u => u.EmpSeq == empSeq).GroupBy(x => x.EmpSeq).Select(g => g.FirstOrDefault()).FirstOrDefault();
@@ -67,6 +69,11 @@ namespace CysaRex.Win_PostBox.Control
                             Common.WriteErrorLog("SendSMS", "PostBoxControl", "SetMsgLinkToken response 데이터가 올바르지 않습니다.");
                     }
                 }
+              }
+              catch (Exception ex)
+              {
+                  Common.WriteErrorLog("SendSMS", GetType().Name, ex);
+              }
             });
         }
 
