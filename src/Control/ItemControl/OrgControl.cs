@@ -245,7 +245,7 @@ namespace CysaRex.Control.ItemControl
                                 // kept.
                                 TreeNode selTreeNode =
                                     treeOrg.SelectedNodes != null
-                                        ? (treeOrg.SelectedNodes.FirstOrDefault().Tag is Emp
+                                        ? (treeOrg.SelectedNodes.FirstOrDefault()?.Tag is Emp
                                             ? treeOrg.SelectedNodes.Where(n => n.Tag is Emp).FirstOrDefault()
                                             : treeOrg.SelectedNodes.FirstOrDefault())
                                         : null;
@@ -297,7 +297,7 @@ namespace CysaRex.Control.ItemControl
 
                                 TreeNode selTreeNode =
                                     treeOrg.SelectedNodes != null
-                                        ? (treeOrg.SelectedNodes.FirstOrDefault().Tag is Emp
+                                        ? (treeOrg.SelectedNodes.FirstOrDefault()?.Tag is Emp
                                             ? treeOrg.SelectedNodes.Where(n => n.Tag is Emp).FirstOrDefault()
                                             : treeOrg.SelectedNodes.FirstOrDefault())
                                         : null;
