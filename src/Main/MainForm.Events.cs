@@ -877,7 +877,7 @@ namespace CysaRex.Main
                         && OptionInfo.UseAutoAttend
                         && AppSettingInfo.MSG_AUTO_ATTEND)
                     {
-                        MsgMenuLink menu = MenuLinkInfo.GetMsgMenuList().Where(l => l.linkKind == "A" && l.linkParam == "1").FirstOrDefault();
+                        MsgMenuLink menu = (MenuLinkInfo.GetMsgMenuList() ?? Enumerable.Empty<MsgMenuLink>()).Where(l => l.linkKind == "A" && l.linkParam == "1").FirstOrDefault();
 
                         if (menu != null)
                         {
