@@ -239,8 +239,7 @@ namespace CysaRex.Control_RoomList
 			catch (Exception ex)
 			{
 				logger.Error(ex);
-				// The error box is shown from the calling thread; from DoWork that is a background
-				// thread.
+				// MsgBox shows the box on the owner form's thread, also when called from DoWork.
 				MsgBox.Show(String.Empty, ex.Message, MsgBoxForm.MsgShow.Ok,
 				    (this.ParentForm));
 				return null;
