@@ -736,13 +736,11 @@ namespace CysaRex.Control_Find
 
         private void SetBgRun()
         {
-            string find = string.Empty;
             Dispatcher.Invoke(new Action(() =>
             {
                 UserCollection.Clear();
-                find = txtInput.Text.Trim();
                 if (!BG.IsBusy)
-                    BG.RunWorkerAsync(find);
+                    BG.RunWorkerAsync(txtInput.Text.Trim());
             }));
         }
 

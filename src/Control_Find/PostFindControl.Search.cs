@@ -368,17 +368,15 @@ namespace CysaRex.Control_Find
 
         private void SetBgRun()
         {
-            var find = string.Empty;
             this.Dispatcher.Invoke(new Action(() =>
             {
                 // Cleared on the UI thread before the worker starts, so rows from the old query
                 // are not mixed with the new ones.
                 this.UserCollection.Clear();
-                find = this.txtInput.Text.Trim();
                 // Started on the UI thread, so two requests can't both start the worker.
                 if (!this.BG.IsBusy)
                 {
-                    this.BG.RunWorkerAsync(find);
+                    this.BG.RunWorkerAsync(this.txtInput.Text.Trim());
                 }
             }));
         }
