@@ -500,11 +500,12 @@ namespace CysaRex.PopupWin
                     }
                     imgPrf.Image = imgDefault;
 
+                    var _emp = EmpInfo;
                     Action _actionFunc = delegate ()
                     {
                         try
                         {
-                            string _imgPath = Common.GetPrfImg(EmpInfo.PicFileId, EmpInfo.EmpSeq);
+                            string _imgPath = Common.GetPrfImg(_emp.PicFileId, _emp.EmpSeq);
                             // A null path means there is no picture to fetch, so the default
                             // stays.
                             imgData = _imgPath == null ? null : ImgCachedInfo.GetCachedImg(_imgPath, ImgCachedInfo.Type.Profile);
@@ -517,7 +518,9 @@ namespace CysaRex.PopupWin
 
                     await CommonUtils.asyncFunc(_actionFunc);
 
-                    if (imgData != null)
+                    // A photo that arrives after the window was refilled with another person is
+                    // dropped.
+                    if (imgData != null && EmpInfo != null && EmpInfo.EmpSeq == _emp.EmpSeq)
                     {
                         using (var memoryStream = new System.IO.MemoryStream(imgData))
                         {
