@@ -65,6 +65,8 @@ namespace CysaRex.Main.Control
                 #endregion 초기 애니매이션 셋팅
 
                 SetBoardList();
+                // Cycles from the start, so a failed first load is tried again at the next reload.
+                m_timer.Start();
             };
         }
         /// <summary>
