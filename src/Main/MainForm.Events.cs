@@ -512,9 +512,9 @@ namespace CysaRex.Main
                 {
                     CheckStatus cs = OptionInfo.GetCheckStatus();
                     // Each branch reads the status a second time and shows a pop-up only if the
-                    // status still matches the expected value. The UserON and UserOFF values
-                    // cannot match their Mac cases unless GetCheckStatus returns a different value
-                    // on the second call. Any other status shows nothing.
+                    // status still matches the expected value: GetCheckStatus answers MacOFFUserON
+                    // with UserON, MacONUserOFF with UserOFF and MacONUserON with itself. Any other
+                    // status shows nothing.
                     switch (cs)
                     {
                         case CheckStatus.MacOFFUserON:
