@@ -102,10 +102,7 @@ namespace CysaRex.ObjData
 
             // Only MainCompSeq goes into the hash, so two employees that Equals calls equal
             // always get the same hash.
-            int hasEmpSeq = obj.EmpSeq.GetHashCode();
-            int hasMainDeptSeq = obj.MainCompSeq.GetHashCode();
-
-            return hasMainDeptSeq;
+            return obj.MainCompSeq.GetHashCode();
         }
     }
     #endregion

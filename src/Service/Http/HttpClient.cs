@@ -161,7 +161,6 @@ namespace CysaRex.Service.Http
                 sb.Append("--" + boundary + "\r\n");
                 sb.Append("Content-Disposition: form-data; ");
                 sb.Append("name=\"file\"; filename=\"" + headerType + "\"\r\n");
-                // This Content-Type value is sent exactly as written.
                 sb.Append("Content-Type: application/octet-stream\r\n\r\n");
                 // Closing boundary; it starts with CRLF to end the file part's data.
                 strHead = "\r\n--" + boundary + "--";
