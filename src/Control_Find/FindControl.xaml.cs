@@ -998,7 +998,12 @@ namespace CysaRex.Control_Find
             {
                 SearchRoomListByNameRequest.SetSearchRoomListByName(paramDic, objDic);
                 // The result key depends on the room type: A, B, or any other value.
-                return new SearchRoomListByNameResult(objDic[m_searchRoomType == "A" ? "searchRoomChatListResult" : m_searchRoomType == "B" ? "searchRoomProjectListResult" : "searchRoomMarkListResult"] as SearchRoomListResult, paramDic["searchWord"]);
+                string key = m_searchRoomType == "A" ? "searchRoomChatListResult" : m_searchRoomType == "B" ? "searchRoomProjectListResult" : "searchRoomMarkListResult";
+                if (!objDic.ContainsKey(key))
+                {
+                    return null;
+                }
+                return new SearchRoomListByNameResult(objDic[key] as SearchRoomListResult, paramDic["searchWord"]);
             }
             catch (Exception e)
             {

@@ -307,7 +307,8 @@ namespace CysaRex.Win_Chat.Control
             {
                 ChatDeleteRequest request = new ChatDeleteRequest();
                 request.SetChatDelList(paramDic, resultDic);
-                var chatDeleteResult = resultDic["chatDeleteListResult"] as ChatDeleteResult;
+                // No result is stored after an other-device login code, whose notice is shown already.
+                var chatDeleteResult = resultDic.ContainsKey("chatDeleteListResult") ? resultDic["chatDeleteListResult"] as ChatDeleteResult : null;
                 if (chatDeleteResult != null)
                 {
                     foreach (var r in chatDeleteResult.chatList)

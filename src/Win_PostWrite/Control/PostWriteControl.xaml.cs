@@ -395,11 +395,16 @@ namespace CysaRex.Win_PostWrite.Control
                 }
 
                 Service.RequestService.SendMessageRequest.SetSendMessage(paramDic, objDic);
+                // No result after an other-device login code, whose notice is shown already.
+                if (!objDic.ContainsKey("SendMessageResult"))
+                {
+                    return;
+                }
 
                 var result = objDic["SendMessageResult"] as Service.ResponseService.SendMessageResult;
 
                 // Throws and lands in the catch if no result object came back; e.Result then stays
-                // null and the completion handler does nothing.
+                // null and the completion handler gives the inputs back.
                 e.Result = result.msgId;
             }
             catch (Exception ex)

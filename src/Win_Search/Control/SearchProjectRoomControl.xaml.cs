@@ -105,6 +105,12 @@ namespace CysaRex.Win_Search.Control
             try
             {
                 Service.RequestService.SearchProjectRoomListRequest.SetSearchProjectList(_param, _result);
+                // No result after an other-device login code, whose notice is shown already.
+                if (!_result.ContainsKey("searchPrjRoomListResult"))
+                {
+                    e.Result = null;
+                    return;
+                }
 
                 SearchProjectRoomListResult rooms = _result["searchPrjRoomListResult"] as SearchProjectRoomListResult;
 
