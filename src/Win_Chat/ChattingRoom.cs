@@ -639,17 +639,13 @@ namespace CysaRex.Win_Chat
 				btnUserAdd.Visible = false;
 			}
 
-			// The title is built and the labels are set on the constructing thread.
-			new WaitCallback(o =>
-			{
-				// The user's own entry is excluded, so "friend" holds only the other members.
-				Service.ResponseService.Receiver[] friend = _recvList.Where(u => u.empSeq != UserInfo.loginInfo.empSeq).ToArray();
-				// With more than two receivers the title is "(count)names", the other members
-				// only, capped at 100 names. Example: 3 receivers give "(3)A, B". With one other
-				// person the title is that name; with nobody else it is the no-user text.
-				var title = _recvList.Count > 2 ? string.Format("({0}){1}", _recvList.Count, string.Join(", ", friend.Select(u => u.empName).Take(100))) : (friend.Length == 0 ? Resources.ChatRoomForm_NoneUser : friend[0].empName);
-				labelRoomTitle.Text = this.Text = title;
-			}).Invoke(null);
+			// The user's own entry is excluded, so "friend" holds only the other members.
+			Service.ResponseService.Receiver[] friend = _recvList.Where(u => u.empSeq != UserInfo.loginInfo.empSeq).ToArray();
+			// With more than two receivers the title is "(count)names", the other members
+			// only, capped at 100 names. Example: 3 receivers give "(3)A, B". With one other
+			// person the title is that name; with nobody else it is the no-user text.
+			var title = _recvList.Count > 2 ? string.Format("({0}){1}", _recvList.Count, string.Join(", ", friend.Select(u => u.empName).Take(100))) : (friend.Length == 0 ? Resources.ChatRoomForm_NoneUser : friend[0].empName);
+			labelRoomTitle.Text = this.Text = title;
 
 			UpdateQueue = new Queue<Action>();
 
