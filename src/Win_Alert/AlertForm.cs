@@ -224,9 +224,9 @@ namespace CysaRex.Win_Alert
             // LParam holds screen coordinates packed as low word x, high word y. The words are
             // taken signed, so a point left of or above the primary screen keeps its negative
             // coordinate.
-            Int64 i64 = m.LParam.ToInt64();
-            int x = (short)(i64 & 0xFFFF);
-            int y = (short)((i64 >> 16) & 0xFFFF);
+            Int64 lParam = m.LParam.ToInt64();
+            int x = (short)(lParam & 0xFFFF);
+            int y = (short)((lParam >> 16) & 0xFFFF);
             Point cp = PointToClient(new Point(x, y));
             // Message 132 is WM_NCHITTEST. Only while the window is Normal does it report border
             // hit codes, so a maximized window cannot be resized from its edges; on an empty

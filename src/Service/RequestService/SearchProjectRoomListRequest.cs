@@ -52,8 +52,6 @@ namespace CysaRex.Service.RequestService
             try
             {
                 
-                // If this throws, client stays null and the finally block skips the Dispose call,
-                // so the original error propagates.
                 client = MakeHttpContext(paramDictionary);
 
                 Service.ResponseService.SearchProjectRoomListResponse response
@@ -93,10 +91,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                if (client != null)
-                {
-                    client.Dispose();
-                }
+                client?.Dispose();
             }
         }
 

@@ -49,8 +49,6 @@ namespace CysaRex.Service.RequestService
             Service.Http.HttpContext client = null;
             try
             {
-                // A failure here leaves client null, so the finally block checks it before
-                // calling Dispose.
                 client = MakeHttpContext(paramDictionary);
 
                 Service.ResponseService.SearchRoomInfoResponse response = DoPost<Service.ResponseService.SearchRoomInfoResponse>(client);
@@ -85,10 +83,7 @@ namespace CysaRex.Service.RequestService
             }
             finally
             {
-                if (client != null)
-                {
-                    client.Dispose();
-                }
+                client?.Dispose();
             }
         }
 

@@ -367,9 +367,6 @@ namespace CysaRex.Win_Alert.Control
             {
                 Common.WriteErrorLog("ReadAlertList", this.GetType().Name, ex);
             }
-
-            paramDic.Clear();
-            objDic.Clear();
         }
 
         private void Button_Click(object sender, System.Windows.RoutedEventArgs e)
