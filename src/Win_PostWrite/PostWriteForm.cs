@@ -147,8 +147,9 @@ namespace CysaRex.Win_PostWrite
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Escape and Alt+F4 both go through the confirming Close. Every other key is passed to
-            // the editor control first, and then to normal processing.
+            // Escape and Alt+F4 both go through the confirming Close, or only show a notice while a
+            // send is running. Every other key is passed to the editor control first, and then to
+            // normal processing.
             if (keyData == Keys.Escape ||
                 keyData == (Keys.F4 | Keys.Alt))
             {

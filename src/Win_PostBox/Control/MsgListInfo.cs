@@ -78,8 +78,8 @@ namespace CysaRex.Win_PostBox.Control {
 
         #region <메히드> 쪽지 찾기 정보를 전달받아 쪽지를 가져온다.
         /// <summary>
-        /// Ignored while a load is running; otherwise the list is cleared and the search results
-        /// replace it.
+        /// Ignored while this or any other list is loading; otherwise the list is cleared and the
+        /// search results replace it.
         /// </summary>
         public void ChangeMsgList(PostFindInfo info) {
             if (!MsgUpdateBgWork.IsBusy && IsMsgUpdateComplete) {
