@@ -335,8 +335,8 @@ namespace CysaRex.ButtonControl
                 return;
             }
 
-            // Every known theme loads the same default URIs, and the themed URI properties are not
-            // read. An unknown theme name, or missing settings, leaves the images unchanged.
+            // Gray, brown, green and orange load their themed URIs, the other known themes the
+            // default ones. An unknown theme name, or missing settings, leaves the images unchanged.
             if (SettingInfo.AppSettingInfo != null)
             {
                 try
@@ -344,13 +344,21 @@ namespace CysaRex.ButtonControl
                     switch (SettingInfo.AppSettingInfo.SELECT_THEME)
                     {
                         case "cust_red":
-                        case "orange":
-                        case "green":
-                        case "brown":
-                        case "gray":
                         case "cust_blue":
                         case "blue":
                             SetImg(DefImgUri, OverImgUri, DownImgUri);
+                            break;
+                        case "orange":
+                            SetImg(DefImgUriOrange, OverImgUriOrange, DownImgUriOrange);
+                            break;
+                        case "green":
+                            SetImg(DefImgUriGreen, OverImgUriGreen, DownImgUriGreen);
+                            break;
+                        case "brown":
+                            SetImg(DefImgUriBrown, OverImgUriBrown, DownImgUriBrown);
+                            break;
+                        case "gray":
+                            SetImg(DefImgUriGray, OverImgUriGray, DownImgUriGray);
                             break;
                     }
                 }

@@ -444,12 +444,20 @@ namespace CysaRex.ButtonControl
                         case "blue":
                         case "cust_blue":
                         case "cust_red":
-                        case "gray":
-                        case "brown":
-                        case "green":
-                        case "orange":
 
                             SetImg(DefImgUri, OverImgUri, DownImgUri, DefToggleImgUri, OverToggleImgUri, DownToggleImgUri);
+                            break;
+                        case "gray":
+                            SetImg(DefImgUriGray, OverImgUriGray, DownImgUriGray, DefToggleImgUriGray, OverToggleImgUriGray, DownToggleImgUriGray);
+                            break;
+                        case "brown":
+                            SetImg(DefImgUriBrown, OverImgUriBrown, DownImgUriBrown, DefToggleImgUriBrown, OverToggleImgUriBrown, DownToggleImgUriBrown);
+                            break;
+                        case "green":
+                            SetImg(DefImgUriGreen, OverImgUriGreen, DownImgUriGreen, DefToggleImgUriGreen, OverToggleImgUriGreen, DownToggleImgUriGreen);
+                            break;
+                        case "orange":
+                            SetImg(DefImgUriOrange, OverImgUriOrange, DownImgUriOrange, DefToggleImgUriOrange, OverToggleImgUriOrange, DownToggleImgUriOrange);
                             break;
                     }
                 }

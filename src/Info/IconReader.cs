@@ -26,9 +26,6 @@ namespace CysaRex.Info
         {
             try
             {
-                // Whatever size is passed, it is replaced here by Large.
-                size = IconSize.Large;
-
                 Shell32.SHFILEINFO shfi = new Shell32.SHFILEINFO();
                 uint flags = Shell32.SHGFI_ICON |
                                 Shell32.SHGFI_USEFILEATTRIBUTES;

@@ -30,9 +30,8 @@ namespace CysaRex.Info
             set
             {
                 m_sendUser = value;
-                // This raises the name "MTL_SEND_USER", even when the value is unchanged, so only
-                // bindings listening for that name refresh.
-                SetPropertyChanged("MTL_SEND_USER");
+                // Raised even when the value is unchanged.
+                SetPropertyChanged("SEND_USER");
             }
         }
 

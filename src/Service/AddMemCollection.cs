@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Threading;
 
 namespace CysaRex.Service
 {
@@ -59,13 +58,7 @@ namespace CysaRex.Service
 
         private void SetKeyList(IEnumerable<MemberInfo> memList)
         {
-            // The key list is built on a pool thread, so an Add or Remove right after construction
-            // may see an empty list and let a duplicate through, or may be overwritten when the
-            // list is assigned.
-            ThreadPool.QueueUserWorkItem(o =>
-            {
-                Key = memList.Select(m => string.Format("{0}|{1}", m.InfoSeq, m.InfoType)).ToList();
-            });
+            Key = memList.Select(m => string.Format("{0}|{1}", m.InfoSeq, m.InfoType)).ToList();
         }
 
         public new void Add(MemberInfo mem)

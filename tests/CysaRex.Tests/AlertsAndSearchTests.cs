@@ -125,6 +125,10 @@ namespace CysaRex.Tests
                 AlertListResult two = Page(one.syncTime, "2");
 
                 Assert.Equal(new[] { "second", "Y", "first", "N" }, new[] { one.alertList.Single().alertContents, one.moreYn, two.alertList.Single().alertContents, two.moreYn });
+
+                // A row without a creation date is read too, and sorts first.
+                var undated = JsonConvert.DeserializeObject<AlertListResponse>("{\"result\":{\"alertList\":[{\"alertSeq\":\"9\",\"createDate\":\"\"}]}}");
+                Assert.Equal(0, undated.result.alertList.Single().sortTimeStamp);
             }
         }
 
@@ -147,6 +151,10 @@ namespace CysaRex.Tests
                 }, objDic);
                 var chats = ((SearchChatListResult)objDic["searchChatListResult"]).chatList;
                 Assert.Equal(roomId, Assert.Single(chats).roomId);
+
+                // A room search by name, read from its JSON, keeps its word and paging.
+                var byName = JsonConvert.DeserializeObject<SearchRoomListByNameResponse>("{\"result\":{\"moreYn\":\"Y\",\"searchWord\":\"noon\"}}");
+                Assert.Equal(new[] { "noon", "Y" }, new[] { byName.result.searchWord, byName.result.moreYn });
 
                 // As FindControl asks for the chats one person sent: the person's number in searchEmpSeq.
                 server.Call("P079", new { roomId, content = "fine", contentType = "0" }, UserInfo.loginInfo.token);

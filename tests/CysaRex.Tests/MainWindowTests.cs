@@ -90,6 +90,9 @@ namespace CysaRex.Tests
             MsgMenuLink approval = links.Single(l => l.linkPosition == "T" && l.msgTarget == "eap");
             Assert.True(approval.subCnt == 2 && approval.subLinkList.All(l => l.linkPosition == "T" && l.msgTarget == "eap"));
             MsgMenuLink attend = links.Single(l => l.linkPosition == "L" && l.msgTarget == "attend1" && l.linkKind == "A" && l.linkParam == "1" && l.iconPath != "");
+            // A link without a name map, or without a name in the user's language, keeps the name it came with.
+            var unnamed = JsonConvert.DeserializeObject<MsgMenuListResponse>("{\"result\":{\"linkList\":[{\"linkNativeNm\":\"A\",\"linkNm\":null},{\"linkNativeNm\":\"B\",\"linkNm\":{\"zz\":\"C\"}}]}}");
+            Assert.Equal(new[] { "A", "B" }, unnamed.result.linkList.Select(l => l.linkNativeNm));
 
             // InfoControl.StartLink opens the sublink's page; MenuControl.Btn_Click sends the
             // attendance with its token and shows the answer's message.

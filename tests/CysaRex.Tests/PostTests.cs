@@ -25,5 +25,15 @@ namespace CysaRex.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void ThePostBoxsSenderLabelTellsItsBindingWhenItChanges()
+        {
+            var lang = new Info.PostBoxLang();
+            string changed = null;
+            lang.PropertyChanged += (s, e) => changed = e.PropertyName;
+            lang.SEND_USER = "Kim";
+            Assert.Equal(nameof(lang.SEND_USER), changed);
+        }
     }
 }

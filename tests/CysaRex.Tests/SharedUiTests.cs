@@ -52,6 +52,27 @@ namespace CysaRex.Tests
         }
 
         [Fact]
+        public void ImageButtonsLoadTheImagesOfTheChosenTheme()
+        {
+            typeof(Program).GetProperty("Dir").SetValue(null, System.AppDomain.CurrentDomain.BaseDirectory);
+            string plain = System.IO.Path.GetTempFileName(), gray = System.IO.Path.GetTempFileName();
+            using (var image = new Bitmap(3, 3)) image.Save(plain, System.Drawing.Imaging.ImageFormat.Png);
+            using (var image = new Bitmap(5, 5)) image.Save(gray, System.Drawing.Imaging.ImageFormat.Png);
+            SettingInfo.AppSettingInfo = new SettingInfo { SELECT_THEME = "gray" };
+            using (var toggle = new ToggleControl
+            {
+                DefImgUri = plain, OverImgUri = plain, DownImgUri = plain, DefToggleImgUri = plain, OverToggleImgUri = plain, DownToggleImgUri = plain,
+                DefImgUriGray = gray, OverImgUriGray = gray, DownImgUriGray = gray, DefToggleImgUriGray = gray, OverToggleImgUriGray = gray, DownToggleImgUriGray = gray
+            })
+            using (var button = new ImgBtnControl { IsTheme = true, DefImgUri = plain, OverImgUri = plain, DownImgUri = plain, DefImgUriGray = gray, OverImgUriGray = gray, DownImgUriGray = gray })
+            {
+                toggle.ChangeTheme();
+                button.ChangeTheme();
+                Assert.Equal(new[] { 5, 5 }, new[] { toggle.DefImg.Width, button.DefImg.Width });
+            }
+        }
+
+        [Fact]
         public void ComboKeepsTheChoiceMadeBeforeItIsShown()
         {
             // As the settings controls fill their combos from the saved setting before showing.
@@ -91,6 +112,11 @@ namespace CysaRex.Tests
             post.Remove(post[1]);
             post.Add(new MemberInfo { InfoType = "d", InfoSeq = "10" });
             Assert.Equal(2, post.Count);
+
+            // One picked before the picker opens, as TextTabControl passes them on.
+            var reopened = new AddMemCollection(post.ToList());
+            reopened.Add(new MemberInfo { InfoType = "u", InfoSeq = "1" });
+            Assert.Equal(2, reopened.Count);
         }
     }
 }

@@ -957,14 +957,13 @@ namespace CysaRex.Control.ItemControl
             {
                 try
                 {
-                    // ToDictionary throws on a duplicate empSeq, so one member in two selected
-                    // groups makes the whole action fail into the catch.
-                    Dictionary<string, string> memList = (from m in
+                    // A member in two selected groups is listed twice and still gets one address.
+                    List<KeyValuePair<string, string>> memList = (from m in
                                                               from n in treeGroup.SelectedNodes
                                                               where n.Tag is List<Member>
                                                               select n.Tag as List<Member>
                                                           from m2 in m
-                                                          select m2).ToDictionary(m => m.empSeq, m => m.deptSeq);
+                                                          select new KeyValuePair<string, string>(m2.empSeq, m2.deptSeq)).ToList();
                     var ghost = from o in UserInfo.OrgEmpList
                                 where memList.Contains(new KeyValuePair<string, string>(o.EmpSeq, o.DeptSeq))
                                 select o.EmailAddr;
@@ -1162,7 +1161,7 @@ namespace CysaRex.Control.ItemControl
                                     from x in Emp.GetGhostEmpInfo(String.Join(", ", (u.Tag as List<Member>).Select(m => "'" + m.empSeq + "'")))
                                     group x by x.EmpSeq into grp
                                     select grp.FirstOrDefault()
-                                select g.EmailAddr;
+                                select g.EmpSeq;
 
                     var emp = from u in treeGroup.SelectedNodes
                               where u.Tag is Emp
@@ -1174,8 +1173,8 @@ namespace CysaRex.Control.ItemControl
                     _headers["langCode"] = UserInfo.loginInfo.nativeLangCode;
                     _headers["linkType"] = "S";
                     _headers["lSeq"] = "12";
-                    // Group members contribute EmailAddr while directly selected members
-                    // contribute EmpSeq; both go into the same "|||...|" field.
+                    // Group members and directly selected members both contribute EmpSeq to the
+                    // same "|||...|" field.
                     _headers["urlPath"] = String.Format("|||{0}|", String.Join(", ", res));
                     if (SetMsgLinkToken(_headers, _result))
                     {

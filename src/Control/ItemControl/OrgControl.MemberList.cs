@@ -389,15 +389,20 @@ namespace CysaRex.Control.ItemControl {
         }
 
         private async void itemChat_Click(object sender, System.EventArgs e) {
-            await Task.Run(() => {
-                if (!AppSettingInfo.BASIC_PROFILE_ACTIVE) {
-                    MessageBox.Show(Resources.OrgCtrl_Other, Resources.OrgCtrl_Notice, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                } else {
-                    foreach (TreeNode item in treeUserList.SelectedNodes) {
-                        ChatWinManager.MakeChatWin(null, item.Tag as Emp);
+            try {
+                List<TreeNode> selected = treeUserList.SelectedNodes.ToList();
+                await Task.Run(() => {
+                    if (!AppSettingInfo.BASIC_PROFILE_ACTIVE) {
+                        MessageBox.Show(Resources.OrgCtrl_Other, Resources.OrgCtrl_Notice, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    } else {
+                        foreach (TreeNode item in selected) {
+                            ChatWinManager.MakeChatWin(null, item.Tag as Emp);
+                        }
                     }
-                }
-            });
+                });
+            } catch (Exception ex) {
+                logger.Error(ex);
+            }
         }
 
         private void itemMail_Click(object sender, System.EventArgs e) {

@@ -542,14 +542,14 @@ namespace CysaRex.Control.ItemControl
                 if (ActivateMainForm)
                 {
                     // compList is still null when no new chart was applied (rOrg was null or the
-                    // download was empty). The rebuild then runs on the existing database, and
-                    // the tree is redrawn from its lists.
+                    // download was empty). The lists are then read from the existing database,
+                    // the rebuild runs on them, and the tree is redrawn from them.
                     if (compList == null)
                     {
-                        Invoke_UpdOrg_DB();
                         compList = Comp.AllCompSearch(DB.Org.OrgChartPolicy.GetOrgChartCondition());
                         bizList = Biz.AllBizSearch(compList);
                         deptList = Dept.AllDeptSearch(bizList);
+                        Invoke_UpdOrg_DB();
                     }
                     Dictionary<string, object> viewInfoList = new Dictionary<string, object>();
                     viewInfoList["c"] = compList;

@@ -318,8 +318,8 @@ namespace CysaRex.Service.ResponseService
     private string m_createDate { get; set; }
 
     /// <summary>
-    /// createDate must be in yyyyMMddHHmmss format; both the Int64 parse and ParseExact throw on
-    /// anything else.
+    /// createDate must be empty or in yyyyMMddHHmmss format; both the Int64 parse and ParseExact
+    /// throw on anything else.
     /// </summary>
     public string createDate
     {
@@ -330,9 +330,9 @@ namespace CysaRex.Service.ResponseService
       set
       {
         m_createDate = value;
-        // An empty value gives sortTimeStamp 0, but ParseExact on the next line still throws for
-        // null or empty input.
+        // An empty value gives sortTimeStamp 0 and leaves the shown dates as they were.
         this.sortTimeStamp = string.IsNullOrEmpty(m_createDate) ? 0 : Int64.Parse(m_createDate); //정렬
+        if (string.IsNullOrEmpty(m_createDate)) return;
 
         // A null format provider means the current culture is used for parsing.
         DateTime dateTime = DateTime.ParseExact(m_createDate, "yyyyMMddHHmmss", null);

@@ -44,9 +44,9 @@ namespace CysaRex.Service.ResponseService
             set
             {
                 m_linkNm = value;
-                // The dictionary must contain the current login language code, or the indexer
-                // throws; an empty dictionary leaves linkNativeNm unchanged.
-                if (m_linkNm.Count > 0) linkNativeNm = m_linkNm[Info.UserInfo.loginInfo.nativeLangCode];
+                // A null map, or one without the current login language code, leaves
+                // linkNativeNm unchanged.
+                if (m_linkNm != null && m_linkNm.TryGetValue(Info.UserInfo.loginInfo.nativeLangCode, out string nativeNm)) linkNativeNm = nativeNm;
             }
         }
 

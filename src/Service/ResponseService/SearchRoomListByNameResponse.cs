@@ -2,7 +2,7 @@ namespace CysaRex.Service.ResponseService
 {
     public class SearchRoomListByNameResponse : CommonResponse
     {
-        private SearchRoomListByNameResult result { get; set; }
+        public SearchRoomListByNameResult result { get; set; }
     }
 
     /// <summary>
@@ -10,6 +10,9 @@ namespace CysaRex.Service.ResponseService
     /// </summary>
     public class SearchRoomListByNameResult : SearchRoomListResult
     {
+        public SearchRoomListByNameResult()
+        {
+        }
         public SearchRoomListByNameResult(SearchRoomListResult result, string searchWord)
         {
             this.moreYn = result.moreYn;

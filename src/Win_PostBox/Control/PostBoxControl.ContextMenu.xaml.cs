@@ -69,13 +69,13 @@ namespace CysaRex.Win_PostBox.Control
                     }
 
                     // The scroll is skipped when the grid is empty, since Items[0] would throw.
-                    if (ReceiverDataGrid.Items.Count > 0)
+                    Dispatcher.BeginInvoke(new Action(() =>
                     {
-                        Dispatcher.BeginInvoke(new Action(() =>
+                        if (ReceiverDataGrid.Items.Count > 0)
                         {
                             ReceiverDataGrid.ScrollIntoView(ReceiverDataGrid.Items[0]);
-                        }));
-                    }
+                        }
+                    }));
                 });
             }
         }

@@ -386,7 +386,7 @@ namespace CysaRex.Win_RoomNotice.Control
             // Complete was pressed.
             string uploadText = tbInput.Text;
             
-            await CommonUtils.asyncFunc(() =>
+            bool saved = await CommonUtils.asyncFunc(() =>
             {
                 try
                 {
@@ -412,15 +412,20 @@ namespace CysaRex.Win_RoomNotice.Control
                         };
                         new RoomNoticeAddRequest().SetRoomNoticeAdd(param);
                     }
+                    return true;
                 }
                 catch (Exception ex)
                 {
                     _logger.Error(ex);
+                    return false;
                 }
             });
-            // Runs after the request finishes, even when it threw and was only logged. It returns
-            // to the list and reloads from the first page.
-            btnBack_Click(null, null); 
+            // Once the request is saved, it returns to the list and reloads from the first page. A
+            // failed request is logged and the typed notice stays in the editor.
+            if (saved)
+            {
+                btnBack_Click(null, null);
+            }
         }
 
         /// <summary>
